@@ -1,0 +1,13 @@
+using TelbeRen.ValiFrame.v1_0;
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum SegmentResolutionModeE
+    {
+        AUTomatic, MANual
+    }
+
+    public enum ConnectorE
+    {
+        Normal, Complement, Both
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public interface IM8000JitterSweep
+    {
+        IJitterSweepScpiChannel JitterSweepChannel { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using TelbeRen.ValiFrame.Base;
+
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public interface IPam3InScpiChannel : IPam3ScpiChannel, ISelectableLineCodingScpiChannel
+    {
+        IInstrumentParameterWithRange<double> UpperThreshold { get; }
+
+        IInstrumentParameterWithRange<double> MiddleThreshold { get; }
+
+        IInstrumentParameterWithRange<double> LowerThreshold { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using TelbeRen.ValiFrame.Base;
+
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public interface IPam4ScpiChannel : ISelectableLineCodingScpiChannel
+    {
+        IInstrumentParameter<M8000SymbolMappingE> SymbolMapping { get; }
+
+        IInstrumentParameter<string> CustomSymbolMapping { get; }
+    }
+}

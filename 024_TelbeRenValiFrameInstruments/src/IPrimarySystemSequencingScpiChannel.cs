@@ -1,0 +1,9 @@
+using System;
+
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public interface IPrimarySystemSequencingScpiChannel
+    {
+        Action BreakSequence { get; }
+    }
+}

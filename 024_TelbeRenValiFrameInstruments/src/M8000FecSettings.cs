@@ -1,0 +1,8 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public class M8000FecSettings
+    {
+        public bool UseFecDecoding { get; set; }
+        public bool UseInversePreCoding { get; set; }
+    }
+}

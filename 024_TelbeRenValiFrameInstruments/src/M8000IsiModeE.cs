@@ -1,0 +1,8 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum M8000IsiModeE
+    {
+        PONE,
+        PTWO
+    }
+}

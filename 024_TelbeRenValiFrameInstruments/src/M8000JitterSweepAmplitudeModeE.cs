@@ -1,0 +1,8 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum M8000JitterSweepAmplitudeModeE
+    {
+        CONStant,
+        VARiable,
+    }
+}

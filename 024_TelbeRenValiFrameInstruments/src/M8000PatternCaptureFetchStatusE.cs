@@ -1,0 +1,12 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum M8000PatternCaptureFetchStatusE
+    {
+        STOP,
+        STAR,
+        ARM,
+        TRIG,
+        UPL,
+        FIN,
+    }
+}

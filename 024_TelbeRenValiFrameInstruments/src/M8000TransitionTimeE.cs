@@ -1,0 +1,9 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum M8000TransitionTimeE
+    {
+        STEep,
+        MODerate,
+        SMOoth
+    }
+}

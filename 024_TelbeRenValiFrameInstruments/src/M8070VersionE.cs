@@ -1,0 +1,8 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum M8070VersionE
+    {
+        M8070A,
+        M8070B
+    }
+}

@@ -1,0 +1,9 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum RandomInterferenceModeE
+    {
+        OFF,
+        COMM,
+        DIFF
+    }
+}

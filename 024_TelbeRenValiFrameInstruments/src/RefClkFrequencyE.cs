@@ -1,0 +1,8 @@
+namespace TelbeRen.ValiFrame.Instruments
+{
+    public enum RefClkFrequencyE
+    {
+        REF100,
+        REF10
+    }
+}

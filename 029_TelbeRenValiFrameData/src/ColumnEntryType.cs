@@ -1,0 +1,9 @@
+namespace TelbeRen.ValiFrame.Data
+{
+    public enum ColumnEntryType
+    {
+        String,
+        Number,
+        Link,
+    }
+}

@@ -1,0 +1,8 @@
+namespace TelbeRen.ValiFrame.Data
+{
+    public enum DataTransferModeType
+    {
+        Instantaneous,
+        WaitForRowCompletion,
+    }
+}

@@ -1,0 +1,7 @@
+namespace TelbeRen.ValiFrame.Data
+{
+    public enum GraphTableOutputFormatE
+    {
+        html, excel
+    }
+}

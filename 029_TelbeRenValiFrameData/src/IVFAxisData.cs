@@ -1,0 +1,10 @@
+using TelbeRen.ValiFrame.Base;
+
+
+namespace TelbeRen.ValiFrame.Data
+{
+    public interface IVFAxisData
+    {
+        UnitType Unit { get; }
+    }
+}

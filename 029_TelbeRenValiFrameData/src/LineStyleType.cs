@@ -1,0 +1,11 @@
+namespace TelbeRen.ValiFrame.Data
+{
+    public enum LineStyleType
+    {
+        NoLine,
+        Continuous,
+        Dashed,
+        DashDotted,
+        Dotted,
+    }
+}

@@ -1,0 +1,13 @@
+namespace TelbeRen.ValiFrame.Data
+{
+    public enum MarkerType
+    {
+        NoMarker = 0,
+        Cross = 1,
+        Plus = 2,
+        Triangle = 3,
+        Square = 4,
+        Circle = 5,
+        Dot = 10,
+    }
+}

@@ -1,0 +1,10 @@
+namespace TelbeRen.ValiFrame.Data
+{
+    public enum PassFailColumnType
+    {
+        None,
+        OneForAllY,
+        OneForAllYPlusOneForAllY1PlusOneForAllY2,
+        OneForAllYPlusOneForEachY
+    }
+}
