@@ -1,0 +1,34 @@
+namespace TelbeRen.ValiFrame.Base
+{
+    /// <summary> A class that a ValiFrame component creates; it is set up by OnCreate after construction. </summary>
+    public interface IVFComponentClass
+    {
+        void OnCreate();
+    }
+
+    /// <summary> Entry of a component library: the host that loads the library creates its classes through it. </summary>
+    public abstract class VFComponent
+    {
+        public abstract IVFComponentClass CreateInstance();
+    }
+
+    /// <summary> An instrument that a test connects to. </summary>
+    public interface IVFInstrument : IVFComponentClass
+    {
+        string Name { get; set; }
+        bool Connected { get; }
+    }
+
+    /// <summary> A named text value. </summary>
+    public class VFString
+    {
+        public VFString(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; set; }
+        public string Value { get; set; }
+    }
+}

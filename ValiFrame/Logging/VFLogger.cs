@@ -1,0 +1,36 @@
+using System;
+using System.Diagnostics;
+
+namespace TelbeRen.ValiFrame.Logging
+{
+    /// <summary> Log of a ValiFrame object: each entry goes to the trace listeners with its severity and source. </summary>
+    public class VFLogger
+    {
+        public VFLogger(string source)
+        {
+            Source = source;
+        }
+
+        public string Source { get; set; }
+
+        public void Warning(string message)
+        {
+            Write("Warning", message);
+        }
+
+        public void Critical(string message)
+        {
+            Write("Critical", message);
+        }
+
+        public void Critical(Exception ex)
+        {
+            Write("Critical", ex.ToString());
+        }
+
+        private void Write(string severity, string message)
+        {
+            Trace.WriteLine(string.Format("{0:O} {1} [{2}] {3}", DateTime.Now, severity, Source, message));
+        }
+    }
+}

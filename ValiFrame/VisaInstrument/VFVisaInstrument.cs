@@ -1,0 +1,76 @@
+using System;
+using System.Globalization;
+using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Logging;
+using TelbeRen.ValiFrame.Visa;
+
+namespace TelbeRen.ValiFrame.VisaInstrument
+{
+    /// <summary> An instrument driven by SCPI commands over a VISA session. </summary>
+    public abstract class VFVisaInstrument : IVFInstrument
+    {
+        protected readonly VFString m_model = new VFString("Model", "");
+        protected readonly VFString m_company = new VFString("Company", "");
+        private VisaSession m_session;
+
+        protected VFVisaInstrument(string name)
+        {
+            Name = name;
+            Log = new VFLogger(name);
+        }
+
+        public string Name { get; set; }
+        public VFLogger Log { get; private set; }
+        public string Model => m_model.Value;
+        public string Company => m_company.Value;
+        /// <summary> Answer of SYST:ERR? when the instrument has no error to report. </summary>
+        public string DefaultNoErrorString { get; set; } = "0,\"No error\"";
+        /// <summary> When set, Connect leaves the instrument offline. </summary>
+        public bool DoNotConnect { get; set; }
+        public bool Connected => m_session != null;
+        public string Identity { get; private set; }
+
+        public virtual void OnCreate()
+        {
+        }
+
+        public void Connect(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
+        {
+            ConnectSpecific(address, timeOut, queryIdentity, performReset);
+        }
+
+        public void Disconnect()
+        {
+            if (m_session != null) m_session.Dispose();
+            m_session = null;
+        }
+
+        protected virtual void ConnectSpecific(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
+        {
+            m_session = VisaSession.Open(address, timeOut);
+            if (performReset) SendCommand("*RST");
+            if (queryIdentity) Identity = QueryString("*IDN?");
+        }
+
+        public void SendCommand(string command)
+        {
+            m_session.Write(command);
+        }
+
+        public string QueryString(string query)
+        {
+            m_session.Write(query);
+            return m_session.ReadLine().Trim();
+        }
+
+        /// <summary> Queries a number; name tells the quantity in the error when the answer is no number. </summary>
+        public double QueryDouble(string name, string query)
+        {
+            string answer = QueryString(query);
+            double value;
+            if (!double.TryParse(answer, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                throw new FormatException(string.Format("{0}: '{1}' answered '{2}', which is no number", name, query, answer));
+            return value;
+        }
+    }
+}

@@ -1,0 +1,75 @@
+// Stand-in for a VISA I/O session and the instrument behind it (a device that can't be had here).
+// It keeps the settings that SCPI commands write ("HEADER value") and answers a query ("HEADER?")
+// with the value last written under that header; "*IDN?" names the stand-in, "*RST" clears the state.
+using System;
+using System.Collections.Generic;
+
+namespace TelbeRen.ValiFrame.Visa
+{
+    public sealed class VisaSession : IDisposable
+    {
+        private readonly Dictionary<string, string> m_settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Queue<string> m_answers = new Queue<string>();
+
+        private VisaSession(string address)
+        {
+            Address = address;
+        }
+
+        public string Address { get; private set; }
+
+        public static VisaSession Open(string address, TimeSpan timeOut)
+        {
+            if (string.IsNullOrWhiteSpace(address)) throw new ArgumentException("No VISA address given");
+            return new VisaSession(address);
+        }
+
+        public void Write(string command)
+        {
+            foreach (string part in command.Split(';'))
+            {
+                string text = part.Trim();
+                if (text.Length == 0) continue;
+                int space = text.IndexOf(' ');
+                string header = Normalize(space < 0 ? text : text.Substring(0, space));
+                if (header.EndsWith("?"))
+                    m_answers.Enqueue(Answer(header.TrimEnd('?')));
+                else if (header == "*RST")
+                    m_settings.Clear();
+                else if (space > 0)
+                    m_settings[header] = Boolean(text.Substring(space + 1).Trim());
+            }
+        }
+
+        public string ReadLine()
+        {
+            if (m_answers.Count == 0) throw new TimeoutException("VISA read timed out: no query pending on " + Address);
+            return m_answers.Dequeue() + "\n";
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private string Answer(string header)
+        {
+            if (header == "*IDN") return "VISA stand-in," + Address + ",0,0";
+            if (header == "SYST:ERR") return "0,\"No error\"";
+            string value;
+            return m_settings.TryGetValue(header, out value) ? value : "0";
+        }
+
+        // SCPI instruments answer a boolean setting with 1 or 0
+        private static string Boolean(string value)
+        {
+            if (value.Equals("ON", StringComparison.OrdinalIgnoreCase)) return "1";
+            if (value.Equals("OFF", StringComparison.OrdinalIgnoreCase)) return "0";
+            return value;
+        }
+
+        private static string Normalize(string header)
+        {
+            return header.TrimStart(':');
+        }
+    }
+}
