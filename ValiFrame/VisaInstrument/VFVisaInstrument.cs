@@ -21,8 +21,6 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         public string Name { get; set; }
         public VFLogger Log { get; private set; }
-        public string Model => m_model.Value;
-        public string Company => m_company.Value;
         /// <summary> Answer of SYST:ERR? when the instrument has no error to report. </summary>
         public string DefaultNoErrorString { get; set; } = "0,\"No error\"";
         /// <summary> When set, Connect leaves the instrument offline. </summary>
@@ -37,12 +35,6 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         public void Connect(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
         {
             ConnectSpecific(address, timeOut, queryIdentity, performReset);
-        }
-
-        public void Disconnect()
-        {
-            if (m_session != null) m_session.Dispose();
-            m_session = null;
         }
 
         protected virtual void ConnectSpecific(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace TelbeRen.ValiFrame.Visa
 {
-    public sealed class VisaSession : IDisposable
+    public sealed class VisaSession
     {
         private readonly Dictionary<string, string> m_settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private readonly Queue<string> m_answers = new Queue<string>();
@@ -45,10 +45,6 @@ namespace TelbeRen.ValiFrame.Visa
         {
             if (m_answers.Count == 0) throw new TimeoutException("VISA read timed out: no query pending on " + Address);
             return m_answers.Dequeue() + "\n";
-        }
-
-        public void Dispose()
-        {
         }
 
         private string Answer(string header)
