@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 
 namespace TelbeRen.ValiFrame.Instruments

@@ -27,6 +27,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         public bool DoNotConnect { get; set; }
         public bool Connected => m_session != null;
         public string Identity { get; private set; }
+        public string Model => m_model.Value;
 
         public virtual void OnCreate()
         {
@@ -44,9 +45,22 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             if (queryIdentity) Identity = QueryString("*IDN?");
         }
 
+        /// <summary> Brings the instrument to its default state. </summary>
+        public virtual void Reset()
+        {
+            SendCommand("*RST");
+        }
+
         public void SendCommand(string command)
         {
             m_session.Write(command);
+        }
+
+        /// <summary> Sends command followed by data as an IEEE 488.2 definite-length block (#, digit count, length, bytes). </summary>
+        public void SendBlock(string command, byte[] data)
+        {
+            string length = data.Length.ToString(CultureInfo.InvariantCulture);
+            m_session.Write(command + "#" + length.Length + length, data);
         }
 
         public string QueryString(string query)

@@ -1,8 +1,9 @@
 // Stand-in for a VISA I/O session and the instrument behind it (a device that can't be had here).
 // It keeps the settings that SCPI commands write ("HEADER value") and answers a query ("HEADER?")
-// with the value last written under that header; "*IDN?" names the stand-in, "*RST" clears the state.
+// with the value last written under that header (long and short SCPI forms alike); "*IDN?" names the stand-in, "*RST" clears the state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TelbeRen.ValiFrame.Visa
 {
@@ -41,6 +42,12 @@ namespace TelbeRen.ValiFrame.Visa
             }
         }
 
+        /// <summary> A command that ends in a block header, followed by the block's bytes; the bytes are taken and dropped. </summary>
+        public void Write(string command, byte[] block)
+        {
+            Write(command);
+        }
+
         public string ReadLine()
         {
             if (m_answers.Count == 0) throw new TimeoutException("VISA read timed out: no query pending on " + Address);
@@ -63,9 +70,14 @@ namespace TelbeRen.ValiFrame.Visa
             return value;
         }
 
+        // a mnemonic written in long form (":FREQuency") is kept under its short form (uppercase part, "FREQ")
         private static string Normalize(string header)
         {
-            return header.TrimStart(':');
+            string[] mnemonics = header.TrimStart(':').Split(':');
+            for (int i = 0; i < mnemonics.Length; i++)
+                if (mnemonics[i].Any(char.IsLower))
+                    mnemonics[i] = new string(mnemonics[i].Where(c => !char.IsLower(c)).ToArray());
+            return string.Join(":", mnemonics);
         }
     }
 }

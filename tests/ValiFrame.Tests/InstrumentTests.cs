@@ -1,4 +1,5 @@
 using System;
+using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
 using Xunit;
 
@@ -6,6 +7,17 @@ namespace ValiFrame.Tests
 {
     public class InstrumentTests
     {
+        // as the host does: the plug-in assembly's VFInstanceCreator makes the driver
+        private static T CreateThroughPlugIn<T>(string address)
+        {
+            Type creatorType = typeof(T).Assembly.GetType("TelbeRen.ValiFrame.Instruments.VFInstanceCreator", true);
+            var creator = (VFComponent)Activator.CreateInstance(creatorType, true);
+            object driver = creator.CreateInstance();
+            var instrument = (TelbeRen.ValiFrame.VisaInstrument.VFVisaInstrument)driver;
+            instrument.Connect(address, TimeSpan.FromSeconds(1), true, true);
+            return (T)driver;
+        }
+
         [Fact]
         public void N4877ASetsAndReadsClockRecoverySettingsThroughVisa()
         {
@@ -15,6 +27,25 @@ namespace ValiFrame.Tests
             cdr.EnableAutoSelectPeaking(true);
             Assert.Equal(4, cdr.GetRateDividerRatio());
             Assert.True(cdr.QueryAutoSelectPeakingSettingStatus());
+        }
+
+        [Fact]
+        public void E4438CSwitchesItsOutputAndArbTriggerMode()
+        {
+            var generator = CreateThroughPlugIn<VFAgE4438C>("TCPIP0::localhost::inst0::INSTR");
+            generator.SetOutput(true);
+            generator.SetTriggerMode(SgTriggerModeE.Restart);
+            Assert.True(generator.GetOutput());
+            Assert.Equal("RES", generator.QueryString(":RADio:ARB:TRIGger:TYPE:CONT?"));
+            generator.SetOutput(false);
+            Assert.False(generator.GetOutput());
+        }
+
+        [Fact]
+        public void N5182ASwitchesToE4438CCommandLanguageOnConnect()
+        {
+            var generator = CreateThroughPlugIn<VFAgN5182A>("TCPIP0::localhost::inst0::INSTR");
+            Assert.Equal("\"E4438C\"", generator.QueryString(":SYSTem:LANGuage?"));
         }
     }
 }
