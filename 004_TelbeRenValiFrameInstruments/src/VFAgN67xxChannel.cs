@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

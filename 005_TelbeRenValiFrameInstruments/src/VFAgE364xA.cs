@@ -1,6 +1,7 @@
 using System;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

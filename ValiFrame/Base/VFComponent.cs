@@ -31,4 +31,16 @@ namespace TelbeRen.ValiFrame.Base
         public string Name { get; set; }
         public string Value { get; set; }
     }
+
+    public class VFBoolean
+    {
+        public VFBoolean(string name, bool value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; set; }
+        public bool Value { get; set; }
+    }
 }

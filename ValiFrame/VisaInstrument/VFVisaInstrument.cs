@@ -13,6 +13,12 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         protected readonly VFString m_company = new VFString("Company", "");
         private VisaSession m_session;
 
+        protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
+
+        protected VFVisaInstrument() : this("")
+        {
+        }
+
         protected VFVisaInstrument(string name)
         {
             Name = name;
@@ -23,8 +29,12 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         public VFLogger Log { get; private set; }
         /// <summary> Answer of SYST:ERR? when the instrument has no error to report. </summary>
         public string DefaultNoErrorString { get; set; } = "0,\"No error\"";
-        /// <summary> When set, Connect leaves the instrument offline. </summary>
-        public bool DoNotConnect { get; set; }
+        /// <summary> When set, the driver stays offline (drivers check it in ConnectSpecific). </summary>
+        public bool DoNotConnect
+        {
+            get { return m_DoNotConnect.Value; }
+            set { m_DoNotConnect.Value = value; }
+        }
         public bool Connected => m_session != null;
         public string Identity { get; private set; }
         public string Model => m_model.Value;

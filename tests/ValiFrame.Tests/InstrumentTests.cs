@@ -47,5 +47,17 @@ namespace ValiFrame.Tests
             var generator = CreateThroughPlugIn<VFAgN5182A>("TCPIP0::localhost::inst0::INSTR");
             Assert.Equal("\"E4438C\"", generator.QueryString(":SYSTem:LANGuage?"));
         }
+    
+        [Fact]
+        public void E364xASetsChannelVoltageThroughThePowerSupplyInterface()
+        {
+            IVFPowerSupply supply = CreateThroughPlugIn<VFAgE364xA>("GPIB0::5::INSTR");
+            IVFPowerSupplyChannel channel = supply.GetChannel(2);
+            channel.SetVoltage(3.3);
+            channel.SetState(true);
+            Assert.Equal(3.3, channel.GetVoltage());
+            Assert.True(channel.GetState());
+            Assert.Null(supply.GetChannel(3));
+        }
     }
 }

@@ -1,0 +1,32 @@
+namespace TelbeRen.ValiFrame.VisaInstrument
+{
+    /// <summary> A numbered channel of a VISA instrument; it talks through the parent's session. </summary>
+    public abstract class VFVisaInstrumentChannel
+    {
+        protected readonly VFVisaInstrument m_Parent;
+        protected readonly int m_Channel;
+
+        protected VFVisaInstrumentChannel(VFVisaInstrument parent, int channel)
+        {
+            m_Parent = parent;
+            m_Channel = channel;
+        }
+
+        public int Channel => m_Channel;
+
+        public void SendCommand(string command)
+        {
+            m_Parent.SendCommand(command);
+        }
+
+        public string QueryString(string query)
+        {
+            return m_Parent.QueryString(query);
+        }
+
+        public double QueryDouble(string name, string query)
+        {
+            return m_Parent.QueryDouble(name, query);
+        }
+    }
+}
