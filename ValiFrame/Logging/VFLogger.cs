@@ -13,6 +13,12 @@ namespace TelbeRen.ValiFrame.Logging
 
         public string Source { get; set; }
 
+        /// <summary> A step of the object's own work, for tracing. </summary>
+        public void Internal(string message)
+        {
+            Write("Internal", message);
+        }
+
         public void Warning(string message)
         {
             Write("Warning", message);

@@ -55,6 +55,19 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             if (queryIdentity) Identity = QueryString("*IDN?");
         }
 
+        /// <summary> Clears the instrument's status and error queue. </summary>
+        public void Clear()
+        {
+            SendCommand("*CLS");
+        }
+
+        /// <summary> Asks the instrument who it is; false when it gives no answer. </summary>
+        public bool Identify()
+        {
+            Identity = QueryString("*IDN?");
+            return Identity.Length > 0;
+        }
+
         /// <summary> Brings the instrument to its default state. </summary>
         public virtual void Reset()
         {
@@ -77,6 +90,18 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         {
             m_session.Write(query);
             return m_session.ReadLine().Trim();
+        }
+
+        public int QueryInt(string name, string query)
+        {
+            return (int)Math.Round(QueryDouble(name, query));
+        }
+
+        /// <summary> Queries a switch that the instrument answers with 1/0 or ON/OFF. </summary>
+        public bool QueryBool(string name, string query)
+        {
+            string answer = QueryString(query);
+            return answer == "1" || answer.Equals("ON", StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary> Queries a number; name tells the quantity in the error when the answer is no number. </summary>

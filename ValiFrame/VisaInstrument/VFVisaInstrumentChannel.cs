@@ -24,6 +24,11 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             return m_Parent.QueryString(query);
         }
 
+        public bool QueryBool(string name, string query)
+        {
+            return m_Parent.QueryBool(name, query);
+        }
+
         public double QueryDouble(string name, string query)
         {
             return m_Parent.QueryDouble(name, query);

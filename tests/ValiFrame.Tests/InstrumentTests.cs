@@ -59,5 +59,13 @@ namespace ValiFrame.Tests
             Assert.True(channel.GetState());
             Assert.Null(supply.GetChannel(3));
         }
+    
+        [Fact]
+        public void N67xxRefusesAMainframeThatReportsNoChannels()
+        {
+            var ex = Assert.Throws<Exception>(() => CreateThroughPlugIn<VFAgN67xx>("TCPIP0::localhost::inst0::INSTR"));
+            Assert.Contains("Could not open connection to power supply", ex.Message);
+            Assert.Contains("Number of channels for modular power supply is 0", ex.InnerException.Message);
+        }
     }
 }
