@@ -52,7 +52,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         {
             m_session = VisaSession.Open(address, timeOut);
             if (performReset) SendCommand("*RST");
-            if (queryIdentity) Identity = QueryString("*IDN?");
+            if (queryIdentity) Identify();
         }
 
         /// <summary> Clears the instrument's status and error queue. </summary>
