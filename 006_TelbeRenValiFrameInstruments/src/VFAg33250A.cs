@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

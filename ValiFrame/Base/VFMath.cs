@@ -10,5 +10,30 @@ namespace TelbeRen.ValiFrame.Base
             if (double.IsNaN(a) || double.IsNaN(b)) return double.IsNaN(a) && double.IsNaN(b);
             return Math.Abs(a - b) <= 1e-9 * Math.Max(1.0, Math.Max(Math.Abs(a), Math.Abs(b)));
         }
+
+        /// <summary>
+        /// Plans one waveform period that holds whole cycles of two tones. The cycle counts c1:c2 are the ratio closest
+        /// to frequency1:frequency2 that leaves each cycle at least 8 of maxPoints; the period is c1 / frequency1 and
+        /// holds period * sampleRate points, at most maxPoints. Gives the points per cycle of each tone.
+        /// </summary>
+        public static void CalculateTwoToneSinusParameters(double frequency1, double frequency2, double sampleRate, int maxPoints,
+            out int points, out double period, out double pointsPerCycle1, out double pointsPerCycle2)
+        {
+            double ratio = frequency1 / frequency2;
+            int cycles1 = 1, cycles2 = 1;
+            double bestError = double.MaxValue;
+            for (int q = 1; q * 8 <= maxPoints; q++)
+            {
+                int p = Math.Max(1, (int)Math.Round(q * ratio));
+                if (p * 8 > maxPoints) break;
+                double error = Math.Abs((double)p / q - ratio);
+                if (error < bestError - 1e-12 * ratio) { bestError = error; cycles1 = p; cycles2 = q; }
+                if (error <= 1e-9 * ratio) break;
+            }
+            period = cycles1 / frequency1;
+            points = (int)Math.Max(1, Math.Min(maxPoints, Math.Round(period * sampleRate)));
+            pointsPerCycle1 = (double)points / cycles1;
+            pointsPerCycle2 = (double)points / cycles2;
+        }
     }
 }

@@ -67,5 +67,15 @@ namespace ValiFrame.Tests
             Assert.Contains("Could not open connection to power supply", ex.Message);
             Assert.Contains("Number of channels for modular power supply is 0", ex.InnerException.Message);
         }
+
+        [Fact]
+        public void Ag33250APlaysTwoTonesAsOneWaveformHoldingWholeCyclesOfBoth()
+        {
+            var generator = CreateThroughPlugIn<VFAg33250A>("GPIB0::10::INSTR");
+            generator.SetSJitterByWaveform(0.1, 1e6, 0.2, 2.5e6);
+            // 2 cycles of 1 MHz and 5 of 2.5 MHz fit in 2 us, played at 500 kHz
+            Assert.Equal(5e5, generator.GetFrequency(), 6);
+            Assert.Equal(401, generator.QueryString("DATA?").Split(',').Length);
+        }
     }
 }
