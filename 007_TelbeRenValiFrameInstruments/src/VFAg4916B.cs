@@ -1,4 +1,5 @@
 using System;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -55,6 +55,12 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             if (queryIdentity) Identify();
         }
 
+        /// <summary> Lets go of the instrument; Connected is false afterwards. </summary>
+        public virtual void Disconnect()
+        {
+            m_session = null;
+        }
+
         /// <summary> Clears the instrument's status and error queue. </summary>
         public void Clear()
         {

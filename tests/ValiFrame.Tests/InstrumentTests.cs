@@ -77,5 +77,19 @@ namespace ValiFrame.Tests
             Assert.Equal(5e5, generator.GetFrequency(), 6);
             Assert.Equal(401, generator.QueryString("DATA?").Split(',').Length);
         }
+
+        [Fact]
+        public void N4916BSetsDeEmphasisWhileConnectedAsSignalConverter()
+        {
+            var converter = new VFAg4916B { DoNotConnect = true };
+            IAgN4916B signalConverter = converter;
+            signalConverter.ConnectDeEmphasisSignalConverter("GPIB0::12::INSTR", TimeSpan.FromSeconds(1), true, true);
+            converter.SetDeEmphasisValuePercent(20);
+            signalConverter.SetDeEmphasisClockEdge(JBertPolarityE.jbPositive);
+            Assert.Equal("80PCT", converter.QueryString("OUTPut1:DEEMphasis:POSTcursor1?"));
+            Assert.Equal("POSitive", converter.QueryString(":SENSe1:EDGE?"));
+            signalConverter.DisconnectDeEmphasisSignalConverter();
+            Assert.False(converter.Connected);
+        }
     }
 }
