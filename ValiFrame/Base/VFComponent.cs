@@ -1,3 +1,5 @@
+using System;
+
 namespace TelbeRen.ValiFrame.Base
 {
     /// <summary> A class that a ValiFrame component creates; it is set up by OnCreate after construction. </summary>
@@ -42,5 +44,38 @@ namespace TelbeRen.ValiFrame.Base
 
         public string Name { get; set; }
         public bool Value { get; set; }
+    }
+
+    public class VFInteger
+    {
+        private int m_Value;
+
+        public VFInteger(string name, int value)
+            : this(name, value, int.MinValue, int.MaxValue)
+        {
+        }
+
+        public VFInteger(string name, int value, int minimum, int maximum)
+        {
+            Name = name;
+            Minimum = minimum;
+            Maximum = maximum;
+            Value = value;
+        }
+
+        public string Name { get; set; }
+        public int Minimum { get; }
+        public int Maximum { get; }
+
+        public int Value
+        {
+            get { return m_Value; }
+            set
+            {
+                if (value < Minimum || value > Maximum)
+                    throw new ArgumentOutOfRangeException(Name, value, Name + " must lie between " + Minimum + " and " + Maximum);
+                m_Value = value;
+            }
+        }
     }
 }

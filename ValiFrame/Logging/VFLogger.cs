@@ -11,7 +11,15 @@ namespace TelbeRen.ValiFrame.Logging
             Source = source;
         }
 
+        /// <summary> The shared log of the framework. </summary>
+        public static VFLogger Instance { get; } = new VFLogger("ValiFrame");
+
         public string Source { get; set; }
+
+        public void Info(string message)
+        {
+            Write("Info", message);
+        }
 
         /// <summary> A step of the object's own work, for tracing. </summary>
         public void Internal(string message)

@@ -91,5 +91,23 @@ namespace ValiFrame.Tests
             signalConverter.DisconnectDeEmphasisSignalConverter();
             Assert.False(converter.Connected);
         }
+
+        [Fact]
+        public void AardvarkRemoteConnectionWritesAndReadsBackOverI2c()
+        {
+            var aardvark = new RemoteConnectionTotalPhaseAardvark();
+            aardvark.Connect();
+            try
+            {
+                Assert.True(aardvark.Connected);
+                aardvark.I2cWrite(0x50, new byte[] { 0x12, 0x34 });
+                Assert.Equal(new byte[] { 0x12, 0x34, 0xFF }, aardvark.I2cRead(0x50, 3));
+            }
+            finally
+            {
+                aardvark.Disconnect();
+            }
+            Assert.False(aardvark.Connected);
+        }
     }
 }
