@@ -27,6 +27,11 @@ namespace TelbeRen.ValiFrame.Logging
             Write("Internal", message);
         }
 
+        public void Internal(Exception ex)
+        {
+            Write("Internal", ex.ToString());
+        }
+
         public void Warning(string message)
         {
             Write("Warning", message);

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Logging;
 using TelbeRen.ValiFrame.Visa;
 
@@ -80,7 +81,14 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             SendCommand("*RST");
         }
 
+        /// <summary> Sends command, then asks for the instrument's error; throws when it reports one. </summary>
         public void SendCommand(string command)
+        {
+            SendCommandWithoutErrorQuery(command);
+            QueryError(command);
+        }
+
+        public void SendCommandWithoutErrorQuery(string command)
         {
             m_session.Write(command);
         }
@@ -94,8 +102,22 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         public string QueryString(string query)
         {
+            string answer = QueryStringWithoutErrorQuery(query);
+            QueryError(query);
+            return answer;
+        }
+
+        public string QueryStringWithoutErrorQuery(string query)
+        {
             m_session.Write(query);
             return m_session.ReadLine().Trim();
+        }
+
+        private void QueryError(string command)
+        {
+            string error = QueryStringWithoutErrorQuery("SYST:ERR?");
+            if (error != DefaultNoErrorString)
+                throw new VFInstrumentException(string.Format("{0}: {1}", command, error));
         }
 
         public int QueryInt(string name, string query)

@@ -1,6 +1,8 @@
 using System;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
+using TelbeRen.ValiFrame.Instruments.Bit3000;
+using TelbeRen.ValiFrame.Instruments.Bit3000.CalibrationAndTesting;
 using Xunit;
 
 namespace ValiFrame.Tests
@@ -108,6 +110,17 @@ namespace ValiFrame.Tests
                 aardvark.Disconnect();
             }
             Assert.False(aardvark.Connected);
+        }
+
+        [Fact]
+        public void Bit3000CalibrationSetsPllBandwidthAndReadsGeneratorCalDate()
+        {
+            var bit3000 = new VFBit3000();
+            bit3000.Connect("TCPIP0::localhost::inst0::INSTR", TimeSpan.FromSeconds(1), true, true);
+            bit3000.SetPllBandwidth(2000000);
+            Assert.Equal(2000000, bit3000.GetActualPllBandwidth());
+            bit3000.SendCommand(":GEN1:CAL:DATE 2024,05,17");
+            Assert.Equal(new DateTime(2024, 5, 17), new VFBit3000Generator(bit3000, 1).GetOutputCalDate());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Logging;
 
@@ -132,6 +133,13 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.CalibrationAndTesting
             {
                 VFLogger.Instance.Internal(value);
             }
+        }
+
+        /// <summary> Reads a calibration date that the instrument answers as "year,month,day". </summary>
+        public static DateTime CalDateToDateTime(string calDate)
+        {
+            string[] parts = calDate.Trim('"').Split(',');
+            return new DateTime(int.Parse(parts[0], CultureInfo.InvariantCulture), int.Parse(parts[1], CultureInfo.InvariantCulture), int.Parse(parts[2], CultureInfo.InvariantCulture));
         }
 
         public static void RestartFirmwareAndDisconnect(this VFBit3000 bit3000)
