@@ -11,6 +11,12 @@ namespace TelbeRen.ValiFrame.Base
             return Math.Abs(a - b) <= 1e-9 * Math.Max(1.0, Math.Max(Math.Abs(a), Math.Abs(b)));
         }
 
+        /// <summary> True where the ratio a / b lies within maxError of ratio. </summary>
+        public static bool AlmostEqual(double a, double b, double maxError, double ratio)
+        {
+            return Math.Abs(a / b - ratio) <= maxError;
+        }
+
         /// <summary>
         /// Plans one waveform period that holds whole cycles of two tones. The cycle counts c1:c2 are the ratio closest
         /// to frequency1:frequency2 that leaves each cycle at least 8 of maxPoints; the period is c1 / frequency1 and

@@ -12,7 +12,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
     {
         protected readonly VFString m_model = new VFString("Model", "");
         protected readonly VFString m_company = new VFString("Company", "");
-        private VisaSession m_session;
+        protected VisaSession m_Visa;
 
         protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
 
@@ -36,7 +36,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             get { return m_DoNotConnect.Value; }
             set { m_DoNotConnect.Value = value; }
         }
-        public bool Connected => m_session != null;
+        public bool Connected => m_Visa != null;
         public string Identity { get; private set; }
         public string Model => m_model.Value;
 
@@ -51,7 +51,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         protected virtual void ConnectSpecific(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
         {
-            m_session = VisaSession.Open(address, timeOut);
+            m_Visa = VisaSession.Open(address, timeOut);
             if (performReset) SendCommand("*RST");
             if (queryIdentity) Identify();
         }
@@ -59,7 +59,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         /// <summary> Lets go of the instrument; Connected is false afterwards. </summary>
         public virtual void Disconnect()
         {
-            m_session = null;
+            m_Visa = null;
         }
 
         /// <summary> Clears the instrument's status and error queue. </summary>
@@ -90,14 +90,14 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         public void SendCommandWithoutErrorQuery(string command)
         {
-            m_session.Write(command);
+            m_Visa.Write(command);
         }
 
         /// <summary> Sends command followed by data as an IEEE 488.2 definite-length block (#, digit count, length, bytes). </summary>
         public void SendBlock(string command, byte[] data)
         {
             string length = data.Length.ToString(CultureInfo.InvariantCulture);
-            m_session.Write(command + "#" + length.Length + length, data);
+            m_Visa.Write(command + "#" + length.Length + length, data);
         }
 
         public string QueryString(string query)
@@ -109,8 +109,8 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         public string QueryStringWithoutErrorQuery(string query)
         {
-            m_session.Write(query);
-            return m_session.ReadLine().Trim();
+            m_Visa.Write(query);
+            return m_Visa.ReadLine().Trim();
         }
 
         private void QueryError(string command)

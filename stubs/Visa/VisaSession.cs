@@ -12,17 +12,30 @@ namespace TelbeRen.ValiFrame.Visa
         private readonly Dictionary<string, string> m_settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private readonly Queue<string> m_answers = new Queue<string>();
 
-        private VisaSession(string address)
+        private TimeSpan m_timeout;
+
+        private VisaSession(string address, TimeSpan timeOut)
         {
             Address = address;
+            m_timeout = timeOut;
         }
 
         public string Address { get; private set; }
 
+        public TimeSpan GetTimeout()
+        {
+            return m_timeout;
+        }
+
+        public void SetTimeout(TimeSpan timeOut)
+        {
+            m_timeout = timeOut;
+        }
+
         public static VisaSession Open(string address, TimeSpan timeOut)
         {
             if (string.IsNullOrWhiteSpace(address)) throw new ArgumentException("No VISA address given");
-            return new VisaSession(address);
+            return new VisaSession(address, timeOut);
         }
 
         public void Write(string command)

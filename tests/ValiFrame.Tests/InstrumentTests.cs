@@ -113,6 +113,18 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void M8197AChangesSampleRateInConfigurationModeOnly()
+        {
+            var sync = CreateThroughPlugIn<VFAgM8197A>("PXI0::CHASSIS1::SLOT1::INSTR");
+            sync.SetFrequency(64e9);
+            Assert.Equal(64e9, sync.GetFrequency());
+            Assert.False(sync.GetConfigMode());
+            sync.SendCommand(":INST:MMOD:CONF 1");
+            sync.SetFrequency(64e9 * (1 + 1e-12));
+            Assert.True(sync.GetConfigMode());
+        }
+
+        [Fact]
         public void Bit3000CalibrationSetsPllBandwidthAndReadsGeneratorCalDate()
         {
             var bit3000 = new VFBit3000();
