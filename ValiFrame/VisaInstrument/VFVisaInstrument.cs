@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Logging;
@@ -28,7 +29,9 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         public string Name { get; set; }
         public VFLogger Log { get; private set; }
-        /// <summary> Answer of SYST:ERR? when the instrument has no error to report. </summary>
+        /// <summary> The query that asks the instrument for its next error. </summary>
+        public string ErrorQueryString { get; set; } = "SYST:ERR?";
+        /// <summary> Answer of the error query when the instrument has no error to report; quotes around its text don't count. </summary>
         public string DefaultNoErrorString { get; set; } = "0,\"No error\"";
         /// <summary> When set, the driver stays offline (drivers check it in ConnectSpecific). </summary>
         public bool DoNotConnect
@@ -113,10 +116,25 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             return m_Visa.ReadLine().Trim();
         }
 
+        /// <summary> Queries an IEEE 488.2 definite-length block (#, digit count, length, bytes) and gives its bytes. </summary>
+        public byte[] QueryUInt8Array(string name, string query)
+        {
+            m_Visa.Write(query);
+            byte[] answer = m_Visa.ReadBytes();
+            QueryError(query);
+            if (answer.Length < 2 || answer[0] != '#' || !char.IsDigit((char)answer[1]))
+                throw new FormatException(string.Format("{0}: '{1}' answered no binary block", name, query));
+            int digits = answer[1] - '0';
+            int length = int.Parse(Encoding.ASCII.GetString(answer, 2, digits), CultureInfo.InvariantCulture);
+            byte[] data = new byte[length];
+            Array.Copy(answer, 2 + digits, data, 0, length);
+            return data;
+        }
+
         private void QueryError(string command)
         {
-            string error = QueryStringWithoutErrorQuery("SYST:ERR?");
-            if (error != DefaultNoErrorString)
+            string error = QueryStringWithoutErrorQuery(ErrorQueryString);
+            if (error.Replace("\"", "") != DefaultNoErrorString.Replace("\"", ""))
                 throw new VFInstrumentException(string.Format("{0}: {1}", command, error));
         }
 

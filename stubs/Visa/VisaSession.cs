@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 
 namespace TelbeRen.ValiFrame.Visa
 {
@@ -65,6 +66,12 @@ namespace TelbeRen.ValiFrame.Visa
         {
             if (m_answers.Count == 0) throw new TimeoutException("VISA read timed out: no query pending on " + Address);
             return m_answers.Dequeue() + "\n";
+        }
+
+        /// <summary> The pending answer as the bytes that came over the wire, without the line end. </summary>
+        public byte[] ReadBytes()
+        {
+            return Encoding.GetEncoding("ISO-8859-1").GetBytes(ReadLine().TrimEnd('\n'));
         }
 
         private string Answer(string header)

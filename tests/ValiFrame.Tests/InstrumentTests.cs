@@ -113,6 +113,14 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void DcaSetsAveragingThroughItsOwnErrorQuery()
+        {
+            var dca = CreateThroughPlugIn<VFAgDca>("TCPIP0::localhost::inst0::INSTR");
+            dca.SetNoAverages(16);
+            Assert.Equal(16, dca.GetNoAverages());
+        }
+
+        [Fact]
         public void M8197AChangesSampleRateInConfigurationModeOnly()
         {
             var sync = CreateThroughPlugIn<VFAgM8197A>("PXI0::CHASSIS1::SLOT1::INSTR");
