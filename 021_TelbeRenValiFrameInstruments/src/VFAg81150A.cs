@@ -1,4 +1,6 @@
 using System;
+using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -2,7 +2,9 @@
 
 using System;
 using System.Text;
+using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 #endregion
 

@@ -17,6 +17,19 @@ namespace TelbeRen.ValiFrame.Base
             return Math.Abs(a / b - ratio) <= maxError;
         }
 
+        /// <summary> The smallest positive number that both a and b divide. </summary>
+        public static int LeastCommonMultiple(int a, int b)
+        {
+            int x = a, y = b;
+            while (y != 0)
+            {
+                int rest = x % y;
+                x = y;
+                y = rest;
+            }
+            return a / x * b;
+        }
+
         /// <summary>
         /// Plans one waveform period that holds whole cycles of two tones. The cycle counts c1:c2 are the ratio closest
         /// to frequency1:frequency2 that leaves each cycle at least 8 of maxPoints; the period is c1 / frequency1 and

@@ -12,15 +12,30 @@ namespace TelbeRen.ValiFrame.Instruments
     {
     }
 
-    /// <summary> The sampling parameters of an arbitrary waveform generator. </summary>
+    /// <summary> The sampling parameters of an arbitrary waveform generator: DAC range, rates [Sa/s], memory [samples], amplitudes [V], transition time [s]. </summary>
     public class AwgParameter
     {
+        public int MaxDacValue { get; set; }
+        public int MinDacValue { get; set; }
+        public double DacVoltageRatio { get; set; }
+        public double MinSamplingRate { get; set; }
+        public double MaxSamplingRate { get; set; }
+        public double SamplingRate { get; set; }
+        public long MaxMemorySize { get; set; }
+        public long MinMemorySize { get; set; }
+        public bool FixedSampleRate { get; set; }
+        public int MinGranularity { get; set; }
+        public double MinOutputAmplitude { get; set; }
+        public double MaxOutputAmplitude { get; set; }
+        public int SampleRateDivider { get; set; }
+        public double TransitionTime { get; set; }
     }
 
     /// <summary> Reference clock source; the name is sent as the SCPI value. </summary>
     public enum ClockSourceE
     {
-        INT
+        INT,
+        AUTO
     }
 
     /// <summary> What starts the generator: itself, or the arm trigger. </summary>

@@ -9,10 +9,8 @@ using TelbeRen.ValiFrame.Visa;
 namespace TelbeRen.ValiFrame.VisaInstrument
 {
     /// <summary> An instrument driven by SCPI commands over a VISA session. </summary>
-    public abstract class VFVisaInstrument : IVFInstrument
+    public abstract class VFVisaInstrument : VFBaseInstrument
     {
-        protected readonly VFString m_model = new VFString("Model", "");
-        protected readonly VFString m_company = new VFString("Company", "");
         protected VisaSession m_Visa;
 
         protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
@@ -21,13 +19,11 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         {
         }
 
-        protected VFVisaInstrument(string name)
+        protected VFVisaInstrument(string name) : base(name)
         {
-            Name = name;
             Log = new VFLogger(name);
         }
 
-        public string Name { get; set; }
         public VFLogger Log { get; private set; }
         /// <summary> The query that asks the instrument for its next error. </summary>
         public string ErrorQueryString { get; set; } = "SYST:ERR?";
@@ -39,14 +35,8 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             get { return m_DoNotConnect.Value; }
             set { m_DoNotConnect.Value = value; }
         }
-        public bool Connected => m_Visa != null;
+        public override bool Connected => m_Visa != null;
         public string Identity { get; private set; }
-        public string Model => m_model.Value;
-
-        public virtual void OnCreate()
-        {
-        }
-
         public void Connect(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
         {
             ConnectSpecific(address, timeOut, queryIdentity, performReset);
@@ -101,6 +91,18 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         {
             string length = data.Length.ToString(CultureInfo.InvariantCulture);
             m_Visa.Write(command + "#" + length.Length + length, data);
+        }
+
+        /// <summary> Sends 16 bit values as a block, most significant byte first (the instrument's normal byte order). </summary>
+        public void SendBlock(string command, short[] data)
+        {
+            byte[] bytes = new byte[data.Length * 2];
+            for (int i = 0; i < data.Length; i++)
+            {
+                bytes[2 * i] = (byte)(data[i] >> 8);
+                bytes[2 * i + 1] = (byte)data[i];
+            }
+            SendBlock(command, bytes);
         }
 
         public string QueryString(string query)

@@ -13,15 +13,31 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         }
 
         public int Channel => m_Channel;
+        public string Name { get; set; }
+        public bool Connected => m_Parent.Connected;
+
+        public virtual void OnCreate()
+        {
+        }
 
         public void SendCommand(string command)
         {
             m_Parent.SendCommand(command);
         }
 
+        public void SendBlock(string command, short[] data)
+        {
+            m_Parent.SendBlock(command, data);
+        }
+
         public string QueryString(string query)
         {
             return m_Parent.QueryString(query);
+        }
+
+        public int QueryInt(string name, string query)
+        {
+            return m_Parent.QueryInt(name, query);
         }
 
         public bool QueryBool(string name, string query)

@@ -113,6 +113,19 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void Ag81150AHoldsZeroAmplitudeWithAFlatUserWaveformAndRestoresTheFunction()
+        {
+            var generator = CreateThroughPlugIn<VFAg81150A>("TCPIP0::localhost::inst0::INSTR");
+            VFAg81150AChannel channel = generator.Channels[0];
+            channel.SetFunction(SignalFunctionE.Square);
+            channel.ForceAmplitudeToZeroMode = true;
+            channel.SetAmplitude(0.0);
+            Assert.Equal(SignalFunctionE.User, channel.GetFunction());
+            channel.SetAmplitude(0.5);
+            Assert.Equal(SignalFunctionE.Square, channel.GetFunction());
+        }
+
+        [Fact]
         public void DcaSetsAveragingThroughItsOwnErrorQuery()
         {
             var dca = CreateThroughPlugIn<VFAgDca>("TCPIP0::localhost::inst0::INSTR");
