@@ -2,6 +2,8 @@ using System;
 using TelbeRen.ValiFrame.Instruments;
 using System.Text;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
+using TelbeRen.ValiFrame.Exceptions;
 using System.Net.Sockets;
 using System.Net;
 using System.Diagnostics;

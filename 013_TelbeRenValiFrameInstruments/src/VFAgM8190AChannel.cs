@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

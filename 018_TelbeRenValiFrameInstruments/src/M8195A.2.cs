@@ -9,6 +9,10 @@ namespace TelbeRen.ValiFrame.Instruments
         UntilHighLevel,
         UntilLowLevel,
         Auto,
+        /// <summary> The segment waits for a trigger before it plays (the M8190A's name). </summary>
+        Triggered,
+        /// <summary> The M8190A's name for Counted. </summary>
+        Forever = Counted,
     }
 
     public class SegmentLoop

@@ -8,5 +8,9 @@ namespace TelbeRen.ValiFrame.Exceptions
         public VFInstrumentException(string message) : base(message)
         {
         }
+
+        public VFInstrumentException(string message, Exception inner) : base(message, inner)
+        {
+        }
     }
 }

@@ -25,23 +25,58 @@ namespace TelbeRen.ValiFrame.Instruments
         public long MinMemorySize { get; set; }
         public bool FixedSampleRate { get; set; }
         public int MinGranularity { get; set; }
+        public int SubsegmentGranularity { get; set; }
+        public int MinimumSegmentSize { get; set; }
         public double MinOutputAmplitude { get; set; }
         public double MaxOutputAmplitude { get; set; }
         public int SampleRateDivider { get; set; }
         public double TransitionTime { get; set; }
     }
 
+    /// <summary> A channel that plays sequences of waveform segments. </summary>
+    public interface IVFSequencing
+    {
+    }
+
+    /// <summary> Where a sequence stands while it plays. </summary>
+    public class AwgSequenceState
+    {
+        public AwgSequenceRunE State { get; set; }
+        public ushort ActiveSequenceTableEntry { get; set; }
+    }
+
+    public enum AwgSequenceRunE
+    {
+        Off,
+        Arm,
+        Run,
+        TerminateLoop,
+        Other
+    }
+
+    /// <summary> Resolution of the DAC; Bits14 is the same as RESOLUTION14. </summary>
+    public enum DacResolutionE
+    {
+        RESOLUTION12,
+        RESOLUTION14,
+        Bits14 = RESOLUTION14
+    }
+
     /// <summary> Reference clock source; the name is sent as the SCPI value. </summary>
     public enum ClockSourceE
     {
         INT,
-        AUTO
+        AUTO,
+        Internal,
+        External,
+        Auto
     }
 
     /// <summary> What starts the generator: itself, or the arm trigger. </summary>
     public enum ArmSourceE
     {
-        SELF
+        SELF,
+        Self
     }
 
     /// <summary> How the generator runs: continuously, or gated by an external signal. </summary>

@@ -21,6 +21,12 @@ namespace TelbeRen.ValiFrame.Logging
             Write("Info", message);
         }
 
+        /// <summary> Timing and other detail that only a trace needs. </summary>
+        public void Tracing(string message)
+        {
+            Write("Tracing", message);
+        }
+
         /// <summary> A step of the object's own work, for tracing. </summary>
         public void Internal(string message)
         {

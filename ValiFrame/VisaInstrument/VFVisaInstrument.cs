@@ -37,8 +37,12 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         }
         public override bool Connected => m_Visa != null;
         public string Identity { get; private set; }
+        /// <summary> The VISA address last given to Connect. </summary>
+        public string Address { get; private set; } = "";
+
         public void Connect(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
         {
+            Address = address;
             ConnectSpecific(address, timeOut, queryIdentity, performReset);
         }
 
@@ -94,7 +98,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         }
 
         /// <summary> Sends 16 bit values as a block, most significant byte first (the instrument's normal byte order). </summary>
-        public void SendBlock(string command, short[] data)
+        public virtual void SendBlock(string command, short[] data)
         {
             byte[] bytes = new byte[data.Length * 2];
             for (int i = 0; i < data.Length; i++)

@@ -14,6 +14,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
 
         public int Channel => m_Channel;
         public string Name { get; set; }
+        public virtual string Description { get; set; }
         public bool Connected => m_Parent.Connected;
 
         public virtual void OnCreate()
@@ -23,6 +24,11 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         public void SendCommand(string command)
         {
             m_Parent.SendCommand(command);
+        }
+
+        public void SendBlock(string command, byte[] data)
+        {
+            m_Parent.SendBlock(command, data);
         }
 
         public void SendBlock(string command, short[] data)

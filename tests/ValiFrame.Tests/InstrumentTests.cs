@@ -113,6 +113,18 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void M8190AWritesACountedSequenceTableAndRefusesATriggeredSegmentInBasicMode()
+        {
+            var awg = CreateThroughPlugIn<VFAgM8190A>("TCPIP0::localhost::inst0::INSTR");
+            VFAgM8190AChannel channel = awg.Channels[0];
+            var sequence = new DataSequence { BlockNumber = new[] { 1, 2 }, SegmLoops = new[] { new SegmentLoop(3), new SegmentLoop(5) } };
+            channel.SetSequenceBasic(sequence);
+            Assert.Equal("0, 0, 1, 3, 0, 0, 0, 4294967295, 2, 5, 0, 0, 0, 4294967295", channel.QueryString(":SEQ1:DATA?"));
+            sequence.SegmLoops[1] = new SegmentLoop(LoopConditionE.Triggered, 1);
+            Assert.Throws<NotImplementedException>(() => channel.SetSequenceBasic(sequence));
+        }
+
+        [Fact]
         public void Ag81150AHoldsZeroAmplitudeWithAFlatUserWaveformAndRestoresTheFunction()
         {
             var generator = CreateThroughPlugIn<VFAg81150A>("TCPIP0::localhost::inst0::INSTR");
