@@ -1,4 +1,5 @@
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Base.Utilities;
 using TelbeRen.ValiFrame.Logging;
 using System;
 using System.Linq;

@@ -38,6 +38,12 @@ namespace TelbeRen.ValiFrame.Logging
             Write("Internal", ex.ToString());
         }
 
+        /// <summary> How far a test has come. </summary>
+        public void Progress(string message)
+        {
+            Write("Progress", message);
+        }
+
         public void Warning(string message)
         {
             Write("Warning", message);

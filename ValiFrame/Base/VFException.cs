@@ -1,0 +1,12 @@
+using System;
+
+namespace TelbeRen.ValiFrame.Base
+{
+    /// <summary> A ValiFrame operation that cannot go on. </summary>
+    public class VFException : Exception
+    {
+        public VFException(string message) : base(message)
+        {
+        }
+    }
+}
