@@ -2,6 +2,7 @@ namespace TelbeRen.ValiFrame.Instruments
 {
     using System;
     using System.Threading;
+    using TelbeRen.ValiFrame.VisaInstrument;
 
     /// <summary>
     /// Agilent J-BERT Eye diagramm class

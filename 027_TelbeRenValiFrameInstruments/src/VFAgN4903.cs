@@ -1,5 +1,7 @@
 using System;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
+using TelbeRen.ValiFrame.Exceptions;
 using System.Collections.Generic;
 
 using System.Text.RegularExpressions;

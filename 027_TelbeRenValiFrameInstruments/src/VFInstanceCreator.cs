@@ -2,10 +2,8 @@
 #region References
 
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Globals;
 using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Instruments;
-using TelbeRen.ValiFrame.Sequences;
 using System;
 using System.ServiceModel;
 

@@ -13,4 +13,16 @@ namespace TelbeRen.ValiFrame.Exceptions
         {
         }
     }
+
+    /// <summary> A value that the instrument cannot take. </summary>
+    public class VFInstrumentArgumentOutOfRangeException : VFInstrumentException
+    {
+        public VFInstrumentArgumentOutOfRangeException() : base("The value lies outside the range that the instrument accepts.")
+        {
+        }
+
+        public VFInstrumentArgumentOutOfRangeException(string message) : base(message)
+        {
+        }
+    }
 }

@@ -12,6 +12,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
     public abstract class VFVisaInstrument : VFBaseInstrument
     {
         protected VisaSession m_Visa;
+        private TimeSpan m_TimeOut = TimeSpan.FromSeconds(10);
 
         protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
 
@@ -53,6 +54,23 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             if (queryIdentity) Identify();
         }
 
+        /// <summary> How long a read waits for the instrument's answer. </summary>
+        public TimeSpan TimeOut
+        {
+            get { return m_Visa != null ? m_Visa.GetTimeout() : m_TimeOut; }
+            set
+            {
+                m_TimeOut = value;
+                m_Visa?.SetTimeout(value);
+            }
+        }
+
+        /// <summary> Empties the instrument's error queue (and status), so later error queries see only new errors. </summary>
+        public void ClearErrorQueue()
+        {
+            SendCommandWithoutErrorQuery("*CLS");
+        }
+
         /// <summary> Lets go of the instrument; Connected is false afterwards. </summary>
         public virtual void Disconnect()
         {
@@ -69,6 +87,8 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         public bool Identify()
         {
             Identity = QueryString("*IDN?");
+            string[] fields = Identity.Split(',');
+            if (fields.Length >= 4) m_Revision.Value = fields[3].Trim(); // maker, model, serial number, revision
             return Identity.Length > 0;
         }
 

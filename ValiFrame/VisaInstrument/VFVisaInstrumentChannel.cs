@@ -4,7 +4,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
     public abstract class VFVisaInstrumentChannel
     {
         protected readonly VFVisaInstrument m_Parent;
-        protected readonly int m_Channel;
+        protected int m_Channel;
 
         protected VFVisaInstrumentChannel(VFVisaInstrument parent, int channel)
         {

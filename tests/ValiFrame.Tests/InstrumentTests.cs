@@ -158,6 +158,40 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void N4903SwitchesToSymbolErrorRatioButLeavesTheResultDisplayOfFirmwareBeforeRev680()
+        {
+            var jbert = CreateThroughPlugIn<VFAgN4903>("TCPIP0::localhost::inst0::INSTR");
+            jbert.SetErrorRatioMode(JBertErrorRatioModeE.SymbolErrorRatio);
+            Assert.Equal("SER", jbert.QueryString(":SENS1:ERM:MODE?"));
+            Assert.Equal("0", jbert.QueryString(":SENS1:SFE:RES?")); // the stand-in reports revision 0: never written
+        }
+
+        [Fact]
+        public void JBertSequenceGeneratorWritesBlocksLoopsAndTheTriggerOnTheBlockThatRepeatsForever()
+        {
+            var data = new PatternBlock { Name = "data" };
+            var channels = new MultiblockContainerDescription();
+            channels.Channels.Add(new PatternBlock { Name = "lane 0" });
+            channels.Channels[0].Descriptions.Add(new RawdataDescription("10100101"));
+            data.Descriptions.Add(channels);
+            var prbs = new PatternBlock { Name = "prbs" };
+            prbs.Descriptions.Add(new HardwarePrbsDescription { Order = 7, Length = 127 });
+            var sequence = new PatternSequence
+            {
+                Blocks = new[] { prbs, data },
+                Sequence = new SequenceStep[]
+                {
+                    new PatternSequenceStep { BlockIndex = 0, LoopType = SequenceStepLoopE.FixedLoop, LoopCount = 3, OriginalStepNumber = 1 },
+                    new LoopSequenceStep { LoopType = SequenceStepLoopE.InfiniteLoop, SubSequence = new SequenceStep[] { new PatternSequenceStep { BlockIndex = 1, OriginalStepNumber = 2 } } }
+                }
+            };
+            var generator = new JBertSequenceGenerator { FilenameFormatString = "$N_$C.ptrn" };
+            var output = new System.IO.StringWriter { NewLine = "\n" };
+            Assert.Equal(new[] { data }, generator.GenerateSequenceData(output, sequence));
+            Assert.Equal("Version= 1.0\nStart= IMM\nBlock 1= PRBS7, 127, TrigOff\nBlock 2= data_0.ptrn, TrigOn\nLoop= B1, B1, 3\nLoop= B2, B2, INF\n", output.ToString());
+        }
+
+        [Fact]
         public void Bit3000CalibrationSetsPllBandwidthAndReadsGeneratorCalDate()
         {
             var bit3000 = new VFBit3000();
