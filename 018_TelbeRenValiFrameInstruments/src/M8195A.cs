@@ -1,7 +1,7 @@
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Instruments.ArbWaveformGeneratorType;
+using TelbeRen.ValiFrame.VisaInstrument;
+using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Instruments.DataContainers;
-using TelbeRen.ValiFrame.Instruments.StimulusType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,7 @@
 using TelbeRen.ValiFrame.Logging;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
+using TelbeRen.ValiFrame.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -17,6 +17,12 @@ namespace TelbeRen.ValiFrame.Base
             return Math.Abs(a / b - ratio) <= maxError;
         }
 
+        /// <summary> The part of x after the decimal point: x - floor(x), so 0 &lt;= Frac(x) &lt; 1. </summary>
+        public static double Frac(double x)
+        {
+            return x - Math.Floor(x);
+        }
+
         /// <summary> The smallest positive number that both a and b divide. </summary>
         public static int LeastCommonMultiple(int a, int b)
         {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Runtime.Serialization.Json;
 using System.Text;
@@ -9,6 +11,11 @@ namespace TelbeRen.ValiFrame.Base
         public static bool IsNullOrEmpty(string text)
         {
             return string.IsNullOrEmpty(text);
+        }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
         }
 
         /// <summary> The object as JSON, named as its data contract says. </summary>

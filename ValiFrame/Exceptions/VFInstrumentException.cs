@@ -14,6 +14,14 @@ namespace TelbeRen.ValiFrame.Exceptions
         }
     }
 
+    /// <summary> A command that the instrument (or its present setup) does not offer. </summary>
+    public class VFInstrumentCommandNotSupportedException : VFInstrumentException
+    {
+        public VFInstrumentCommandNotSupportedException(string message) : base(message)
+        {
+        }
+    }
+
     /// <summary> A value that the instrument cannot take. </summary>
     public class VFInstrumentArgumentOutOfRangeException : VFInstrumentException
     {

@@ -42,7 +42,7 @@ namespace TelbeRen.ValiFrame.Instruments
     public class AwgSequenceState
     {
         public AwgSequenceRunE State { get; set; }
-        public ushort ActiveSequenceTableEntry { get; set; }
+        public int ActiveSequenceTableEntry { get; set; }
     }
 
     public enum AwgSequenceRunE
@@ -51,7 +51,11 @@ namespace TelbeRen.ValiFrame.Instruments
         Arm,
         Run,
         TerminateLoop,
-        Other
+        Other,
+        Idle,
+        Wait,
+        Done,
+        Unknown
     }
 
     /// <summary> Resolution of the DAC; Bits14 is the same as RESOLUTION14. </summary>
@@ -83,7 +87,9 @@ namespace TelbeRen.ValiFrame.Instruments
     public enum TriggerModeE
     {
         AUTO,
-        EXTERNAL_GATED
+        EXTERNAL_GATED,
+        CONTinuous,
+        GATed
     }
 
     /// <summary> Edge of the arm trigger input; the name is sent as the SCPI value. </summary>

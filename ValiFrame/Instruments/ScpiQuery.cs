@@ -4,6 +4,18 @@ using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {
+    /// <summary> Makes a SCPI command into an action; offline, the action does nothing. </summary>
+    public static class ScpiCommand
+    {
+        public static Action Create(VFVisaInstrument instrument, string command)
+        {
+            return () =>
+            {
+                if (instrument.Connected) instrument.SendCommand(command);
+            };
+        }
+    }
+
     /// <summary> Makes a SCPI query into a function; offline, the function gives offlineValue. </summary>
     public static class ScpiQuery
     {
@@ -13,6 +25,8 @@ namespace TelbeRen.ValiFrame.Instruments
             {
                 if (!instrument.Connected) return offlineValue;
                 if (typeof(T) == typeof(bool)) return (T)(object)instrument.QueryBool(header, header + "?");
+                var scpiValue = offlineValue as IScpiValue<T>;
+                if (scpiValue != null) return scpiValue.FromInstrument(instrument, header + "?");
                 return (T)Convert.ChangeType(instrument.QueryString(header + "?"), typeof(T), CultureInfo.InvariantCulture);
             };
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Globalization;
 using System.Text;
@@ -13,6 +14,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
     {
         protected VisaSession m_Visa;
         private TimeSpan m_TimeOut = TimeSpan.FromSeconds(10);
+        private List<string> m_Transaction;
 
         protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
 
@@ -99,8 +101,27 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         }
 
         /// <summary> Sends command, then asks for the instrument's error; throws when it reports one. </summary>
+        /// <summary> From here to ExecuteTransaction, commands are collected and then sent as one line. </summary>
+        public void BeginTransaction()
+        {
+            m_Transaction = new List<string>();
+        }
+
+        /// <summary> Sends the commands collected since BeginTransaction, separated by ';', and checks for an error once. </summary>
+        public void ExecuteTransaction()
+        {
+            List<string> commands = m_Transaction;
+            m_Transaction = null;
+            if (commands != null && commands.Count > 0) SendCommand(string.Join(";", commands));
+        }
+
         public void SendCommand(string command)
         {
+            if (m_Transaction != null)
+            {
+                m_Transaction.Add(command);
+                return;
+            }
             SendCommandWithoutErrorQuery(command);
             QueryError(command);
         }
@@ -176,9 +197,10 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             return answer == "1" || answer.Equals("ON", StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary> Queries a number; name tells the quantity in the error when the answer is no number. </summary>
+        /// <summary> Queries a number; name tells the quantity in the error when the answer is no number. Offline it gives 0. </summary>
         public double QueryDouble(string name, string query)
         {
+            if (!Connected) return 0;
             string answer = QueryString(query);
             double value;
             if (!double.TryParse(answer, NumberStyles.Float, CultureInfo.InvariantCulture, out value))

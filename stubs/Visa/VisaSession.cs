@@ -1,6 +1,7 @@
 // Stand-in for a VISA I/O session and the instrument behind it (a device that can't be had here).
 // It keeps the settings that SCPI commands write ("HEADER value") and answers a query ("HEADER?")
 // with the value last written under that header (long and short SCPI forms alike); "*IDN?" names the stand-in, "*RST" clears the state.
+// The instrument at an address keeps its settings from one session to the next.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,8 @@ namespace TelbeRen.ValiFrame.Visa
 {
     public sealed class VisaSession
     {
-        private readonly Dictionary<string, string> m_settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, Dictionary<string, string>> s_Instruments = new Dictionary<string, Dictionary<string, string>>();
+        private readonly Dictionary<string, string> m_settings;
         private readonly Queue<string> m_answers = new Queue<string>();
 
         private TimeSpan m_timeout;
@@ -19,6 +21,11 @@ namespace TelbeRen.ValiFrame.Visa
         {
             Address = address;
             m_timeout = timeOut;
+            lock (s_Instruments)
+            {
+                if (!s_Instruments.TryGetValue(address, out m_settings))
+                    s_Instruments[address] = m_settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            }
         }
 
         public string Address { get; private set; }

@@ -10,11 +10,16 @@ namespace ValiFrame.Tests
     public class InstrumentTests
     {
         // as the host does: the plug-in assembly's VFInstanceCreator makes the driver
-        private static T CreateThroughPlugIn<T>(string address)
+        private static object CreatePlugIn<T>()
         {
             Type creatorType = typeof(T).Assembly.GetType("TelbeRen.ValiFrame.Instruments.VFInstanceCreator", true);
             var creator = (VFComponent)Activator.CreateInstance(creatorType, true);
-            object driver = creator.CreateInstance();
+            return creator.CreateInstance();
+        }
+
+        private static T CreateThroughPlugIn<T>(string address)
+        {
+            object driver = CreatePlugIn<T>();
             var instrument = (TelbeRen.ValiFrame.VisaInstrument.VFVisaInstrument)driver;
             instrument.Connect(address, TimeSpan.FromSeconds(1), true, true);
             return (T)driver;
@@ -110,6 +115,19 @@ namespace ValiFrame.Tests
                 aardvark.Disconnect();
             }
             Assert.False(aardvark.Connected);
+        }
+
+        [Fact]
+        public void M8195ASwitchesToDualChannelModeWithTheHalfRateMemoryDivider()
+        {
+            const string address = "TCPIP0::m8195a::inst0::INSTR";
+            TelbeRen.ValiFrame.Visa.VisaSession.Open(address, TimeSpan.FromSeconds(1)).Write(":TRAC:CAT 0,0;:FREQ:RAST 64e9"); // no segments defined, 64 GSa/s
+            var awg = (M8195A)CreatePlugIn<M8195A>();
+            awg.Connect(address, TimeSpan.FromSeconds(1), true, false);
+            awg.SetChannelMode(M8195AChannelModeE.DUAL);
+            Assert.Equal(2, awg.NumberOfChannels);
+            Assert.Equal("DUAL", awg.QueryString(":INST:DACM?"));
+            Assert.Equal("DIV2", awg.QueryString(":INST:MEM:EXT:RDIV?"));
         }
 
         [Fact]

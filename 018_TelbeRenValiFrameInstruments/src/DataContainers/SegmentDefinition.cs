@@ -1,4 +1,5 @@
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
 using System;
 using System.Collections.Generic;
 using System.Linq;
