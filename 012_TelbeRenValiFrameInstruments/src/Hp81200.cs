@@ -1,4 +1,3 @@
-using TelbeRen.ValiFrame.v1_0;
 namespace TelbeRen.ValiFrame.Instruments
 {
     public enum SegmentResolutionModeE

@@ -1,11 +1,11 @@
-using TelbeRen.ValiFrame.v1_0;
 
 namespace TelbeRen.ValiFrame.Instruments
 {
     public enum TerminationE
     {
         CenterTapped50,
-        Differential100
+        Differential100,
+        SingleEnded
     }
 
     public enum TriggerOutModeE

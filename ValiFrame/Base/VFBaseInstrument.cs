@@ -9,6 +9,11 @@ namespace TelbeRen.ValiFrame.Base
         protected readonly VFString m_model = new VFString("Model", "");
         protected readonly VFString m_company = new VFString("Company", "");
         protected readonly VFString m_Revision = new VFString("Revision", "");
+        protected readonly VFString m_serialNumber = new VFString("Serial number", "");
+        protected readonly VFString m_address = new VFString("Address", "");
+        protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
+        /// <summary> For drivers that keep track of their connection themselves. </summary>
+        protected bool m_Connected;
 
         protected VFBaseInstrument(string name)
         {
@@ -17,10 +22,41 @@ namespace TelbeRen.ValiFrame.Base
 
         public string Name { get; set; }
         public abstract bool Connected { get; }
-        public string Model => m_model.Value;
-        public string Company => m_company.Value;
+        public virtual string Model => m_model.Value;
+        public virtual string Company => m_company.Value;
         /// <summary> Firmware revision, as the instrument names it (for example "REV 7.10"). </summary>
-        public string Revision => m_Revision.Value;
+        public virtual string Revision => m_Revision.Value;
+        /// <summary> The address last given to Connect. </summary>
+        public string Address
+        {
+            get { return m_address.Value; }
+            protected set { m_address.Value = value; }
+        }
+        public string SerialNumber => m_serialNumber.Value;
+        /// <summary> When set, the driver stays offline (drivers check it in ConnectSpecific). </summary>
+        public bool DoNotConnect
+        {
+            get { return m_DoNotConnect.Value; }
+            set { m_DoNotConnect.Value = value; }
+        }
+
+        public void Connect(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
+        {
+            Address = address;
+            ConnectSpecific(address, timeOut, queryIdentity, performReset);
+        }
+
+        /// <summary> Opens the connection to the instrument at address (each bus in its own way). </summary>
+        protected abstract void ConnectSpecific(string address, TimeSpan timeOut, bool queryIdentity, bool performReset);
+        /// <summary> Lets go of the instrument; Connected is false afterwards. </summary>
+        public abstract void Disconnect();
+        /// <summary> Brings the instrument to its default state. </summary>
+        public abstract void Reset();
+        /// <summary> Clears the instrument's status and error queue. </summary>
+        public abstract void Clear();
+        public abstract bool SelfTest();
+        /// <summary> Asks the instrument who it is; false when it gives no answer. </summary>
+        public abstract bool Identify();
 
         public virtual void OnCreate()
         {

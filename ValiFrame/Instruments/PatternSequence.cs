@@ -83,12 +83,15 @@ namespace TelbeRen.ValiFrame.Instruments
     {
     }
 
+    /// <summary> How a step repeats; FiniteLoop and Infinite are other drivers' names for FixedLoop and InfiniteLoop. </summary>
     public enum SequenceStepLoopE
     {
         FixedLoop,
         InfiniteLoop,
         SWTrigger,
-        HWTrigger
+        HWTrigger,
+        FiniteLoop = FixedLoop,
+        Infinite = InfiniteLoop
     }
 
     /// <summary> A step of a sequence and how it repeats. </summary>

@@ -16,8 +16,6 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         private TimeSpan m_TimeOut = TimeSpan.FromSeconds(10);
         private List<string> m_Transaction;
 
-        protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
-
         protected VFVisaInstrument() : this("")
         {
         }
@@ -32,24 +30,10 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         public string ErrorQueryString { get; set; } = "SYST:ERR?";
         /// <summary> Answer of the error query when the instrument has no error to report; quotes around its text don't count. </summary>
         public string DefaultNoErrorString { get; set; } = "0,\"No error\"";
-        /// <summary> When set, the driver stays offline (drivers check it in ConnectSpecific). </summary>
-        public bool DoNotConnect
-        {
-            get { return m_DoNotConnect.Value; }
-            set { m_DoNotConnect.Value = value; }
-        }
         public override bool Connected => m_Visa != null;
         public string Identity { get; private set; }
-        /// <summary> The VISA address last given to Connect. </summary>
-        public string Address { get; private set; } = "";
 
-        public void Connect(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
-        {
-            Address = address;
-            ConnectSpecific(address, timeOut, queryIdentity, performReset);
-        }
-
-        protected virtual void ConnectSpecific(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
+        protected override void ConnectSpecific(string address, TimeSpan timeOut, bool queryIdentity, bool performReset)
         {
             m_Visa = VisaSession.Open(address, timeOut);
             if (performReset) SendCommand("*RST");
@@ -73,34 +57,40 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             SendCommandWithoutErrorQuery("*CLS");
         }
 
-        /// <summary> Lets go of the instrument; Connected is false afterwards. </summary>
-        public virtual void Disconnect()
+        public override void Disconnect()
         {
             m_Visa = null;
         }
 
-        /// <summary> Clears the instrument's status and error queue. </summary>
-        public void Clear()
+        public override void Clear()
         {
             SendCommand("*CLS");
         }
 
         /// <summary> Asks the instrument who it is; false when it gives no answer. </summary>
-        public bool Identify()
+        public override bool Identify()
         {
             Identity = QueryString("*IDN?");
             string[] fields = Identity.Split(',');
-            if (fields.Length >= 4) m_Revision.Value = fields[3].Trim(); // maker, model, serial number, revision
+            if (fields.Length >= 4) // maker, model, serial number, revision
+            {
+                m_serialNumber.Value = fields[2].Trim();
+                m_Revision.Value = fields[3].Trim();
+            }
             return Identity.Length > 0;
         }
 
-        /// <summary> Brings the instrument to its default state. </summary>
-        public virtual void Reset()
+        public override void Reset()
         {
             SendCommand("*RST");
         }
 
-        /// <summary> Sends command, then asks for the instrument's error; throws when it reports one. </summary>
+        /// <summary> Runs the instrument's self test (*TST?); true when it passes (answers 0). </summary>
+        public override bool SelfTest()
+        {
+            return QueryInt("Self test", "*TST?") == 0;
+        }
+
         /// <summary> From here to ExecuteTransaction, commands are collected and then sent as one line. </summary>
         public void BeginTransaction()
         {
@@ -115,6 +105,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             if (commands != null && commands.Count > 0) SendCommand(string.Join(";", commands));
         }
 
+        /// <summary> Sends command, then asks for the instrument's error; throws when it reports one. </summary>
         public void SendCommand(string command)
         {
             if (m_Transaction != null)

@@ -131,6 +131,17 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void ParBertConnectsToTheSystemNamedInServerColonSystemAndRefusesOtherAddresses()
+        {
+            var parBert = (VFAg81200)CreatePlugIn<VFAg81200>();
+            parBert.Connect("parbert-server:DSRA", TimeSpan.FromSeconds(1), true, false);
+            Assert.True(parBert.Connected);
+            Assert.Equal("parbert-server", parBert.ServerName);
+            Assert.Equal("DSRA", parBert.SystemName);
+            Assert.Throws<Exception>(() => parBert.Connect("parbert-server", TimeSpan.FromSeconds(1), true, false));
+        }
+
+        [Fact]
         public void M8190AWritesACountedSequenceTableAndRefusesATriggeredSegmentInBasicMode()
         {
             var awg = CreateThroughPlugIn<VFAgM8190A>("TCPIP0::localhost::inst0::INSTR");
