@@ -28,5 +28,19 @@ namespace ValiFrame.Tests
                 File.Delete(cli);
             }
         }
+
+        [Fact]
+        public void OfflineHostEstimatesPacketsAndBitsFromTheExpectedCountUntilTheGeneratorRestarts()
+        {
+            using (var host = new OfflineHost(false) { ExpectedBistAPacketCount = 3000 })
+            {
+                host.StartBistGenerator();
+                Assert.Equal(100, host.GetTotalTxPackets());
+                Assert.Equal(200, host.GetRxTotalPacketsCounter());
+                Assert.Equal(200 * 380 * 8, host.GetRxTotalBitsCounter());
+                host.StartBistGenerator();
+                Assert.Equal(100, host.GetTotalTxPackets());
+            }
+        }
     }
 }

@@ -131,6 +131,19 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void M8195AKnowsItsOptionsByTheirDisplayNamesAndWhichChannelsTheyAllow()
+        {
+            const string address = "TCPIP0::m8195a-options::inst0::INSTR";
+            TelbeRen.ValiFrame.Visa.VisaSession.Open(address, TimeSpan.FromSeconds(1)).Write(":TRAC:CAT 0,0;*OPT 002,SEQ,XYZ");
+            var awg = (M8195A)CreatePlugIn<M8195A>();
+            awg.Connect(address, TimeSpan.FromSeconds(1), true, false);
+            Assert.Equal(new[] { M8195AOptions.Option002, M8195AOptions.OptionSEQ }, System.Linq.Enumerable.ToArray(awg.GetOptions()));
+            Assert.True(Options.SupportsChannelOption(M8195AOptions.Option002, new[] { M8195AOptions.OptionU04 }));
+            Assert.False(Options.SupportsChannelOption(M8195AOptions.Option004, new[] { M8195AOptions.Option002 }));
+            Assert.Throws<ArgumentException>(() => Options.SupportsChannelOption(M8195AOptions.OptionSEQ, new M8195AOptions[0]));
+        }
+
+        [Fact]
         public void ParBertConnectsToTheSystemNamedInServerColonSystemAndRefusesOtherAddresses()
         {
             var parBert = (VFAg81200)CreatePlugIn<VFAg81200>();
@@ -151,6 +164,19 @@ namespace ValiFrame.Tests
             Assert.Equal("0, 0, 1, 3, 0, 0, 0, 4294967295, 2, 5, 0, 0, 0, 4294967295", channel.QueryString(":SEQ1:DATA?"));
             sequence.SegmLoops[1] = new SegmentLoop(LoopConditionE.Triggered, 1);
             Assert.Throws<NotImplementedException>(() => channel.SetSequenceBasic(sequence));
+        }
+
+        [Fact]
+        public void M8190ADacResolutionSetsTheDataWidthAndTheMaximumSampleRate()
+        {
+            var awg = CreateThroughPlugIn<VFAgM8190A>("TCPIP0::localhost::inst0::INSTR");
+            VFAgM8190AChannel channel = awg.Channels[0];
+            channel.SetDacResolution(DacResolutionE.RESOLUTION12);
+            Assert.Equal("WSP", channel.QueryString(":TRAC1:DWID?"));
+            Assert.Equal(12.0e9, awg.GetAwgParameter().MaxSamplingRate);
+            channel.SetDacResolution(DacResolutionE.Bits14);
+            Assert.Equal("WPR", channel.QueryString(":TRAC1:DWID?"));
+            Assert.Equal(8.0e9, awg.GetAwgParameter().MaxSamplingRate);
         }
 
         [Fact]
