@@ -1,4 +1,5 @@
 using System;
+using TelbeRen.ValiFrame.Base.Utilities;
 
 namespace TelbeRen.ValiFrame.Base
 {
@@ -72,8 +73,7 @@ namespace TelbeRen.ValiFrame.Base
             get { return m_Value; }
             set
             {
-                if (value < Minimum || value > Maximum)
-                    throw new ArgumentOutOfRangeException(Name, value, Name + " must lie between " + Minimum + " and " + Maximum);
+                Guard.ThrowIf.OutOfRange(value, Minimum, Maximum, Name);
                 m_Value = value;
             }
         }

@@ -79,7 +79,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public static T Parse<T>(string answer)
         {
             answer = answer.Trim().Trim('"');
-            if (typeof(T) == typeof(bool)) return (T)(object)(answer == "1" || answer.Equals("ON", StringComparison.OrdinalIgnoreCase));
+            if (typeof(T) == typeof(bool)) return (T)(object)VFVisaInstrument.IsOn(answer);
             if (typeof(T).IsEnum)
             {
                 foreach (string name in Enum.GetNames(typeof(T)))

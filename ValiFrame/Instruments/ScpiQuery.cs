@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
@@ -24,10 +23,9 @@ namespace TelbeRen.ValiFrame.Instruments
             return () =>
             {
                 if (!instrument.Connected) return offlineValue;
-                if (typeof(T) == typeof(bool)) return (T)(object)instrument.QueryBool(header, header + "?");
                 var scpiValue = offlineValue as IScpiValue<T>;
                 if (scpiValue != null) return scpiValue.FromInstrument(instrument, header + "?");
-                return (T)Convert.ChangeType(instrument.QueryString(header + "?"), typeof(T), CultureInfo.InvariantCulture);
+                return ScpiConvert.Parse<T>(instrument.QueryString(header + "?"));
             };
         }
     }

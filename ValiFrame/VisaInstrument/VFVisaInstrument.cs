@@ -184,7 +184,12 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         /// <summary> Queries a switch that the instrument answers with 1/0 or ON/OFF. </summary>
         public bool QueryBool(string name, string query)
         {
-            string answer = QueryString(query);
+            return IsOn(QueryString(query));
+        }
+
+        /// <summary> How a SCPI instrument answers "switched on": 1 or ON. </summary>
+        internal static bool IsOn(string answer)
+        {
             return answer == "1" || answer.Equals("ON", StringComparison.OrdinalIgnoreCase);
         }
 
