@@ -3,6 +3,7 @@ namespace TelbeRen.ValiFrame.Data
     public enum GraphTableType
     {
         NoPlots,
+        None = NoPlots,
         OneXMultipleY,
         XYPairs,
     }

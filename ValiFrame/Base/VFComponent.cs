@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TelbeRen.ValiFrame.Base.Utilities;
 
 namespace TelbeRen.ValiFrame.Base
@@ -23,31 +24,50 @@ namespace TelbeRen.ValiFrame.Base
     }
 
     /// <summary> A named text value. </summary>
-    public class VFString
+    public class VFString : VFParameter
     {
-        public VFString(string name, string value)
+        public VFString(string name, string value) : base(name)
         {
-            Name = name;
             Value = value;
         }
 
-        public string Name { get; set; }
         public string Value { get; set; }
+
+        public override string ToString()
+        {
+            return Value;
+        }
+
+        public override bool FromString(string str)
+        {
+            Value = str;
+            return true;
+        }
     }
 
-    public class VFBoolean
+    public class VFBoolean : VFParameter
     {
-        public VFBoolean(string name, bool value)
+        public VFBoolean(string name, bool value) : base(name)
         {
-            Name = name;
             Value = value;
         }
 
-        public string Name { get; set; }
         public bool Value { get; set; }
+
+        public override string ToString()
+        {
+            return Value.ToString();
+        }
+
+        public override bool FromString(string str)
+        {
+            bool ok = bool.TryParse(str, out bool value);
+            if (ok) Value = value;
+            return ok;
+        }
     }
 
-    public class VFInteger
+    public class VFInteger : VFParameter
     {
         private int m_Value;
 
@@ -56,15 +76,13 @@ namespace TelbeRen.ValiFrame.Base
         {
         }
 
-        public VFInteger(string name, int value, int minimum, int maximum)
+        public VFInteger(string name, int value, int minimum, int maximum) : base(name)
         {
-            Name = name;
             Minimum = minimum;
             Maximum = maximum;
             Value = value;
         }
 
-        public string Name { get; set; }
         public int Minimum { get; }
         public int Maximum { get; }
 
@@ -76,6 +94,18 @@ namespace TelbeRen.ValiFrame.Base
                 Guard.ThrowIf.OutOfRange(value, Minimum, Maximum, Name);
                 m_Value = value;
             }
+        }
+
+        public override string ToString()
+        {
+            return Value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public override bool FromString(string str)
+        {
+            bool ok = int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out int value);
+            if (ok) Value = value;
+            return ok;
         }
     }
 }

@@ -23,6 +23,15 @@ namespace TelbeRen.ValiFrame.Base
             return x - Math.Floor(x);
         }
 
+        /// <summary> The exponent of the metric prefix (pico to tera, a multiple of 3) that suits value; 0 for 0. </summary>
+        public static int GetMetricPrefixExponent(double value)
+        {
+            if (value == 0 || double.IsNaN(value) || double.IsInfinity(value))
+                return 0;
+            int exponent = (int)Math.Floor(Math.Log10(Math.Abs(value)) / 3) * 3;
+            return Math.Max(-12, Math.Min(12, exponent));
+        }
+
         /// <summary> The smallest positive number that both a and b divide. </summary>
         public static int LeastCommonMultiple(int a, int b)
         {

@@ -1,0 +1,269 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Threading;
+using TelbeRen.ValiFrame.Logging;
+
+namespace TelbeRen.ValiFrame.Base
+{
+    /// <summary>
+    /// An object of the ValiFrame model: a named value or a part that holds them. Each object has an ID for
+    /// the time the program runs, under which GetObject finds it. Objects load from a data table, where each
+    /// takes the column at the index (column name: object name, first row: its text), or from a binary
+    /// stream (ID, name, then the object's own binary form).
+    /// </summary>
+    public abstract class VFObject
+    {
+        private static long s_lastID;
+        private static readonly Dictionary<long, WeakReference> s_objects = new Dictionary<long, WeakReference>();
+        private static readonly Dictionary<uint, string> s_subscribedTypes = new Dictionary<uint, string>();
+
+        protected VFObject() : this(string.Empty)
+        {
+        }
+
+        protected VFObject(string name)
+        {
+            Name = name;
+            UniqueRuntimeID = Interlocked.Increment(ref s_lastID);
+            lock (s_objects)
+                s_objects[UniqueRuntimeID] = new WeakReference(this);
+        }
+
+        public string Name { get; set; }
+        public string Category { get; set; }
+        public string Description { get; set; }
+        public long UniqueRuntimeID { get; }
+        protected VFLogger Log { get; } = VFLogger.Instance;
+
+        /// <summary> The object with the ID, or null where none lives. </summary>
+        public static VFObject GetObject(long id)
+        {
+            lock (s_objects)
+                return s_objects.TryGetValue(id, out WeakReference reference) ? reference.Target as VFObject : null;
+        }
+
+        /// <summary> Registers the type that an object list creates where a binary stream names its item's type code. </summary>
+        protected static void SubscribeType(uint typeCode, string typeName)
+        {
+            lock (s_subscribedTypes)
+                s_subscribedTypes[typeCode] = typeName;
+        }
+
+        internal static VFObject CreateSubscribedType(uint typeCode, string name)
+        {
+            string typeName;
+            lock (s_subscribedTypes)
+                if (!s_subscribedTypes.TryGetValue(typeCode, out typeName))
+                    return null;
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(typeName);
+                if (type != null)
+                    return (VFObject)Activator.CreateInstance(type, name);
+            }
+            return null;
+        }
+
+        public virtual void CopyTo(VFObject obj)
+        {
+            obj.Name = Name;
+            obj.Category = Category;
+            obj.Description = Description;
+        }
+
+        public virtual bool FromString(string str)
+        {
+            return false;
+        }
+
+        public virtual void ToBinary(BinaryWriter binaryWriter)
+        {
+        }
+
+        public virtual bool FromBinary(BinaryReader binaryReader)
+        {
+            return true;
+        }
+
+        public virtual bool FromDataTable(DataTable dataTable, ref int index)
+        {
+            if (!ReadColumn(dataTable, ref index, out string text))
+                return false;
+            return FromString(text);
+        }
+
+        /// <summary> Takes the name from the column at index, and gives its first row's text; index moves on. </summary>
+        protected bool ReadColumn(DataTable dataTable, ref int index, out string text)
+        {
+            text = null;
+            if (index < 0 || index >= dataTable.Columns.Count)
+            {
+                Log.Critical(string.Format("Data table has no column {0} for object \"{1}\"", index, Name));
+                return false;
+            }
+            Name = dataTable.Columns[index].ColumnName;
+            text = dataTable.Rows.Count > 0 ? dataTable.Rows[0][index] as string ?? string.Empty : string.Empty;
+            index++;
+            return true;
+        }
+
+        public virtual bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
+        {
+            loadedID = binaryReader.ReadInt64();
+            Name = binaryReader.ReadString();
+            return FromBinary(binaryReader);
+        }
+    }
+
+    /// <summary> An object that holds properties (values shown and set by the user) and child objects. </summary>
+    public class VFPropertyOwner : VFObject
+    {
+        private readonly List<VFObject> m_children = new List<VFObject>();
+
+        public VFPropertyOwner(string name) : base(name)
+        {
+        }
+
+        public List<VFObject> Properties { get; } = new List<VFObject>();
+
+        public IList<VFObject> Children => m_children;
+
+        public void Add(VFObject child)
+        {
+            m_children.Add(child);
+        }
+
+        public override void CopyTo(VFObject obj)
+        {
+            base.CopyTo(obj);
+            if (obj is VFPropertyOwner owner)
+                for (int i = 0; i < Properties.Count && i < owner.Properties.Count; i++)
+                    Properties[i].CopyTo(owner.Properties[i]);
+        }
+
+        public override bool FromDataTable(DataTable dataTable, ref int index)
+        {
+            if (!ReadColumn(dataTable, ref index, out string text))
+                return false;
+            foreach (var part in Parts())
+                if (!part.FromDataTable(dataTable, ref index))
+                    return false;
+            return true;
+        }
+
+        public override bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
+        {
+            if (!base.FromBinaryReader(binaryReader, out loadedID))
+                return false;
+            foreach (var part in Parts())
+                if (!part.FromBinaryReader(binaryReader, out long partID))
+                    return false;
+            return true;
+        }
+
+        private IEnumerable<VFObject> Parts()
+        {
+            foreach (var property in Properties)
+                if (property != null)
+                    yield return property;
+            foreach (var child in m_children)
+                if (child != null)
+                    yield return child;
+        }
+    }
+
+    /// <summary>
+    /// A named list of objects. AllowedObjectTypes, where it holds any type, limits what may be added;
+    /// CreateItem makes the items when the list loads.
+    /// </summary>
+    public class VFObjectList : VFObject, IEnumerable
+    {
+        private readonly List<VFObject> m_items = new List<VFObject>();
+
+        public VFObjectList(string name) : base(name)
+        {
+        }
+
+        public Func<string, VFObject> CreateItem { get; set; }
+        public List<Type> AllowedObjectTypes { get; } = new List<Type>();
+        public int Count => m_items.Count;
+
+        public VFObject this[int index]
+        {
+            get { return m_items[index]; }
+            set { m_items[index] = value; }
+        }
+
+        public void Add(VFObject item)
+        {
+            if (AllowedObjectTypes.Count > 0 && item != null && !AllowedObjectTypes.Exists(type => type.IsInstanceOfType(item)))
+                throw new ArgumentException(string.Format("Type {0} may not be added to list \"{1}\"", item.GetType(), Name));
+            m_items.Add(item);
+        }
+
+        public void Clear()
+        {
+            m_items.Clear();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_items.GetEnumerator();
+        }
+
+        /// <summary> The list's column holds its item count; each item follows in its own columns. </summary>
+        public override bool FromDataTable(DataTable dataTable, ref int index)
+        {
+            if (!ReadColumn(dataTable, ref index, out string text) || !int.TryParse(text, out int count))
+                return false;
+            Clear();
+            for (int i = 0; i < count; i++)
+            {
+                if (index >= dataTable.Columns.Count)
+                    return false;
+                VFObject item = CreateItem?.Invoke(dataTable.Columns[index].ColumnName);
+                if (item == null || !item.FromDataTable(dataTable, ref index))
+                    return false;
+                Add(item);
+            }
+            return true;
+        }
+
+        /// <summary> After ID and name, the item count; each item follows with its type code. </summary>
+        public override bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
+        {
+            if (!base.FromBinaryReader(binaryReader, out loadedID))
+                return false;
+            Clear();
+            int count = binaryReader.ReadInt32();
+            for (int i = 0; i < count; i++)
+            {
+                uint typeCode = binaryReader.ReadUInt32();
+                VFObject item = CreateItem != null ? CreateItem(string.Empty) : CreateSubscribedType(typeCode, string.Empty);
+                if (item == null)
+                {
+                    Log.Critical(string.Format("List \"{0}\" cannot create an item of type code {1}", Name, typeCode));
+                    return false;
+                }
+                if (!item.FromBinaryReader(binaryReader, out long itemID))
+                    return false;
+                Add(item);
+            }
+            return true;
+        }
+    }
+
+    /// <summary> A named link to another object. </summary>
+    public class VFReference : VFObject
+    {
+        public VFReference(string name, VFObject value) : base(name)
+        {
+            Value = value;
+        }
+
+        public VFObject Value { get; set; }
+    }
+}

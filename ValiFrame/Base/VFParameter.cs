@@ -1,0 +1,150 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using TelbeRen.ValiFrame.Base.Interfaces;
+
+namespace TelbeRen.ValiFrame.Base
+{
+    /// <summary> A named value of the model: the user sees it under its category, as its access rights allow. </summary>
+    public abstract class VFParameter : VFObject, IVFParameter
+    {
+        protected VFParameter(string name) : base(name)
+        {
+        }
+
+        public static VFParameterFormatter Formatter { get; } = new VFParameterFormatter();
+
+        public VFAccessRights AccessRights { get; } = new VFAccessRights();
+    }
+
+    /// <summary> Unit texts and metric prefixes of values. </summary>
+    public class VFParameterFormatter
+    {
+        private static readonly string[] s_unitTexts = { "", "", "V", "A", "Hz", "%" };
+        private static readonly string[] s_prefixes = { "p", "n", "µ", "m", "", "k", "M", "G", "T" };
+        private const int LowestPrefixExponent = -12;
+
+        public string GetUnitText(UnitType unit)
+        {
+            return unit.Value >= 0 && unit.Value < s_unitTexts.Length ? s_unitTexts[unit.Value] : string.Empty;
+        }
+
+        /// <summary> Reads a unit text with an optional metric prefix ("mV"): the prefix's factor multiplies multiplier. </summary>
+        public bool UnitFromString(string text, ref double multiplier, ref UnitType unit)
+        {
+            text = (text ?? string.Empty).Trim();
+            if (text.Length == 0)
+            {
+                unit = UnitType.CBASE_NONE;
+                return true;
+            }
+            for (int u = 0; u < s_unitTexts.Length; u++)
+            {
+                if (s_unitTexts[u].Length == 0 || !text.EndsWith(s_unitTexts[u], StringComparison.Ordinal))
+                    continue;
+                int prefix = Array.IndexOf(s_prefixes, text.Substring(0, text.Length - s_unitTexts[u].Length));
+                if (prefix < 0)
+                    continue;
+                multiplier *= Math.Pow(10, LowestPrefixExponent + 3 * prefix);
+                unit = u;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary> The metric prefix for factor, and what is left of factor beside the prefix (1e-4: "µ", 100). </summary>
+        public void FindSuitableUnitPrefix(double factor, out string prefix, out double suitableFactor)
+        {
+            int exponent = VFMath.GetMetricPrefixExponent(factor);
+            prefix = s_prefixes[(exponent - LowestPrefixExponent) / 3];
+            suitableFactor = factor / Math.Pow(10, exponent);
+        }
+    }
+
+    /// <summary> Colour of a plot or table entry. </summary>
+    public class VFColor : VFObject
+    {
+        public VFColor(Color color) : base("Color")
+        {
+            Value = color;
+        }
+
+        public Color Value { get; set; }
+
+        /// <summary> No colour: the viewer's default. </summary>
+        public static VFColor NoColor()
+        {
+            return new VFColor(Color.Empty);
+        }
+
+        /// <summary> The colour fader of the way from a to b (0: a, 1: b). </summary>
+        public static Color MixColors(Color a, Color b, double fader)
+        {
+            Func<int, int, int> mix = (x, y) => (int)Math.Round(x + (y - x) * fader);
+            return Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
+        }
+
+        public override string ToString()
+        {
+            return Value.ToArgb().ToString(CultureInfo.InvariantCulture);
+        }
+
+        public override bool FromString(string str)
+        {
+            bool ok = int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out int argb);
+            if (ok) Value = Color.FromArgb(argb);
+            return ok;
+        }
+    }
+
+    /// <summary> Position and size of a window. </summary>
+    public class VFRectangle : VFObject
+    {
+        public VFRectangle(string name, Rectangle value) : base(name)
+        {
+            Value = value;
+        }
+
+        public Rectangle Value { get; set; }
+    }
+
+    public enum ScaleType
+    {
+        LINEAR,
+        Linear = LINEAR,
+        Logarithmic
+    }
+
+    /// <summary> Scale of an axis. </summary>
+    public class VFScale : VFObject
+    {
+        public VFScale(ScaleType value) : base("Scale")
+        {
+            Value = value;
+        }
+
+        public ScaleType Value { get; set; }
+
+        public override string ToString()
+        {
+            return Value.ToString();
+        }
+
+        public override bool FromString(string str)
+        {
+            bool ok = Enum.TryParse(str, out ScaleType value);
+            if (ok) Value = value;
+            return ok;
+        }
+    }
+
+    /// <summary> Moves values between a table and a spreadsheet. </summary>
+    public static class TableValueBridge
+    {
+        /// <summary> A leading quote keeps a spreadsheet from reading the value as a number or date. </summary>
+        public static string AddPrefixQuote(string value)
+        {
+            return "'" + value;
+        }
+    }
+}

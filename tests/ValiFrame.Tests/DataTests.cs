@@ -1,0 +1,52 @@
+using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Data;
+using Xunit;
+
+namespace ValiFrame.Tests
+{
+    public class DataTests
+    {
+        [Fact]
+        public void FactoryTurnsAGraphTableIntoTableDataThatTakesPointsInTheAxisUnits()
+        {
+            var graphTable = new VFGraphTable("Amplitude sweep");
+            graphTable.DefineXAxis("Frequency", 1e6, 1e9, UnitType.Hertz, 6, ScaleType.Linear);
+            graphTable.DefineY1Axis("Amplitude", 0, 1, UnitType.Volt, -3, ScaleType.Linear);
+            graphTable.AddXColumn("Frequency", 3, 12);
+            graphTable.AddY1Plot("Amplitude", 3, 12, false);
+            graphTable.AddParameter(new VFValue("Offset", 0.25, UnitType.Volt), true);
+
+            Assert.True(new VFTableDataFactory().CreateTableData(graphTable));
+            VFTableData table = graphTable.TableData;
+            VFGraphData graph = table.Graph;
+            Assert.True(graph.SetX(new VFValue(2e6, UnitType.Hertz)));
+            Assert.True(graph.AddY("Amplitude", new VFValue(0.5, UnitType.Volt)));
+            Assert.False(graph.AddY("Amplitude", new VFValue(0.5, UnitType.Percent)));
+
+            Assert.True(table.GetEntry("Amplitude", 0, out VFValue y));
+            Assert.Equal(0.5, y.Value);
+            Assert.Equal("Frequency [MHz]", ((VFColumnData)table.ColumnHashTable["Frequency"]).Label);
+            Assert.Equal("Amplitude [mV]", graph.Y1Axis.Label);
+            Assert.Equal("0.25 V", table.ParameterHashTable["Offset"]);
+            Assert.Equal(0.25, graphTable.GetParameter(new VFValue("Offset", 0, UnitType.Volt)).Value);
+        }
+
+        [Fact]
+        public void ColumnDataReadsItsTextBackScalingPrefixedUnitsAndRefusesAnUnknownUnit()
+        {
+            var column = new VFColumnData("Amplitude", UnitType.Volt);
+            column.EntryList.Add(0.5);
+            var copy = new VFColumnData("Copy");
+            Assert.True(copy.FromString(column.ToString()));
+            Assert.Equal("Amplitude", copy.Name);
+            Assert.True(copy.Unit == UnitType.Volt);
+            Assert.Equal(0.5, (double)copy.EntryList[0]);
+
+            Assert.True(copy.FromString("Number|Near|-1|6|0|Current [2mA]|3"));
+            Assert.True(copy.Unit == UnitType.Ampere);
+            Assert.Equal(0.006, (double)copy.EntryList[0], 12);
+
+            Assert.False(copy.FromString("Number|Near|-1|6|0|Power [dBm]|3"));
+        }
+    }
+}
