@@ -43,7 +43,7 @@ namespace TelbeRen.ValiFrame.HtmlGraphTableViewer
             }
 
             m_FileLock = fileLock;
-            m_TempFileName = tableData.NameWithoutSpecialCharacters;
+            m_TempFileName = tableData.NameForExportWithoutSpecialChars;
             m_TempFileName += "_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
             m_TempFileName += "_" + Thread.CurrentThread.ManagedThreadId.ToString();
 

@@ -1,15 +1,17 @@
+using System.IO;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Data;
+using TelbeRen.ValiFrame.HtmlGraphTableViewer;
 using Xunit;
 
 namespace ValiFrame.Tests
 {
     public class DataTests
     {
-        [Fact]
-        public void FactoryTurnsAGraphTableIntoTableDataThatTakesPointsInTheAxisUnits()
+        /// <summary> An amplitude sweep's graph table (frequency in MHz, amplitude in mV) with one point, as the factory makes it. </summary>
+        private static VFGraphTable SweepWithOnePoint()
         {
-            var graphTable = new VFGraphTable("Amplitude sweep");
+            var graphTable = new VFGraphTable("Amplitude sweep") { Title = "Amplitude sweep" };
             graphTable.DefineXAxis("Frequency", 1e6, 1e9, UnitType.Hertz, 6, ScaleType.Linear);
             graphTable.DefineY1Axis("Amplitude", 0, 1, UnitType.Volt, -3, ScaleType.Linear);
             graphTable.AddXColumn("Frequency", 3, 12);
@@ -17,10 +19,18 @@ namespace ValiFrame.Tests
             graphTable.AddParameter(new VFValue("Offset", 0.25, UnitType.Volt), true);
 
             Assert.True(new VFTableDataFactory().CreateTableData(graphTable));
-            VFTableData table = graphTable.TableData;
-            VFGraphData graph = table.Graph;
+            VFGraphData graph = graphTable.TableData.Graph;
             Assert.True(graph.SetX(new VFValue(2e6, UnitType.Hertz)));
             Assert.True(graph.AddY("Amplitude", new VFValue(0.5, UnitType.Volt)));
+            return graphTable;
+        }
+
+        [Fact]
+        public void FactoryTurnsAGraphTableIntoTableDataThatTakesPointsInTheAxisUnits()
+        {
+            VFGraphTable graphTable = SweepWithOnePoint();
+            VFTableData table = graphTable.TableData;
+            VFGraphData graph = table.Graph;
             Assert.False(graph.AddY("Amplitude", new VFValue(0.5, UnitType.Percent)));
 
             Assert.True(table.GetEntry("Amplitude", 0, out VFValue y));
@@ -47,6 +57,25 @@ namespace ValiFrame.Tests
             Assert.Equal(0.006, (double)copy.EntryList[0], 12);
 
             Assert.False(copy.FromString("Number|Near|-1|6|0|Power [dBm]|3"));
+        }
+
+        [Fact]
+        public void HtmlBuilderWritesTheTableDataAsAReportWithTitleParametersResultsAndGraph()
+        {
+            var builder = new VFHtmlBuilder(SweepWithOnePoint().TableData, new object());
+            try
+            {
+                string html = File.ReadAllText(builder.TempFileLocation);
+                Assert.Contains("<title>Amplitude sweep</title>", html);
+                Assert.Contains("<td>Offset</td><td>0.25 V</td>", html);
+                Assert.Contains("<th>Frequency [MHz]</th><th>Amplitude [mV]</th>", html);
+                Assert.Contains("<td class=\"number\">2.000</td><td class=\"number\">500.000</td>", html);
+                Assert.Contains("<polyline", html);
+            }
+            finally
+            {
+                File.Delete(builder.TempFileLocation);
+            }
         }
     }
 }
