@@ -5,5 +5,7 @@ namespace TelbeRen.ValiFrame.Data
         String,
         Number,
         Link,
+        Text = String,
+        HyperlinkFormat = Link,
     }
 }

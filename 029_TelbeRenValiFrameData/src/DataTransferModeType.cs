@@ -4,5 +4,7 @@ namespace TelbeRen.ValiFrame.Data
     {
         Instantaneous,
         WaitForRowCompletion,
+        Synchronous = Instantaneous,
+        LargeGraph = WaitForRowCompletion,
     }
 }

@@ -7,5 +7,9 @@ namespace TelbeRen.ValiFrame.Data
         Dashed,
         DashDotted,
         Dotted,
+        None = NoLine,
+        Dash = Dashed,
+        DashDot = DashDotted,
+        Dot = Dotted,
     }
 }

@@ -9,5 +9,8 @@ namespace TelbeRen.ValiFrame.Data
         Square = 4,
         Circle = 5,
         Dot = 10,
+        None = NoMarker,
+        X = Cross,
+        Diamond = 6,
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using TelbeRen.ValiFrame.Base.Utilities;
+using TelbeRen.ValiFrame.Logging;
 
 namespace TelbeRen.ValiFrame.Base
 {
@@ -14,6 +15,26 @@ namespace TelbeRen.ValiFrame.Base
     public abstract class VFComponent
     {
         public abstract IVFComponentClass CreateInstance();
+
+        /// <summary> The key of the component's settings. </summary>
+        protected string RegistryParentKey => "Components\\" + GetType().Namespace;
+
+        protected VFLogger Log { get; } = VFLogger.Instance;
+    }
+
+    /// <summary> A class that a component creates, with its settings under RegistryParentKey. </summary>
+    public abstract class VFComponentClass : VFPropertyOwner, IVFComponentClass
+    {
+        protected VFComponentClass(string name) : base(name)
+        {
+        }
+
+        /// <summary> The key of the class's settings: the same as its component's. </summary>
+        protected string RegistryParentKey => "Components\\" + GetType().Namespace;
+
+        public virtual void OnCreate()
+        {
+        }
     }
 
     /// <summary> An instrument that a test connects to. </summary>

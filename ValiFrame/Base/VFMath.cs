@@ -23,6 +23,17 @@ namespace TelbeRen.ValiFrame.Base
             return x - Math.Floor(x);
         }
 
+        public static double Round(double value, int digits, MidpointRounding mode)
+        {
+            return Math.Round(value, digits, mode);
+        }
+
+        /// <summary> value, moved into [minimum, maximum] where it lies outside. </summary>
+        public static double Clamp(double value, double minimum, double maximum)
+        {
+            return Math.Max(minimum, Math.Min(maximum, value));
+        }
+
         /// <summary> The exponent of the metric prefix (pico to tera, a multiple of 3) that suits value; 0 for 0. </summary>
         public static int GetMetricPrefixExponent(double value)
         {

@@ -110,6 +110,26 @@ namespace TelbeRen.ValiFrame.Base
             return true;
         }
 
+        /// <summary> Writes the object to a file in its binary form (ID, name, then ToBinary). </summary>
+        public virtual bool SaveTo(string fileName)
+        {
+            try
+            {
+                using (var writer = new BinaryWriter(File.Create(fileName)))
+                {
+                    writer.Write(UniqueRuntimeID);
+                    writer.Write(Name ?? string.Empty);
+                    ToBinary(writer);
+                }
+                return true;
+            }
+            catch (IOException ex)
+            {
+                Log.Critical(ex);
+                return false;
+            }
+        }
+
         public virtual bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
         {
             loadedID = binaryReader.ReadInt64();
@@ -209,6 +229,11 @@ namespace TelbeRen.ValiFrame.Base
             m_items.Clear();
         }
 
+        public int IndexOf(VFObject item)
+        {
+            return m_items.IndexOf(item);
+        }
+
         public IEnumerator GetEnumerator()
         {
             return m_items.GetEnumerator();
@@ -265,5 +290,24 @@ namespace TelbeRen.ValiFrame.Base
         }
 
         public VFObject Value { get; set; }
+    }
+
+    /// <summary> A named list of numbers. </summary>
+    public class VFNumberArray1D : VFObject
+    {
+        private readonly List<double> m_numbers = new List<double>();
+
+        public VFNumberArray1D(string name) : base(name)
+        {
+        }
+
+        public int Count => m_numbers.Count;
+
+        public double this[int index] => m_numbers[index];
+
+        public void Add(double number)
+        {
+            m_numbers.Add(number);
+        }
     }
 }

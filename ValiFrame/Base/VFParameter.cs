@@ -15,6 +15,22 @@ namespace TelbeRen.ValiFrame.Base
         public static VFParameterFormatter Formatter { get; } = new VFParameterFormatter();
 
         public VFAccessRights AccessRights { get; } = new VFAccessRights();
+
+        /// <summary> Whether Save keeps the value in the settings. </summary>
+        public bool SaveProperty { get; set; }
+
+        /// <summary> Takes the value kept under parentKey and the name from the settings; false where none is kept or it can't be read. </summary>
+        public bool Load(string parentKey)
+        {
+            return VFXml2Serializer.Instance.TryGetValue(parentKey, Name, out string text) && FromString(text);
+        }
+
+        /// <summary> Keeps the value under parentKey and the name in the settings, where SaveProperty is set. </summary>
+        public void Save(string parentKey)
+        {
+            if (SaveProperty)
+                VFXml2Serializer.Instance.SetValue(parentKey, Name, ToString());
+        }
     }
 
     /// <summary> Unit texts and metric prefixes of values. </summary>
@@ -27,6 +43,12 @@ namespace TelbeRen.ValiFrame.Base
         public string GetUnitText(UnitType unit)
         {
             return unit.Value >= 0 && unit.Value < s_unitTexts.Length ? s_unitTexts[unit.Value] : string.Empty;
+        }
+
+        /// <summary> A value that stands for no measurement (NaN or infinite): shown as text, not as a number. </summary>
+        public bool IsSpecialReplacementValue(double value)
+        {
+            return double.IsNaN(value) || double.IsInfinity(value);
         }
 
         /// <summary> Reads a unit text with an optional metric prefix ("mV"): the prefix's factor multiplies multiplier. </summary>

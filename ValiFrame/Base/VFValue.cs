@@ -28,6 +28,11 @@ namespace TelbeRen.ValiFrame.Base
             return new UnitType(value);
         }
 
+        public static explicit operator int(UnitType unit)
+        {
+            return unit.Value;
+        }
+
         public static bool operator ==(UnitType a, UnitType b)
         {
             return a.Value == b.Value;

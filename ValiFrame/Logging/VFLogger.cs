@@ -38,6 +38,11 @@ namespace TelbeRen.ValiFrame.Logging
             Write("Internal", ex.ToString());
         }
 
+        public void Internal(string message, Exception ex)
+        {
+            Write("Internal", message + " " + ex);
+        }
+
         /// <summary> How far a test has come. </summary>
         public void Progress(string message)
         {
@@ -47,6 +52,17 @@ namespace TelbeRen.ValiFrame.Logging
         public void Warning(string message)
         {
             Write("Warning", message);
+        }
+
+        public void Warning(string message, Exception ex)
+        {
+            Write("Warning", message + " " + ex);
+        }
+
+        /// <summary> A warning that only a developer needs: traced as Internal. </summary>
+        public void DebugWarning(string message)
+        {
+            Write("Internal", "Warning: " + message);
         }
 
         public void Critical(string message)

@@ -77,5 +77,30 @@ namespace ValiFrame.Tests
                 File.Delete(builder.TempFileLocation);
             }
         }
+
+        [Fact]
+        public void ExcelViewerFromItsComponentWritesTheTableDataIntoAWorkbook()
+        {
+            var factory = (IVFGraphTableViewerFactory)new TelbeRen.ValiFrame.ExcelGraphTableViewer.VFInstanceCreator().CreateInstance();
+            IVFGraphTableViewer viewer = factory.CreateViewer();
+            VFTableData table = SweepWithOnePoint().TableData;
+            Assert.True(table.AttachViewer(viewer, true, out IVFGraphTableView view));
+            Assert.True(table.Graph.SetX(new VFValue(3e6, UnitType.Hertz)));
+            Assert.True(table.Graph.AddY("Amplitude", new VFValue(0.75, UnitType.Volt)));
+
+            string file = Path.Combine(Path.GetTempPath(), "excel-viewer-" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            try
+            {
+                Assert.True(viewer.SaveTo(file));
+                string workbook = File.ReadAllText(file);
+                Assert.Contains("Frequency [MHz]", workbook);
+                Assert.Contains("0.25 V", workbook);
+            }
+            finally
+            {
+                File.Delete(file);
+                factory.Close();
+            }
+        }
     }
 }

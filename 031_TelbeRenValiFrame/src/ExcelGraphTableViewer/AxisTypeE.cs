@@ -9,6 +9,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
   internal enum AxisTypeE
   {
     X1Axis,
+    XAxis = X1Axis,
     Y1Axis,
     Y2Axis
   }
