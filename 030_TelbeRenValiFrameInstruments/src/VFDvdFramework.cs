@@ -12,9 +12,12 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Base.Interfaces;
 using TelbeRen.ValiFrame.Base.UserInteraction;
+using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Logging;
 using TelbeRen.ValiFrame.UserInterface;
+using TelbeRen.ValiFrame.VisaInstrument;
 using Keysight.DigitalTestApps.Framework.Remote;
 using Environment = System.Environment;
 

@@ -12,6 +12,10 @@ namespace TelbeRen.ValiFrame.Base
         protected readonly VFString m_serialNumber = new VFString("Serial number", "");
         protected readonly VFString m_address = new VFString("Address", "");
         protected readonly VFBoolean m_DoNotConnect = new VFBoolean("Do not connect", false);
+        /// <summary> How long a read waits for the instrument's answer. </summary>
+        protected readonly VFParameter<TimeSpan> m_timeOut = new VFParameter<TimeSpan>("Time out", TimeSpan.FromSeconds(10));
+        /// <summary> Set by drivers whose instrument takes only one connection check at a time. </summary>
+        protected bool m_ConnectionCheckSequentialRequired;
         /// <summary> For drivers that keep track of their connection themselves. </summary>
         protected bool m_Connected;
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using TelbeRen.ValiFrame.Base.Utilities;
 using TelbeRen.ValiFrame.Logging;
@@ -127,6 +128,35 @@ namespace TelbeRen.ValiFrame.Base
             bool ok = int.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out int value);
             if (ok) Value = value;
             return ok;
+        }
+    }
+
+    /// <summary> A parameter of another type (an enumeration, a number, a time span), kept as its invariant text. </summary>
+    public class VFParameter<T> : VFParameter
+    {
+        public VFParameter(string name, T value) : base(name)
+        {
+            Value = value;
+        }
+
+        public T Value { get; set; }
+
+        public override string ToString()
+        {
+            return TypeDescriptor.GetConverter(typeof(T)).ConvertToInvariantString(Value);
+        }
+
+        public override bool FromString(string str)
+        {
+            try
+            {
+                Value = (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(str);
+                return true;
+            }
+            catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is NotSupportedException)
+            {
+                return false;
+            }
         }
     }
 }

@@ -10,5 +10,11 @@ namespace TelbeRen.ValiFrame.Base
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
+
+        /// <summary> For threads that the framework doesn't start (callbacks of remote hosts). </summary>
+        public static void SetCultureInvariantOnCurrentThread()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
     }
 }

@@ -1,13 +1,30 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Text;
+using System.Xml.Serialization;
 
 namespace TelbeRen.ValiFrame.Base
 {
     public static class VFUtilities
     {
+        /// <summary> The value of T named text (case as declared). </summary>
+        public static T ParseEnum<T>(string text) where T : struct
+        {
+            return (T)Enum.Parse(typeof(T), text);
+        }
+
+        public static string XmlSerializeToString(object value)
+        {
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(value.GetType()).Serialize(writer, value);
+                return writer.ToString();
+            }
+        }
+
         public static bool IsNullOrEmpty(string text)
         {
             return string.IsNullOrEmpty(text);

@@ -4,7 +4,13 @@ using System.Diagnostics;
 namespace TelbeRen.ValiFrame.Logging
 {
     /// <summary> Log of a ValiFrame object: each entry goes to the trace listeners with its severity and source. </summary>
-    public class VFLogger
+    /// <summary> What a driver needs of a log. </summary>
+    public interface ILogger
+    {
+        void Internal(string message);
+    }
+
+    public class VFLogger : ILogger
     {
         public VFLogger(string source)
         {
@@ -68,6 +74,11 @@ namespace TelbeRen.ValiFrame.Logging
         public void Critical(string message)
         {
             Write("Critical", message);
+        }
+
+        public void Critical(string message, Exception ex)
+        {
+            Write("Critical", message + " " + ex);
         }
 
         public void Critical(Exception ex)

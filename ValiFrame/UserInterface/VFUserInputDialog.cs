@@ -35,6 +35,9 @@ namespace TelbeRen.ValiFrame.UserInterface
             m_Input.Text = value;
         }
 
+        /// <summary> The text entered so far. </summary>
+        protected string InputText => m_Input.Text;
+
         /// <summary> Shows the dialog until it is closed and gives the text that was entered. </summary>
         public new string ShowDialog()
         {

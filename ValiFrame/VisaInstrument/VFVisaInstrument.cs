@@ -13,7 +13,6 @@ namespace TelbeRen.ValiFrame.VisaInstrument
     public abstract class VFVisaInstrument : VFBaseInstrument
     {
         protected VisaSession m_Visa;
-        private TimeSpan m_TimeOut = TimeSpan.FromSeconds(10);
         private List<string> m_Transaction;
 
         protected VFVisaInstrument() : this("")
@@ -43,10 +42,10 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         /// <summary> How long a read waits for the instrument's answer. </summary>
         public TimeSpan TimeOut
         {
-            get { return m_Visa != null ? m_Visa.GetTimeout() : m_TimeOut; }
+            get { return m_Visa != null ? m_Visa.GetTimeout() : m_timeOut.Value; }
             set
             {
-                m_TimeOut = value;
+                m_timeOut.Value = value;
                 m_Visa?.SetTimeout(value);
             }
         }
