@@ -9,4 +9,11 @@ namespace TelbeRen.ValiFrame.Base
         {
         }
     }
+
+    public class VFOutOfRangeException : VFException
+    {
+        public VFOutOfRangeException(string message) : base(message)
+        {
+        }
+    }
 }

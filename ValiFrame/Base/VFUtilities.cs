@@ -16,6 +16,12 @@ namespace TelbeRen.ValiFrame.Base
             return (T)Enum.Parse(typeof(T), text);
         }
 
+        public static T XmlDeserializeFromString<T>(string text)
+        {
+            using (var reader = new StringReader(text))
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+        }
+
         public static string XmlSerializeToString(object value)
         {
             using (var writer = new StringWriter())

@@ -1,5 +1,4 @@
 using TelbeRen.ValiFrame.Base.Drawing;
-using TelbeRen.ValiFrame.Base.Logger;
 
 namespace TelbeRen.ValiFrame.APhyConnectionDiagrams.CustomerDevices
 {

@@ -5,6 +5,7 @@ using TelbeRen.ValiFrame.APhyConnectionDiagrams.Setup;
 using TelbeRen.ValiFrame.APhyPatternGenerator;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Base.Drawing;
+using TelbeRen.ValiFrame.Base.Utilities;
 
 namespace TelbeRen.ValiFrame.APhyConnectionDiagrams.Groups
 {

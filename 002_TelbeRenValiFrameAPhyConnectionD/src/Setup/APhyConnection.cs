@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
-using TelbeRen.ValiFrame.Sequence;
-using TelbeRen.ValiFrame.Base.Validation;
 using TelbeRen.ValiFrame.Base.Drawing;
 using TelbeRen.ValiFrame.APhyPatternGenerator;
 

@@ -22,6 +22,11 @@ namespace TelbeRen.ValiFrame.Base.Utilities
             if (!condition) throw new ArgumentException("The condition does not hold.");
         }
 
+        public static void IsNull(this IGuard guard, object value)
+        {
+            if (value == null) throw new ArgumentNullException(nameof(value));
+        }
+
         public static void OutOfRange(this IGuard guard, int value, int minimum, int maximum, string name)
         {
             if (value < minimum || value > maximum)
