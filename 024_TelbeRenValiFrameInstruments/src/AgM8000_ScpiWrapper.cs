@@ -1,5 +1,4 @@
 using System;
-using VFInstruments;
 namespace TelbeRen.ValiFrame.Instruments
 {
     /// <summary>

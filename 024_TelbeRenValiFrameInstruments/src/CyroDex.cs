@@ -1,7 +1,7 @@
 using TelbeRen.ValiFrame;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Base.Serialization;
-using TelbeRen.ValiFrame.Instruments.Base;
+using TelbeRen.ValiFrame.VisaInstrument;
 using TelbeRen.ValiFrame.Logging;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Base.Resource;
-using VFVisaInstrument;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -2,9 +2,8 @@
  * Sets this input channel's threshold through a parameter object addressed by the channel
  * identifier, and sends the termination voltage as a direct command.
  */
-using TelbeRen.ValiFrame.Abstract;
 using TelbeRen.ValiFrame.Instruments;
-using TelbeRen.ValiFrame.Instruments.Parameter;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

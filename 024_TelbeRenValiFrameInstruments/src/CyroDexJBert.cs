@@ -1,5 +1,4 @@
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Globals;
 using TelbeRen.ValiFrame.Instruments;
 using TelbeRen.ValiFrame.Logging;
 using System;
@@ -73,7 +72,7 @@ namespace TelbeRen.ValiFrame.Instruments
         }
 
         /// <inheritdoc />
-        protected override IEnumerable<(string Options, string Identifier)> OfflineOptionsAndIdentifiers
+        protected override IEnumerable<(string options, string identifiers)> OfflineOptionsAndIdentifiers
         {
             get
             {
@@ -2865,7 +2864,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <inheritdoc />
         public void SetSSCDeviationType(JBertSscTypeE deviationType)
         {
-            m_ClkGen.SetSscType(deviationType);
+            m_ClkGen.SetSscType(deviationType == JBertSscTypeE.OFF ? M8000SscTypeE.OFF : deviationType == JBertSscTypeE.CENTER_SPREAD ? M8000SscTypeE.CENTerspread : M8000SscTypeE.DOWNspread);
             WaitForRunning(RunningStateTimeOut);
         }
 
@@ -3292,7 +3291,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <inheritdoc />
         public void StartAlign(AlignType alignType)
         {
-            m_DataIn1.StartAlign(alignType);
+            m_DataIn1.StartAlign(alignType == AlignType.TCenter ? M8000AlignTypeE.Time : alignType == AlignType.VCenter ? M8000AlignTypeE.Voltage : M8000AlignTypeE.Full);
         }
 
         /// <inheritdoc />

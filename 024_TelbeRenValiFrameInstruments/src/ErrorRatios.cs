@@ -2,6 +2,7 @@ namespace TelbeRen.ValiFrame.Instruments
 {
     using System;
     using TelbeRen.ValiFrame.Base;
+    using TelbeRen.ValiFrame.VisaInstrument;
 
     /// <summary>
     /// Class to hold measured values of error ratios

@@ -1,4 +1,3 @@
-using TelbeRen.ValiFrame.BaseClasses;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -1,7 +1,6 @@
 namespace TelbeRen.ValiFrame.Instruments
 {
     using TelbeRen.ValiFrame.Base;
-    using TelbeRen.ValiFrame.SequenceParser;
 
     /// <summary>
     /// IForceSignalSourceChannelMultitoneSinusoidalInterferenceExtensionMethods

@@ -1,6 +1,3 @@
-using TelbeRen.ValiFrame.BaseClasses;
-using TelbeRen.ValiFrame.GlobalStructures;
-using TelbeRen.ValiFrame.Instruments.BaseClasses;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

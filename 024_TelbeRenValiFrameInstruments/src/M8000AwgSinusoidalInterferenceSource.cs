@@ -4,7 +4,6 @@ namespace TelbeRen.ValiFrame.Instruments
     using System.Collections.Generic;
     using System.ComponentModel;
     using TelbeRen.ValiFrame.Base;
-    using TelbeRen.ValiFrame.SequenceParser;
 
     /// <summary>
     /// <see cref="IVFStimulus"/> controlling a single <see cref="M8000AwgSinusoidalInterferenceChannel"/> 

@@ -1,5 +1,4 @@
-using TelbeRen.ValiFrame.Globals;
-using TelbeRen.ValiFrame.Instruments.VisaInstrument;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

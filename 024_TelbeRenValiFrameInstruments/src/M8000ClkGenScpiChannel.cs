@@ -7,6 +7,7 @@
  * declares no fields of its own, so nothing here enforces an order between calls.
  */
 using System;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -17,5 +17,6 @@ namespace TelbeRen.ValiFrame.Instruments
         DIV64 = 64,
         DIV66 = 66,
         DIV80 = 80,
+        Div1 = DIV1
     }
 }

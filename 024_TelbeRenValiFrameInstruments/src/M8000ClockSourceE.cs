@@ -5,6 +5,7 @@ namespace TelbeRen.ValiFrame.Instruments
         INTernal,
         REFerence,
         DIRect,
-        CMULtiplier
+        CMULtiplier,
+        Internal = INTernal
     }
 }

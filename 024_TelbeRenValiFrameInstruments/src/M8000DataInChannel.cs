@@ -466,7 +466,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <summary>
         /// Configure capture trigger mode, that is the data source/mode used to capture.
         /// </summary>
-        public void SetCaptureMode(CaptureModeE mode)
+        public void SetCaptureMode(M8000CaptureModeE mode)
         {
             CaptureScpiChannel.AcquisitionSource.Set(mode);
         }

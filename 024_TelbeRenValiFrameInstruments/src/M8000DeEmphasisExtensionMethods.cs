@@ -1,5 +1,4 @@
 using System;
-using TelbeRen.ValiFrame.Instruments.Parameter;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -1,4 +1,3 @@
-using TelbeRen.ValiFrame.Instruments.Parameter;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

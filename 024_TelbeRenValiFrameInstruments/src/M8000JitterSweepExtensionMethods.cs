@@ -1,6 +1,3 @@
-using TelbeRen.ValiFrame.BaseClasses;
-using TelbeRen.ValiFrame.Instruments.BaseClasses;
-using TelbeRen.ValiFrame.Instruments.Internal;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

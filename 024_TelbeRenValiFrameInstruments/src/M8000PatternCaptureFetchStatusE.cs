@@ -8,5 +8,6 @@ namespace TelbeRen.ValiFrame.Instruments
         TRIG,
         UPL,
         FIN,
+        WAI
     }
 }

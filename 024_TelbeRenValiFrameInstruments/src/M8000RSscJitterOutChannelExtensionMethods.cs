@@ -1,4 +1,3 @@
-using VFInstruments;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -5,6 +5,7 @@ namespace TelbeRen.ValiFrame.Instruments
         DOWNspread,
         UPSPread,
         CENTerspread,
-        ASYMmetric
+        ASYMmetric,
+        OFF
     }
 }

@@ -597,5 +597,8 @@ namespace TelbeRen.ValiFrame.Instruments
             ScpiParameterWithRangeAndIdentifier<Double>(System, Identifier, ":SOUR:VOLT:LOW", 0, 0, 0);
 
         #endregion
+
+        // the member of IDelayScpiChannel that this channel lacked, with the header of the other channels' delay
+        public IInstrumentParameterWithRange<double> Delay => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":SOUR:PULS:DEL", 0, 0, 0);
     }
 }

@@ -1,8 +1,7 @@
 using System;
 using System.Linq;
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Instruments.Extensions;
-using TelbeRen.ValiFrame.Instruments.Helpers;
+using TelbeRen.ValiFrame.Base.Utilities;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

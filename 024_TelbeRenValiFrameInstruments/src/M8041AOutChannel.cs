@@ -1,4 +1,3 @@
-using TelbeRen.ValiFrame.Instruments.Helpers;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

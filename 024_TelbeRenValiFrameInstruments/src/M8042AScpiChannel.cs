@@ -9,6 +9,7 @@
  * declares no fields, so the caller and the instrument decide the order of calls.
  */
 using System;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {
@@ -774,5 +775,14 @@ namespace TelbeRen.ValiFrame.Instruments
                 return new ScpiParameterWithRangeAndIdentifier<int>((VFVisaInstrument)System, Identifier, ":DATA:LIN:PAM4:SYMB:LEV1");
             }
         }
+
+        // the members of IDeEmphasisScpiChannel that this channel lacked, with the headers of the other data output channels
+        public IInstrumentParameterWithRange<double> DeEmphasisPreCursor1 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:PREC1");
+        public IInstrumentParameterWithRange<double> DeEmphasisPreCursor2 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:PREC2");
+        public IInstrumentParameterWithRange<double> DeEmphasisPostCursor1 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:POST1");
+        public IInstrumentParameterWithRange<double> DeEmphasisPostCursor2 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:POST2");
+        public IInstrumentParameterWithRange<double> DeEmphasisPostCursor3 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:POST3");
+        public IInstrumentParameterWithRange<double> DeEmphasisPostCursor4 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:POST4");
+        public IInstrumentParameterWithRange<double> DeEmphasisPostCursor5 => new ScpiParameterWithRangeAndIdentifier<double>(System, Identifier, ":OUTP:DEEM:POST5");
     }
 }

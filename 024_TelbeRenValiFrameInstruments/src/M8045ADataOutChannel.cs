@@ -1,4 +1,3 @@
-using TelbeRen.ValiFrame.Scpi;
 using TelbeRen.ValiFrame.Base;
 using System.Linq;
 

@@ -8,7 +8,6 @@
  * constructor hands to the base, and nothing here enforces an order of calls.
  */
 using System;
-using TelbeRen.ValiFrame.Container;
 using TelbeRen.ValiFrame.Visa;
 
 namespace TelbeRen.ValiFrame.Instruments

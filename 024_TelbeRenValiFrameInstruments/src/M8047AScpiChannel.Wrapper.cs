@@ -2,7 +2,6 @@
  * Wraps one redriver channel as typed SCPI parameters for input equalization boost, DC gain,
  * output enable and output driver gain, each scoped to the channel's Identifier.
  */
-using TelbeRen.ValiFrame.Container;
 using TelbeRen.ValiFrame.Visa;
 
 namespace TelbeRen.ValiFrame.Instruments

@@ -2,7 +2,6 @@
  * Wraps one redriver channel as typed SCPI parameters for input boost, eye expander, DC gain,
  * output enable and driver gain, all scoped to this channel's Identifier.
  */
-using TelbeRen.ValiFrame.Container;
 using TelbeRen.ValiFrame.Visa;
 
 namespace TelbeRen.ValiFrame.Instruments

@@ -1,6 +1,4 @@
-using TelbeRen.ValiFrame.Instruments.Helpers;
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Instruments.Extensions;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -1,7 +1,6 @@
 /*
  * Exposes a module's multiplexer configuration through the ":CONF:MINT" header in two forms.
  */
-using TelbeRen.ValiFrame.Container;
 using TelbeRen.ValiFrame.Visa;
 
 namespace TelbeRen.ValiFrame.Instruments

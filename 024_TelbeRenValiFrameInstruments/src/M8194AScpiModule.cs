@@ -4,6 +4,7 @@
  * argument.
  */
 using System;
+using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

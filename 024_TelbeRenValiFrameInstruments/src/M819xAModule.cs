@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Base.UserInteraction;
+using UserInteraction = TelbeRen.ValiFrame.Base.UserInteraction;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

@@ -5,7 +5,6 @@
 using System;
 using TelbeRen.ValiFrame.VFGlobals;
 using Newtonsoft.Json;
-using TelbeRen.ValiFrame.VFInstruments;
 
 namespace TelbeRen.ValiFrame.Instruments
 {

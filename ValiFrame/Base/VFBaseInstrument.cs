@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 namespace TelbeRen.ValiFrame.Base
 {
     /// <summary> An instrument driver: its name, maker and model, whatever bus it is reached through. </summary>
-    public abstract class VFBaseInstrument : IVFInstrument
+    public abstract class VFBaseInstrument : IVFInstrument, IVFComponentClass
     {
         protected readonly VFString m_model = new VFString("Model", "");
         protected readonly VFString m_company = new VFString("Company", "");
@@ -16,6 +16,8 @@ namespace TelbeRen.ValiFrame.Base
         protected readonly VFParameter<TimeSpan> m_timeOut = new VFParameter<TimeSpan>("Time out", TimeSpan.FromSeconds(10));
         /// <summary> Set by drivers whose instrument takes only one connection check at a time. </summary>
         protected bool m_ConnectionCheckSequentialRequired;
+        /// <summary> The options the instrument reports (its answer to *OPT?). </summary>
+        protected string m_Options = "";
         /// <summary> For drivers that keep track of their connection themselves. </summary>
         protected bool m_Connected;
 

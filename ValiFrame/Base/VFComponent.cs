@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using TelbeRen.ValiFrame.Base.Utilities;
@@ -39,10 +40,26 @@ namespace TelbeRen.ValiFrame.Base
     }
 
     /// <summary> An instrument that a test connects to. </summary>
-    public interface IVFInstrument : IVFComponentClass
+    public interface IVFInstrument
     {
         string Name { get; set; }
         bool Connected { get; }
+    }
+
+    /// <summary> An instrument whose channels are instruments of their own. </summary>
+    public interface IVFInstrumentWithChannels
+    {
+        IEnumerable<IVFInstrument> Channels { get; }
+    }
+
+    /// <summary> An instrument that captures the data it receives. </summary>
+    public interface IVFCapture
+    {
+    }
+
+    /// <summary> The models of an instrument family that a driver supports, with their revisions. </summary>
+    public class ModelRevisions
+    {
     }
 
     /// <summary> A named text value. </summary>

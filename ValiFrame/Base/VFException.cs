@@ -10,6 +10,14 @@ namespace TelbeRen.ValiFrame.Base
         }
     }
 
+    /// <summary> A test step can't be carried out as asked. </summary>
+    public class VFAutomationException : VFException
+    {
+        public VFAutomationException(string message) : base(message)
+        {
+        }
+    }
+
     public class VFOutOfRangeException : VFException
     {
         public VFOutOfRangeException(string message) : base(message)

@@ -5,10 +5,25 @@ namespace TelbeRen.ValiFrame.Base
     public static class VFMath
     {
         /// <summary> True where a and b differ by no more than a relative 1e-9 (absolute near zero); NaN equals NaN. </summary>
-        public static bool AlmostEqual(double a, double b)
+        public static bool AlmostEqual(this double a, double b)
         {
             if (double.IsNaN(a) || double.IsNaN(b)) return double.IsNaN(a) && double.IsNaN(b);
             return Math.Abs(a - b) <= 1e-9 * Math.Max(1.0, Math.Max(Math.Abs(a), Math.Abs(b)));
+        }
+
+        /// <summary> True where a and b differ by less than one unit of the given decimal place (3: less than 0.001). </summary>
+        public static bool AlmostEqual(double a, double b, int digits)
+        {
+            return Math.Abs(a - b) < Math.Pow(10, -digits);
+        }
+
+        /// <summary> The lowest bitCount bits of value in reverse order (the first bit sent becomes the lowest). </summary>
+        public static uint Revert(uint value, int bitCount)
+        {
+            uint reverted = 0;
+            for (int i = 0; i < bitCount; i++)
+                reverted |= ((value >> i) & 1u) << (bitCount - 1 - i);
+            return reverted;
         }
 
         /// <summary> True where the ratio a / b lies within maxError of ratio. </summary>

@@ -11,9 +11,15 @@ namespace TelbeRen.ValiFrame.Base
     public static class VFUtilities
     {
         /// <summary> The value of T named text (case as declared). </summary>
-        public static T ParseEnum<T>(string text) where T : struct
+        public static T ParseEnum<T>(this string text) where T : struct
         {
             return (T)Enum.Parse(typeof(T), text);
+        }
+
+        /// <summary> False where text names no value of T (case as declared). </summary>
+        public static bool TryParseEnum<T>(string text, out T value) where T : struct
+        {
+            return Enum.TryParse(text, out value) && Enum.IsDefined(typeof(T), value);
         }
 
         public static T XmlDeserializeFromString<T>(string text)

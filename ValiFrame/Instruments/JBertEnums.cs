@@ -7,7 +7,10 @@ namespace TelbeRen.ValiFrame.Instruments
     {
         Align,
         Amplitude,
-        CDR
+        CDR,
+        AutoAlign,
+        TCenter,
+        VCenter
     }
 
     public enum JBert10bAlignmentModeE
@@ -30,7 +33,16 @@ namespace TelbeRen.ValiFrame.Instruments
         E6,
         E7,
         E8,
-        E9
+        E9,
+        B1E_1,
+        B1E_2,
+        B1E_3,
+        B1E_4,
+        B1E_5,
+        B1E_6,
+        B1E_7,
+        B1E_8,
+        B1E_9
     }
 
     public enum JBertAutoAlignStateE
@@ -38,7 +50,11 @@ namespace TelbeRen.ValiFrame.Instruments
         Aborted,
         Failed,
         InProgress,
-        Successful
+        Successful,
+        ALIGNED,
+        FALIGNED,
+        INPROGRESS = InProgress,
+        TIMEOUT
     }
 
     public enum JBertAuxDataModeE
@@ -47,19 +63,35 @@ namespace TelbeRen.ValiFrame.Instruments
         MULTIPLEX,
         SCHEDULED_ERR,
         SUBRATE_CLK,
-        SubrateClock
+        SubrateClock,
+        AUXD,
+        DIV2,
+        INV
     }
 
     public enum JBertBUjLowPassE
     {
+        LP100,
+        LP200,
+        LP50
     }
 
     public enum JBertBUjPRBSDataRateE
     {
+        RATE2500,
+        RATE625
     }
 
     public enum JBertBUjPRBSTypeE
     {
+        PRBS10,
+        PRBS11,
+        PRBS15,
+        PRBS23,
+        PRBS31,
+        PRBS7,
+        PRBS8,
+        PRBS9
     }
 
     public enum JBertCdrPeakingE
@@ -77,22 +109,28 @@ namespace TelbeRen.ValiFrame.Instruments
     public enum JBertDeModeE
     {
         Absolute,
-        Relative
+        Relative,
+        DB,
+        PCT
     }
 
     public enum JBertDeemphasisOutputE
     {
-        DataOutput
+        DataOutput,
+        CH1
     }
 
     public enum JBertDelayLineE
     {
         Delay200ps,
-        Delay500ps
+        Delay500ps,
+        SHORT
     }
 
     public enum JBertErrorAdditionChannelE
     {
+        CH1,
+        CH2
     }
 
     public enum JBertErrorAdditionSourceE
@@ -121,7 +159,11 @@ namespace TelbeRen.ValiFrame.Instruments
         External,
         Internal,
         SelfExtern,
-        SelfIntern
+        SelfIntern,
+        CUSTOM,
+        ONE_TO_25,
+        ONE_TO_50,
+        ONE_TO_80
     }
 
     public enum JBertGenClockSourceE
@@ -131,7 +173,13 @@ namespace TelbeRen.ValiFrame.Instruments
         ExternalPll,
         ExternalPllManual,
         Internal,
-        Reference
+        Reference,
+        EXT10MHz,
+        EXTCM,
+        EXTDir1,
+        EXTDir2,
+        EXTDirWithCM,
+        INT
     }
 
     public enum JBertGeneratorOutputE
@@ -139,11 +187,18 @@ namespace TelbeRen.ValiFrame.Instruments
         ClockOut,
         DataOut,
         SubrateClockOut,
-        TriggerOut
+        TriggerOut,
+        CH1,
+        CH2,
+        CLK,
+        TRIG
     }
 
     public enum JBertInputModeE
     {
+        Differential,
+        SingleEndedComplement,
+        SingleEndedTrue
     }
 
     public enum JBertIsiTraceE
@@ -155,7 +210,9 @@ namespace TelbeRen.ValiFrame.Instruments
     {
         BothClocks,
         ClockOnly,
-        DataOnly
+        DataOnly,
+        CLOCK,
+        DATA
     }
 
     public enum JBertOptionE
@@ -171,17 +228,29 @@ namespace TelbeRen.ValiFrame.Instruments
         FrameErrorRatio,
         JitterInjection,
         ResidualSSC,
-        SpectralJitterInjection
+        SpectralJitterInjection,
+        G16G,
+        G26G,
+        G8G,
+        OPT002,
+        OPT003,
+        OPT004,
+        OPT109,
+        OPT111,
+        OPT180
     }
 
     public enum JBertRjLowPassE
     {
         Lpass125Hz,
-        Lpass7kHz
+        Lpass7kHz,
+        LP100,
+        LP500
     }
 
     public enum JBertSequenceEventE
     {
+        PrimaryChannelB
     }
 
     public enum JBertSerBerConversionFactorMode
@@ -191,25 +260,38 @@ namespace TelbeRen.ValiFrame.Instruments
 
     public enum JBertSinInterferenceModeE
     {
+        CMI,
+        CMI_STR,
+        DMI,
+        DMI_STR
     }
 
     public enum JBertSscProfileE
     {
         Arbitrary,
-        Triangle
+        Triangle,
+        ARB,
+        TRI
     }
 
     public enum JBertSscTypeE
     {
         CenterSpread,
         Down,
-        UpSpread
+        UpSpread,
+        CENTER_SPREAD,
+        DOWN_SPREAD,
+        OFF
     }
 
     public enum JBertStatusE
     {
         OtherClockLoss,
-        RecClockLoss
+        RecClockLoss,
+        ALIGN,
+        CLKLOS,
+        DLOS,
+        FOSS
     }
 
     public enum JBertSymbolFramePresetE
@@ -222,25 +304,41 @@ namespace TelbeRen.ValiFrame.Instruments
         SATA_Leading,
         SATA_Trailing,
         USB30_ALIGNMENT,
-        USB30_EYE
+        USB30_EYE,
+        Align_Only,
+        IEEE8023_Start_Sequence,
+        None,
+        PCIeGen3_Training,
+        PCIeGen4_Training,
+        PCIe_Idle,
+        PCIe_Training,
+        SATA,
+        SATA_Drop_Out_Only,
+        SATA_NP,
+        SIG_SINGLE_LANE,
+        USB_Training
     }
 
     public enum JitterSweepDistE
     {
         Automatic,
-        Equational
+        Equational,
+        DIV,
+        LOG
     }
 
     public enum JitterSweepLevelE
     {
         Constant,
-        Variable
+        Variable,
+        CONST
     }
 
     public enum JitterSweepStandardE
     {
         PCI3,
-        User
+        User,
+        CC
     }
 
     public enum PatternFormatE
@@ -248,20 +346,28 @@ namespace TelbeRen.ValiFrame.Instruments
         Binary,
         Dual,
         Hex,
-        HexaDecimal
+        HexaDecimal,
+        ASCII,
+        BINARY = Binary,
+        Bin,
+        Text
     }
 
     public enum PjShapeE
     {
         Sine,
         Square,
-        Triangle
+        Triangle,
+        SIN
     }
 
     public enum TriggerTypeE
     {
         FallingEdge,
         Hi,
-        RisingEdge
+        RisingEdge,
+        HighLevel,
+        NegativeEdge,
+        PositiveEdge
     }
 }

@@ -9,6 +9,13 @@ namespace TelbeRen.ValiFrame.Instruments
     {
         public PatternBlock[] Blocks { get; set; }
         public SequenceStep[] Sequence { get; set; }
+        /// <summary> How the generator's and the analyzer's blocks are coded. </summary>
+        public PatternEncodingE GeneratorBlocksEncoding { get; set; }
+        public PatternEncodingE AnalyzerBlocksEncoding { get; set; }
+        /// <summary> The events that conditional steps wait for, by name. </summary>
+        public List<SequenceEvent> Events { get; } = new List<SequenceEvent>();
+        /// <summary> Start value of the scrambler, where the sequence sets one. </summary>
+        public uint? ScramblerSeed { get; set; }
 
         /// <summary>
         /// The part that the analyzer compares against: the top-level steps from the first one that repeats
@@ -31,6 +38,56 @@ namespace TelbeRen.ValiFrame.Instruments
     /// <summary> What a block holds. </summary>
     public abstract class PatternBlockDescription
     {
+        /// <summary> Whether the generator's precoder is applied to the block. </summary>
+        public bool Precoder { get; set; }
+    }
+
+    /// <summary> An event that a conditional step waits for: its name and the macro that says where it comes from (source, edge). </summary>
+    public class SequenceEvent
+    {
+        public string Name { get; set; }
+        public MacroDescription EventDetail { get; set; }
+    }
+
+    /// <summary> Where a step's control signal goes. </summary>
+    public enum SequenceBlockControlTargetE
+    {
+        None,
+        CtrlOutA,
+        SysOutA,
+        SysOutB
+    }
+
+    /// <summary> A pattern that the instrument holds in its own memory, under a root (for example "factory") and a name. </summary>
+    public class HardwarePatternDescription : PatternBlockDescription
+    {
+        public enum RootNodeE { Factory, User }
+
+        public RootNodeE RootNode { get; set; }
+        public string PatternName { get; set; }
+        public int Length { get; set; }
+    }
+
+    /// <summary> A pseudo-random ternary sequence (PRTS) that the instrument generates itself. </summary>
+    public class HardwarePrtsDescription : PatternBlockDescription
+    {
+        public int Order { get; set; }
+        public int Length { get; set; }
+        public bool Invert { get; set; }
+        public uint? Seed { get; set; }
+    }
+
+    /// <summary> A clock pattern: the bit rate divided by Divider. </summary>
+    public class HardwareClockDescription : PatternBlockDescription
+    {
+        public int Length { get; set; }
+        public int Divider { get; set; }
+    }
+
+    /// <summary> A block during which the output is squelched (electrical idle). </summary>
+    public class SquelchDescription : PatternBlockDescription
+    {
+        public int Length { get; set; }
     }
 
     /// <summary> One block per channel of a multi-channel pattern. </summary>
@@ -81,6 +138,38 @@ namespace TelbeRen.ValiFrame.Instruments
     /// <summary> Link training, which a block may ask for. </summary>
     public class ILTDescription : PatternBlockDescription
     {
+        public enum DirectionE { Up, Down }
+
+        /// <summary> What ends the link training: the partner's request, or the time running out. </summary>
+        public enum LinkTrainingBranchSourceE { Done, Timeout }
+
+        public DirectionE Direction { get; set; }
+        public LinkTrainingBranchSourceE Source { get; set; }
+        public int Length { get; set; }
+    }
+
+    /// <summary> A macro call inside a block's data (for example SetM8000Param with its arguments). </summary>
+    public class MacroDescription : PatternBlockDescription
+    {
+        public string MacroName { get; set; }
+        public List<MacroArgumentDescription> Arguments { get; } = new List<MacroArgumentDescription>();
+    }
+
+    public class MacroArgumentDescription
+    {
+        public string ArgumentName { get; set; }
+        public string ArgumentValue { get; set; }
+    }
+
+    /// <summary> How the symbols of a pattern are coded; the names are the instrument's SCPI values. </summary>
+    public enum PatternEncodingE
+    {
+        NRZ,
+        B8b10b,
+        B128b130b,
+        B128b132b,
+        SIGned,
+        ASCII
     }
 
     /// <summary> How a step repeats; FiniteLoop and Infinite are other drivers' names for FixedLoop and InfiniteLoop. </summary>
@@ -90,8 +179,14 @@ namespace TelbeRen.ValiFrame.Instruments
         InfiniteLoop,
         SWTrigger,
         HWTrigger,
+        /// <summary> Repeats while a condition the sequence names holds. </summary>
+        Conditional_Until,
         FiniteLoop = FixedLoop,
-        Infinite = InfiniteLoop
+        Infinite = InfiniteLoop,
+        // the M8000 sequence generator's names
+        Counted = FixedLoop,
+        Until_Stop = SWTrigger,
+        Until_ExtTrigger = HWTrigger
     }
 
     /// <summary> A step of a sequence and how it repeats. </summary>
@@ -104,6 +199,7 @@ namespace TelbeRen.ValiFrame.Instruments
     /// <summary> Plays one block of the sequence's blocks. </summary>
     public class PatternSequenceStep : SequenceStep
     {
+        public SequenceBlockControlTargetE BlockControlTarget { get; set; }
         public int BlockIndex { get; set; }
         /// <summary> An explicit synchronization point of the sequence. </summary>
         public bool Sync { get; set; }

@@ -3,21 +3,43 @@ using TelbeRen.ValiFrame.VisaInstrument;
 
 namespace TelbeRen.ValiFrame.Instruments
 {
-    /// <summary> Makes a SCPI command into an action; offline, the action does nothing. </summary>
+    /// <summary> Makes a SCPI command into an action; its arguments follow the header, separated by commas (texts in quotes). Offline, the action does nothing. </summary>
     public static class ScpiCommand
     {
         public static Action Create(VFVisaInstrument instrument, string command)
         {
-            return () =>
-            {
-                if (instrument.Connected) instrument.SendCommand(command);
-            };
+            return () => Send(instrument, command);
+        }
+
+        public static Action<T1> Create<T1>(VFVisaInstrument instrument, string command)
+        {
+            return a1 => Send(instrument, command + " " + ScpiConvert.ToArgument(a1));
+        }
+
+        public static Action<T1, T2> Create<T1, T2>(VFVisaInstrument instrument, string command)
+        {
+            return (a1, a2) => Send(instrument, command + " " + ScpiConvert.ToArgument(a1) + "," + ScpiConvert.ToArgument(a2));
+        }
+
+        public static Action<T1, T2, T3> Create<T1, T2, T3>(VFVisaInstrument instrument, string command)
+        {
+            return (a1, a2, a3) => Send(instrument, command + " " + ScpiConvert.ToArgument(a1) + "," + ScpiConvert.ToArgument(a2) + "," + ScpiConvert.ToArgument(a3));
+        }
+
+        private static void Send(VFVisaInstrument instrument, string command)
+        {
+            if (instrument.Connected) instrument.SendCommand(command);
         }
     }
 
     /// <summary> Makes a SCPI query into a function; offline, the function gives offlineValue. </summary>
     public static class ScpiQuery
     {
+        public static Func<T> Create<T>(VFVisaInstrument instrument, string header)
+        {
+            return Create(instrument, header, default(T));
+        }
+
         public static Func<T> Create<T>(VFVisaInstrument instrument, string header, T offlineValue)
         {
             return () =>
@@ -26,6 +48,83 @@ namespace TelbeRen.ValiFrame.Instruments
                 var scpiValue = offlineValue as IScpiValue<T>;
                 if (scpiValue != null) return scpiValue.FromInstrument(instrument, header + "?");
                 return ScpiConvert.Parse<T>(instrument.QueryString(header + "?"));
+            };
+        }
+
+        /// <summary> A query with one argument: "header? argument". </summary>
+        public static Func<TArgument, T> Create<TArgument, T>(VFVisaInstrument instrument, string header, T offlineValue)
+        {
+            return argument => instrument.Connected
+                ? ScpiConvert.Parse<T>(instrument.QueryString(header + "? " + ScpiConvert.ToArgument(argument)))
+                : offlineValue;
+        }
+    }
+
+    /// <summary> Data sent as an IEEE 488.2 definite-length block: "#", the number of length digits, the length, the data. </summary>
+    public class IeeeBlock
+    {
+        private readonly string m_Content;
+
+        public IeeeBlock(string content)
+        {
+            m_Content = content;
+        }
+
+        public override string ToString()
+        {
+            return VFVisaInstrument.CreateIEEEBlockHeader(m_Content) + m_Content;
+        }
+    }
+
+    /// <summary> Commands that the instrument collects and carries out together. </summary>
+    public interface ITransaction
+    {
+        bool IsTransactionActive();
+        void BeginTransaction();
+        void ExecuteTransaction();
+        void ClearTransaction();
+    }
+}
+
+namespace TelbeRen.ValiFrame.Instruments
+{
+    /// <summary> Queries of one channel or module of an M8000 system: "header? 'identifier'". </summary>
+    public static class ScpiQueryWithIdentifier
+    {
+        public static Func<T> GetInstance<T>(VFVisaInstrument instrument, string identifier, string header, T offlineValue = default(T))
+        {
+            Func<string, T> query = ScpiQuery.Create<string, T>(instrument, header, offlineValue);
+            return () => query(identifier);
+        }
+    }
+
+    /// <summary> Commands to one channel or module of an M8000 system: "header 'identifier'[,arguments]". </summary>
+    public static class ScpiCommandWithIdentifier
+    {
+        public static Action GetInstance(VFVisaInstrument instrument, string identifier, string header)
+        {
+            Action<string> command = ScpiCommand.Create<string>(instrument, header);
+            return () => command(identifier);
+        }
+
+        public static Action<T1, T2, T3> GetInstance<T1, T2, T3>(VFVisaInstrument instrument, string identifier, string header)
+        {
+            return (a1, a2, a3) =>
+            {
+                if (instrument.Connected)
+                    instrument.SendCommand(header + " " + ScpiConvert.ToArgument(identifier) + "," + ScpiConvert.ToArgument(a1) + "," + ScpiConvert.ToArgument(a2) + "," + ScpiConvert.ToArgument(a3));
+            };
+        }
+    }
+
+    /// <summary> A command to one channel or module after which the error queue is not asked (the instrument answers it late). </summary>
+    public static class ScpiCommandWithIdentifierWithoutErrorQuery
+    {
+        public static Action GetInstance(VFVisaInstrument instrument, string identifier, string header)
+        {
+            return () =>
+            {
+                if (instrument.Connected) instrument.SendCommandWithoutErrorQuery(header + " " + ScpiConvert.ToArgument(identifier));
             };
         }
     }

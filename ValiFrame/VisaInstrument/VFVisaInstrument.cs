@@ -96,6 +96,17 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             m_Transaction = new List<string>();
         }
 
+        public bool IsTransactionActive()
+        {
+            return m_Transaction != null;
+        }
+
+        /// <summary> Drops the commands collected since BeginTransaction. </summary>
+        public void ClearTransaction()
+        {
+            m_Transaction = null;
+        }
+
         /// <summary> Sends the commands collected since BeginTransaction, separated by ';', and checks for an error once. </summary>
         public void ExecuteTransaction()
         {
@@ -126,6 +137,13 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         {
             string length = data.Length.ToString(CultureInfo.InvariantCulture);
             m_Visa.Write(command + "#" + length.Length + length, data);
+        }
+
+        /// <summary> The header of an IEEE 488.2 definite-length block holding data: "#", the number of length digits, the length. </summary>
+        public static string CreateIEEEBlockHeader(string data)
+        {
+            string length = data.Length.ToString(CultureInfo.InvariantCulture);
+            return "#" + length.Length + length;
         }
 
         /// <summary> Sends 16 bit values as a block, most significant byte first (the instrument's normal byte order). </summary>

@@ -1,7 +1,9 @@
+using TelbeRen.ValiFrame.Base;
+
 namespace TelbeRen.ValiFrame.VisaInstrument
 {
     /// <summary> A numbered channel of a VISA instrument; it talks through the parent's session. </summary>
-    public abstract class VFVisaInstrumentChannel
+    public abstract class VFVisaInstrumentChannel : IVFInstrument
     {
         protected readonly VFVisaInstrument m_Parent;
         protected int m_Channel;
@@ -13,12 +15,42 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         }
 
         public int Channel => m_Channel;
-        public string Name { get; set; }
+        public virtual string Name { get; set; }
+        /// <summary> Model, serial number and revision: the parent instrument's, unless the channel knows its own. </summary>
+        public virtual string Model => m_Parent.Model;
+        public virtual string SerialNumber => m_Parent.SerialNumber;
+        public virtual string Revision => m_Parent.Revision;
         public virtual string Description { get; set; }
         public bool Connected => m_Parent.Connected;
 
         public virtual void OnCreate()
         {
+        }
+
+        /// <summary> A channel holds no connection of its own: the parent's is closed by the parent. </summary>
+        public virtual void Disconnect()
+        {
+        }
+
+        public bool IsTransactionActive()
+        {
+            return m_Parent.IsTransactionActive();
+        }
+
+        /// <summary> The parent collects the commands of all its channels until ExecuteTransaction. </summary>
+        public void BeginTransaction()
+        {
+            m_Parent.BeginTransaction();
+        }
+
+        public void ExecuteTransaction()
+        {
+            m_Parent.ExecuteTransaction();
+        }
+
+        public void ClearTransaction()
+        {
+            m_Parent.ClearTransaction();
         }
 
         public void SendCommand(string command)

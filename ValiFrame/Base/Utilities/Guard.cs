@@ -16,7 +16,11 @@ namespace TelbeRen.ValiFrame.Base.Utilities
         }
 
         public static IGuard ThrowIf { get; } = new ThrowingGuard();
+    }
 
+    /// <summary> The checks of Guard.ThrowIf. </summary>
+    public static class GuardExtensions
+    {
         public static void IsFalse(this IGuard guard, bool condition)
         {
             if (!condition) throw new ArgumentException("The condition does not hold.");
@@ -31,6 +35,12 @@ namespace TelbeRen.ValiFrame.Base.Utilities
         {
             if (value < minimum || value > maximum)
                 throw new ArgumentOutOfRangeException(name, value, name + " must lie between " + minimum + " and " + maximum);
+        }
+
+        public static void OutOfRange(this IGuard guard, int value, int minimum, int maximum, string name, string message)
+        {
+            if (value < minimum || value > maximum)
+                throw new ArgumentOutOfRangeException(name, value, message);
         }
 
         public static void FileDoesNotExist(this IGuard guard, string path)
