@@ -1,5 +1,4 @@
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Instruments.Keysight;
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +25,7 @@ namespace TelbeRen.ValiFrame.Instruments
            
         }
 
-        protected override IEnumerable<(string offlineOptionsString, string moduleIdentifier)> OfflineOptionsAndIdentifiers
+        protected override IEnumerable<(string options, string identifiers)> OfflineOptionsAndIdentifiers
         {
             get
             {

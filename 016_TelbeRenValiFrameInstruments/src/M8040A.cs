@@ -1,5 +1,4 @@
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.LowLevel.Glds;
 using System.Collections.Generic;
 
 namespace TelbeRen.ValiFrame.Instruments
@@ -32,7 +31,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <summary>
         /// Gets an enumerable object that contains a <see cref="ValueTuple{T1, T2}"/> of offline options and module identifiers.
         /// </summary>
-        protected override IEnumerable<(string options, string moduleIdentifier)> OfflineOptionsAndIdentifiers
+        protected override IEnumerable<(string options, string identifiers)> OfflineOptionsAndIdentifiers
         {
             get
             {

@@ -3,7 +3,6 @@
  * the display name, and a fixed four-module set for running without hardware. A factory builds the
  * driver and runs its creation hook before returning it.
  */
-using TelbeRen.ValiFrame.AgM8000;
 using TelbeRen.ValiFrame.Base;
 using System;
 using System.Collections.Generic;

@@ -73,6 +73,7 @@ namespace TelbeRen.ValiFrame.VisaInstrument
             string[] fields = Identity.Split(',');
             if (fields.Length >= 4) // maker, model, serial number, revision
             {
+                m_model.Value = fields[1].Trim();
                 m_serialNumber.Value = fields[2].Trim();
                 m_Revision.Value = fields[3].Trim();
             }

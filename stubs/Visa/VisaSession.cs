@@ -1,6 +1,9 @@
 // Stand-in for a VISA I/O session and the instrument behind it (a device that can't be had here).
 // It keeps the settings that SCPI commands write ("HEADER value") and answers a query ("HEADER?")
-// with the value last written under that header (long and short SCPI forms alike); "*IDN?" names the stand-in, "*RST" clears the state.
+// with the value last written under that header (long and short SCPI forms alike); "*RST" clears the state. The identity
+// ("*IDN?") and options ("*OPT?") are what a set-up wrote as "*IDN text" and "*OPT text"; "*RST" keeps them, and
+// without one "*IDN?" names the stand-in.
+// A setting whose first argument is a quoted identifier ("HEADER 'M1.DataOut1',value") is kept per identifier.
 // The instrument at an address keeps its settings from one session to the next.
 using System;
 using System.Collections.Generic;
@@ -54,12 +57,21 @@ namespace TelbeRen.ValiFrame.Visa
                 if (text.Length == 0) continue;
                 int space = text.IndexOf(' ');
                 string header = Normalize(space < 0 ? text : text.Substring(0, space));
+                string arguments = space < 0 ? "" : text.Substring(space + 1).Trim();
+                // a setting of one channel or module, named by a quoted identifier first ("HEADER 'M1.DataOut1',value"), is kept per identifier
+                int quoteEnd = arguments.StartsWith("'") ? arguments.IndexOf('\'', 1) : -1;
+                if (quoteEnd > 0)
+                {
+                    header = header.TrimEnd('?') + " " + arguments.Substring(0, quoteEnd + 1) + (header.EndsWith("?") ? "?" : "");
+                    arguments = arguments.Substring(quoteEnd + 1).TrimStart(',', ' ');
+                }
                 if (header.EndsWith("?"))
                     m_answers.Enqueue(Answer(header.TrimEnd('?')));
                 else if (header == "*RST")
-                    m_settings.Clear();
-                else if (space > 0)
-                    m_settings[header] = Boolean(text.Substring(space + 1).Trim());
+                    foreach (string key in m_settings.Keys.Where(key => key != "*IDN" && key != "*OPT").ToList())
+                        m_settings.Remove(key);
+                else if (arguments.Length > 0)
+                    m_settings[header] = Boolean(arguments);
             }
         }
 
@@ -83,10 +95,11 @@ namespace TelbeRen.ValiFrame.Visa
 
         private string Answer(string header)
         {
+            string value;
+            if (m_settings.TryGetValue(header, out value)) return value;
             if (header == "*IDN") return "VISA stand-in," + Address + ",0,0";
             if (header == "SYST:ERR") return "0,\"No error\"";
-            string value;
-            return m_settings.TryGetValue(header, out value) ? value : "0";
+            return "0";
         }
 
         // SCPI instruments answer a boolean setting with 1 or 0

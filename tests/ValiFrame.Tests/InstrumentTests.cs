@@ -51,7 +51,9 @@ namespace ValiFrame.Tests
         [Fact]
         public void N5182ASwitchesToE4438CCommandLanguageOnConnect()
         {
-            var generator = CreateThroughPlugIn<VFAgN5182A>("TCPIP0::localhost::inst0::INSTR");
+            // the instrument at this address is an N5182A (the stand-in answers *IDN? with what it was given)
+            TelbeRen.ValiFrame.Visa.VisaSession.Open("TCPIP0::n5182a::inst0::INSTR", TimeSpan.FromSeconds(1)).Write("*IDN Agilent Technologies,N5182A,MY0001,A.01.01");
+            var generator = CreateThroughPlugIn<VFAgN5182A>("TCPIP0::n5182a::inst0::INSTR");
             Assert.Equal("\"E4438C\"", generator.QueryString(":SYSTem:LANGuage?"));
         }
     

@@ -1,0 +1,66 @@
+using System;
+using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Instruments;
+using TelbeRen.ValiFrame.Visa;
+using Xunit;
+
+namespace ValiFrame.Tests
+{
+    public class M8000Tests
+    {
+        // as the host does: the plug-in's VFInstanceCreator makes the driver, which connects to the M8070 software
+        // (the stand-in instrument at the hislip address is set up with the identity, options and channels it reports)
+        private static T ConnectPlugIn<T>(string name, string options, string identifiers) where T : CyroDex
+        {
+            VisaSession setup = VisaSession.Open("TCPIP0::" + name + "::hislip0::INSTR", TimeSpan.FromSeconds(1));
+            setup.Write("*IDN Keysight Technologies,M8070B,DE00000001,8.0.0");
+            setup.Write("*OPT " + options);
+            setup.Write(":SYST:INF:IDEN " + identifiers);
+            Type creatorType = typeof(T).Assembly.GetType("TelbeRen.ValiFrame.Instruments.VFInstanceCreator", true);
+            var driver = (T)((VFComponent)Activator.CreateInstance(creatorType, true)).CreateInstance();
+            // an inst0 address is turned into the hislip one, which the M8070 needs
+            driver.Connect("TCPIP0::" + name + "::inst0::INSTR", TimeSpan.FromSeconds(1), true, false);
+            return driver;
+        }
+
+        [Fact]
+        public void M8020ASetsTheLevelsOfADataOutputOfItsModule()
+        {
+            var jbert = ConnectPlugIn<M8020A>("m8020a", "(M1-M8041A,G16,0G2)", "(M1.System,M1.ClkGen,M1.DataIn1,M1.DataOut1)");
+            Assert.Equal("M8041A", jbert.AllModulesString);
+
+            var output = (IM8000AmplifierOutChannel)jbert.GetDataOutChannel(0);
+            output.SetLevels(new VFLevels { TerminationMode = TerminationModeE.Interleaved, OutDifferentialAmplitude = 0.6, OutOffset = 0.1 });
+
+            Assert.Equal(0.6, output.GetAmplitude());
+            Assert.Equal(M8000TerminationModelE.BALanced, output.GetTerminationModel());
+            Assert.Equal("0.6", jbert.QueryString(":SOUR:VOLT:AMPL? 'M1.DataOut1'"));
+        }
+
+        [Fact]
+        public void M8040ASetsThePreCursorOfAPreshootOnItsDataOutput()
+        {
+            var jbert = ConnectPlugIn<M8040A>("m8040a", "(M1-M8045A,G32,G64)", "(M1.DataOut1,M1.System)");
+            var output = (M8045ADataOutChannel)jbert.GetDataOutChannel(0);
+
+            output.SetDeEmphasisPreCursor(1, 3.5);
+
+            // preshoot 3.5 dB without de-emphasis: pre-cursor -0.166
+            Assert.Equal(-0.166, double.Parse(jbert.QueryString(":OUTP:DEEM:CURS:MAGN1? 'M1.DataOut1'"), System.Globalization.CultureInfo.InvariantCulture), 3);
+        }
+
+        [Fact]
+        public void M8050ASetsThePostCursorOfADeEmphasisOnItsDataOutput()
+        {
+            // the output's main cursor is its second tap
+            VisaSession.Open("TCPIP0::m8050a::hislip0::INSTR", TimeSpan.FromSeconds(1)).Write(":OUTP:DEEM:CURS:MAIN:SUFF 'M1.DataOut1',2");
+            var jbert = ConnectPlugIn<M8050A>("m8050a", "(M1-M8042A,G32,G64,G12)", "(M1.DataOut1,M1.System)");
+            var output = (M8042ADataOutChannel)jbert.GetDataOutChannel(0);
+
+            output.SetDeEmphasisPostCursor(1, 6);
+
+            // de-emphasis 6 dB without preshoot: post-cursor -0.249, the tap after the main cursor
+            Assert.Equal(-0.249, output.GetCursor(3).Get(), 3);
+        }
+    }
+}
