@@ -275,7 +275,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public static string ToScpi<T>(T value)
         {
             if (value is bool) return (bool)(object)value ? "1" : "0";
-            if (value is System.Collections.IEnumerable items)
+            if (!(value is string) && value is System.Collections.IEnumerable items)
                 return string.Join(",", items.Cast<object>().Select(item => Convert.ToString(item, CultureInfo.InvariantCulture)));
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }

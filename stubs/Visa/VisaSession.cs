@@ -58,16 +58,22 @@ namespace TelbeRen.ValiFrame.Visa
                 int space = text.IndexOf(' ');
                 string header = Normalize(space < 0 ? text : text.Substring(0, space));
                 string arguments = space < 0 ? "" : text.Substring(space + 1).Trim();
-                // a setting of one channel or module, named by a quoted identifier first ("HEADER 'M1.DataOut1',value"), is kept per identifier
+                // a setting of one channel or module, named by a quoted identifier before its value ("HEADER 'M1.DataOut1',value"),
+                // is kept per identifier; a query with an identifier ("HEADER? 'M1.DataOut1'") answers that setting, else the header's
                 int quoteEnd = arguments.StartsWith("'") ? arguments.IndexOf('\'', 1) : -1;
-                if (quoteEnd > 0)
+                string identifier = quoteEnd > 0 ? arguments.Substring(0, quoteEnd + 1) : null;
+                if (header.EndsWith("?"))
                 {
-                    header = header.TrimEnd('?') + " " + arguments.Substring(0, quoteEnd + 1) + (header.EndsWith("?") ? "?" : "");
+                    string plain = header.TrimEnd('?');
+                    m_answers.Enqueue(Answer(identifier != null && m_settings.ContainsKey(plain + " " + identifier) ? plain + " " + identifier : plain));
+                    continue;
+                }
+                if (identifier != null && arguments.Substring(quoteEnd + 1).TrimStart().StartsWith(","))
+                {
+                    header += " " + identifier;
                     arguments = arguments.Substring(quoteEnd + 1).TrimStart(',', ' ');
                 }
-                if (header.EndsWith("?"))
-                    m_answers.Enqueue(Answer(header.TrimEnd('?')));
-                else if (header == "*RST")
+                if (header == "*RST")
                     foreach (string key in m_settings.Keys.Where(key => key != "*IDN" && key != "*OPT").ToList())
                         m_settings.Remove(key);
                 else if (arguments.Length > 0)
