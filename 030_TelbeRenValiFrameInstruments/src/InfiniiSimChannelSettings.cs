@@ -33,10 +33,7 @@ namespace TelbeRen.ValiFrame.Instruments
             Delay = new VFParameter<InfiniiSimOptions.InfiniiSimDelay>(prefix + "delay", InfiniiSimOptions.InfiniiSimDelay.D0ps);
             ResponseCorrectionPercentage = new VFInteger(prefix + "response correction", 0, 0, 100);
             foreach (VFParameter parameter in GetAllSettings())
-            {
                 parameter.Category = "InfiniiSim";
-                parameter.SaveProperty = true;
-            }
         }
 
         /// <summary> 0 to 3 for scope channels 1 to 4. </summary>

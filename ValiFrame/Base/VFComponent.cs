@@ -57,7 +57,7 @@ namespace TelbeRen.ValiFrame.Base
     {
     }
 
-    /// <summary> The models of an instrument family that a driver supports, with their revisions. </summary>
+    /// <summary> A model of an instrument family with the revisions that a driver supports (the drivers here only name the type). </summary>
     public class ModelRevisions
     {
     }
