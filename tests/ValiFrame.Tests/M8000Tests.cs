@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
 using TelbeRen.ValiFrame.Visa;
@@ -61,6 +62,31 @@ namespace ValiFrame.Tests
 
             // de-emphasis 6 dB without preshoot: post-cursor -0.249, the tap after the main cursor
             Assert.Equal(-0.249, output.GetCursor(3).Get(), 3);
+        }
+    
+        [Fact]
+        public void M8020ARefusesAModuleOfAnotherFamily()
+        {
+            var error = Assert.Throws<Exception>(() => ConnectPlugIn<M8020A>("m8020a-m8045a", "(M1-M8045A,G32,G64)", "(M1.DataOut1,M1.System)"));
+            Assert.Contains("does not support module type(s) 'M8045A'", error.Message);
+        }
+
+        [Fact]
+        public void SequenceGeneratorWritesAn8b10bBlockAsDataAndControlBytes()
+        {
+            var channel = new PatternBlock { Name = "Channel 1" };
+            channel.Descriptions.Add(new RawdataDescription("0011111010" + "1010101010")); // K28.5, D21.5
+            var container = new MultiblockContainerDescription();
+            container.Channels.Add(channel);
+            var block = new PatternBlock { Name = "Training" };
+            block.Descriptions.Add(container);
+            var data = new MemoryStream();
+
+            long symbols = new M8000SequenceGenerator().GenerateBlockData(new BinaryWriter(data), block, PatternEncodingE.B8b10b, 0, out PatternFormatE format);
+
+            // each symbol: its byte bit-reversed (0xBC, 0xB5), then its flags: control symbol (0x80); the scrambler is bypassed
+            Assert.Equal(2, symbols);
+            Assert.Equal(new byte[] { 0x3D, 0x80, 0xAD, 0x00 }, data.ToArray());
         }
     }
 }
