@@ -63,7 +63,7 @@ namespace TelbeRen.ValiFrame.Instruments
         private static string Encode(int x, int y, bool control, bool positive)
         {
             string code6 = control && x == 28 ? "001111" : s_Codes6b[x];
-            if (positive && Ones(code6) != 3 || positive && code6 == "111000")
+            if (positive && (Ones(code6) != 3 || code6 == "111000"))
                 code6 = Complement(code6);
             if (Ones(code6) != 3)
                 positive = !positive;

@@ -50,20 +50,27 @@ namespace TelbeRen.ValiFrame.Instruments
         protected readonly VFVisaInstrument m_Instrument;
         protected readonly string m_Header;
         protected readonly T m_OfflineValue;
+        private readonly string m_Identifier;
 
         public ScpiParameter(VFVisaInstrument instrument, string header) : this(instrument, header, default(T))
         {
         }
 
-        public ScpiParameter(VFVisaInstrument instrument, string header, T offlineValue)
+        public ScpiParameter(VFVisaInstrument instrument, string header, T offlineValue) : this(instrument, null, header, offlineValue)
+        {
+        }
+
+        /// <param name="identifier"> The channel or module of an M8000 system that the setting belongs to; null for the instrument's own. </param>
+        protected ScpiParameter(VFVisaInstrument instrument, string identifier, string header, T offlineValue)
         {
             m_Instrument = instrument;
+            m_Identifier = identifier;
             m_Header = header;
             m_OfflineValue = offlineValue;
         }
 
-        /// <summary> What goes before the value: nothing here, the quoted identifier of a channel or module in ScpiParameterWithIdentifier. </summary>
-        protected virtual string Arguments => "";
+        /// <summary> What goes before the value: the quoted identifier of a channel or module, else nothing. </summary>
+        protected string Arguments => m_Identifier == null ? "" : ScpiConvert.ToArgument(m_Identifier);
 
         public T Get()
         {
@@ -95,7 +102,12 @@ namespace TelbeRen.ValiFrame.Instruments
         private readonly T m_OfflineMax;
 
         public ScpiParameterWithRange(VFVisaInstrument instrument, string header, T offlineValue = default(T), T offlineMin = default(T), T offlineMax = default(T))
-            : base(instrument, header, offlineValue)
+            : this(instrument, null, header, offlineValue, offlineMin, offlineMax)
+        {
+        }
+
+        protected ScpiParameterWithRange(VFVisaInstrument instrument, string identifier, string header, T offlineValue, T offlineMin, T offlineMax)
+            : base(instrument, identifier, header, offlineValue)
         {
             m_OfflineMin = offlineMin;
             m_OfflineMax = offlineMax;
@@ -115,57 +127,27 @@ namespace TelbeRen.ValiFrame.Instruments
     /// <summary> A setting of one channel or module of an M8000 system: "header 'identifier',value" and "header? 'identifier'". </summary>
     public class ScpiParameterWithIdentifier<T> : ScpiParameter<T>
     {
-        private readonly string m_Identifier;
-
         public ScpiParameterWithIdentifier(VFVisaInstrument instrument, string identifier, string header, T offlineValue = default(T))
-            : base(instrument, header, offlineValue)
+            : base(instrument, identifier, header, offlineValue)
         {
-            m_Identifier = identifier;
         }
-
-        protected override string Arguments => "'" + m_Identifier + "'";
     }
 
     /// <summary> A setting of one channel or module, with its limits ("header? 'identifier',MIN"). </summary>
     public class ScpiParameterWithRangeAndIdentifier<T> : ScpiParameterWithRange<T>
     {
-        private readonly string m_Identifier;
-
         public ScpiParameterWithRangeAndIdentifier(VFVisaInstrument instrument, string identifier, string header, T offlineValue = default(T), T offlineMin = default(T), T offlineMax = default(T))
-            : base(instrument, header, offlineValue, offlineMin, offlineMax)
+            : base(instrument, identifier, header, offlineValue, offlineMin, offlineMax)
         {
-            m_Identifier = identifier;
         }
-
-        protected override string Arguments => "'" + m_Identifier + "'";
     }
 
     /// <summary> A setting per index of one channel or module: "header 'identifier',index,value" and "header? 'identifier',index". </summary>
-    public class ScpiParameterWithIdentifier<TIndex, T> : IInstrumentParameter<TIndex, T>
+    public class ScpiParameterWithIdentifier<TIndex, T> : ScpiParameter<TIndex, T>
     {
-        private readonly VFVisaInstrument m_Instrument;
-        private readonly string m_Identifier;
-        private readonly string m_Header;
-        private readonly T m_OfflineValue;
-
         public ScpiParameterWithIdentifier(VFVisaInstrument instrument, string identifier, string header, T offlineValue = default(T))
+            : base(instrument, identifier, header, offlineValue)
         {
-            m_Instrument = instrument;
-            m_Identifier = identifier;
-            m_Header = header;
-            m_OfflineValue = offlineValue;
-        }
-
-        public T Get(TIndex index)
-        {
-            if (!m_Instrument.Connected) return m_OfflineValue;
-            return ScpiConvert.Parse<T>(m_Instrument.QueryString(m_Header + "? '" + m_Identifier + "'," + ScpiConvert.ToArgument(index)));
-        }
-
-        public void Set(TIndex index, T value)
-        {
-            if (m_Instrument.Connected)
-                m_Instrument.SendCommand(m_Header + " '" + m_Identifier + "'," + ScpiConvert.ToArgument(index) + "," + ScpiConvert.ToScpi(value));
         }
     }
 
@@ -178,28 +160,42 @@ namespace TelbeRen.ValiFrame.Instruments
         }
     }
 
-    /// <summary> A setting per index: "header index,value" and "header? index" (offline: default values, nothing sent). </summary>
+    /// <summary> A setting per index: "header index,value" and "header? index" (offline: the offline value, nothing sent). </summary>
     public class ScpiParameter<TIndex, T> : IInstrumentParameter<TIndex, T>
     {
         private readonly VFVisaInstrument m_Instrument;
+        private readonly string m_Identifier;
         private readonly string m_Header;
+        private readonly T m_OfflineValue;
 
-        public ScpiParameter(VFVisaInstrument instrument, string header)
+        public ScpiParameter(VFVisaInstrument instrument, string header) : this(instrument, null, header, default(T))
+        {
+        }
+
+        /// <param name="identifier"> The channel or module that the setting belongs to, sent before the index; null for none. </param>
+        protected ScpiParameter(VFVisaInstrument instrument, string identifier, string header, T offlineValue)
         {
             m_Instrument = instrument;
+            m_Identifier = identifier;
             m_Header = header;
+            m_OfflineValue = offlineValue;
         }
 
         public T Get(TIndex index)
         {
-            if (!m_Instrument.Connected) return default(T);
-            return ScpiConvert.Parse<T>(m_Instrument.QueryString(m_Header + "? " + ScpiConvert.ToArgument(index)));
+            if (!m_Instrument.Connected) return m_OfflineValue;
+            return ScpiConvert.Parse<T>(m_Instrument.QueryString(m_Header + "? " + Arguments(index)));
         }
 
         public void Set(TIndex index, T value)
         {
             if (m_Instrument.Connected)
-                m_Instrument.SendCommand(m_Header + " " + ScpiConvert.ToArgument(index) + "," + ScpiConvert.ToScpi(value));
+                m_Instrument.SendCommand(m_Header + " " + Arguments(index) + "," + ScpiConvert.ToScpi(value));
+        }
+
+        private string Arguments(TIndex index)
+        {
+            return m_Identifier == null ? ScpiConvert.JoinArguments(index) : ScpiConvert.JoinArguments(m_Identifier, index);
         }
     }
 
@@ -220,7 +216,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public T Get(T1 argument1, T2 argument2, T3 argument3)
         {
             if (!m_Instrument.Connected) return m_OfflineValue;
-            string query = m_Header + "? " + Join(argument1, argument2, argument3);
+            string query = m_Header + "? " + ScpiConvert.JoinArguments(argument1, argument2, argument3);
             if (typeof(T) == typeof(byte[])) return (T)(object)m_Instrument.QueryUInt8Array(m_Header, query);
             return ScpiConvert.Parse<T>(m_Instrument.QueryString(query));
         }
@@ -228,14 +224,9 @@ namespace TelbeRen.ValiFrame.Instruments
         public void Set(T1 argument1, T2 argument2, T3 argument3, T value)
         {
             if (!m_Instrument.Connected) return;
-            string command = m_Header + " " + Join(argument1, argument2, argument3) + ",";
+            string command = m_Header + " " + ScpiConvert.JoinArguments(argument1, argument2, argument3) + ",";
             if (value is byte[] bytes) m_Instrument.SendBlock(command, bytes);
             else m_Instrument.SendCommand(command + ScpiConvert.ToScpi(value));
-        }
-
-        private static string Join(T1 argument1, T2 argument2, T3 argument3)
-        {
-            return ScpiConvert.ToArgument(argument1) + "," + ScpiConvert.ToArgument(argument2) + "," + ScpiConvert.ToArgument(argument3);
         }
     }
 
@@ -284,6 +275,12 @@ namespace TelbeRen.ValiFrame.Instruments
         public static string ToArgument<T>(T argument)
         {
             return argument is string text ? "'" + text + "'" : ToScpi(argument);
+        }
+
+        /// <summary> The arguments before a value, separated by commas. </summary>
+        public static string JoinArguments(params object[] arguments)
+        {
+            return string.Join(",", arguments.Select(argument => ToArgument(argument)));
         }
 
         /// <summary> An enum answer matches a value's name or its short form (its capitals, "SING" for SINGle). </summary>

@@ -13,22 +13,24 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public static Action<T1> Create<T1>(VFVisaInstrument instrument, string command)
         {
-            return a1 => Send(instrument, command + " " + ScpiConvert.ToArgument(a1));
+            return a1 => Send(instrument, command, a1);
         }
 
         public static Action<T1, T2> Create<T1, T2>(VFVisaInstrument instrument, string command)
         {
-            return (a1, a2) => Send(instrument, command + " " + ScpiConvert.ToArgument(a1) + "," + ScpiConvert.ToArgument(a2));
+            return (a1, a2) => Send(instrument, command, a1, a2);
         }
 
         public static Action<T1, T2, T3> Create<T1, T2, T3>(VFVisaInstrument instrument, string command)
         {
-            return (a1, a2, a3) => Send(instrument, command + " " + ScpiConvert.ToArgument(a1) + "," + ScpiConvert.ToArgument(a2) + "," + ScpiConvert.ToArgument(a3));
+            return (a1, a2, a3) => Send(instrument, command, a1, a2, a3);
         }
 
-        private static void Send(VFVisaInstrument instrument, string command)
+        /// <summary> Sends "command arguments" where the instrument is connected. </summary>
+        internal static void Send(VFVisaInstrument instrument, string command, params object[] arguments)
         {
-            if (instrument.Connected) instrument.SendCommand(command);
+            if (instrument.Connected)
+                instrument.SendCommand(arguments.Length == 0 ? command : command + " " + ScpiConvert.JoinArguments(arguments));
         }
     }
 
@@ -103,17 +105,12 @@ namespace TelbeRen.ValiFrame.Instruments
     {
         public static Action GetInstance(VFVisaInstrument instrument, string identifier, string header)
         {
-            Action<string> command = ScpiCommand.Create<string>(instrument, header);
-            return () => command(identifier);
+            return () => ScpiCommand.Send(instrument, header, identifier);
         }
 
         public static Action<T1, T2, T3> GetInstance<T1, T2, T3>(VFVisaInstrument instrument, string identifier, string header)
         {
-            return (a1, a2, a3) =>
-            {
-                if (instrument.Connected)
-                    instrument.SendCommand(header + " " + ScpiConvert.ToArgument(identifier) + "," + ScpiConvert.ToArgument(a1) + "," + ScpiConvert.ToArgument(a2) + "," + ScpiConvert.ToArgument(a3));
-            };
+            return (a1, a2, a3) => ScpiCommand.Send(instrument, header, identifier, a1, a2, a3);
         }
     }
 

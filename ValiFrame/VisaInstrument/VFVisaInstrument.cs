@@ -136,14 +136,18 @@ namespace TelbeRen.ValiFrame.VisaInstrument
         /// <summary> Sends command followed by data as an IEEE 488.2 definite-length block (#, digit count, length, bytes). </summary>
         public void SendBlock(string command, byte[] data)
         {
-            string length = data.Length.ToString(CultureInfo.InvariantCulture);
-            m_Visa.Write(command + "#" + length.Length + length, data);
+            m_Visa.Write(command + CreateIEEEBlockHeader(data.Length), data);
         }
 
         /// <summary> The header of an IEEE 488.2 definite-length block holding data: "#", the number of length digits, the length. </summary>
         public static string CreateIEEEBlockHeader(string data)
         {
-            string length = data.Length.ToString(CultureInfo.InvariantCulture);
+            return CreateIEEEBlockHeader(data.Length);
+        }
+
+        private static string CreateIEEEBlockHeader(int dataLength)
+        {
+            string length = dataLength.ToString(CultureInfo.InvariantCulture);
             return "#" + length.Length + length;
         }
 

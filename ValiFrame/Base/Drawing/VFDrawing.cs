@@ -46,8 +46,14 @@ namespace TelbeRen.ValiFrame.Base.Drawing
         public VFRotateAction Rotate { get; }
         public VFMirrorAction Mirror { get; }
 
-        /// <summary> Where a point of a width x height box lands, and the size of the box afterwards. </summary>
-        internal PointF Apply(PointF point, ref SizeF size)
+        /// <summary> The size of a box after the transformation. </summary>
+        internal SizeF Apply(SizeF size)
+        {
+            return (int)Rotate % 2 == 0 ? size : new SizeF(size.Height, size.Width);
+        }
+
+        /// <summary> Where a point of a box of the given size lands. </summary>
+        internal PointF Apply(PointF point, SizeF size)
         {
             for (int turn = 0; turn < (int)Rotate; ++turn)
             {
@@ -191,16 +197,12 @@ namespace TelbeRen.ValiFrame.Base.Drawing
         /// <summary> Turns or mirrors the instrument within its box, and its connectors with it. </summary>
         public override void Transform(VFTransformActions actions)
         {
-            SizeF size = Size;
             foreach (VFConnectionPoint point in m_Points)
             {
-                size = Size;
-                point.Position = actions.Apply(point.Position, ref size);
+                point.Position = actions.Apply(point.Position, Size);
                 point.Transform(actions);
             }
-            if (m_Points.Count == 0)
-                actions.Apply(PointF.Empty, ref size);
-            Size = size;
+            Size = actions.Apply(Size);
         }
 
         private static float ParseFloat(string text)
