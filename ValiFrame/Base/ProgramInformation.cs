@@ -10,6 +10,9 @@ namespace TelbeRen.ValiFrame.Base
     {
         public static ProductGroupE ProductGroup { get; set; } = ProductGroupE.Standard;
 
+        /// <summary> The framework's version. </summary>
+        public static Version Version => typeof(ProgramInformation).Assembly.GetName().Version;
+
         public static string SettingsDirectory
         {
             get

@@ -1,10 +1,17 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using TelbeRen.ValiFrame.Base.Drawing;
 
 namespace TelbeRen.ValiFrame.Base
 {
     /// <summary> How the instruments are to be connected to the device under test: a description and a picture. </summary>
-    public class VFConnectionSetup : VFObject
+    /// <summary> A connection of the instruments that a test needs, as a remote client is told of it. </summary>
+    public interface IConnection
+    {
+    }
+
+    public class VFConnectionSetup : VFObject, IConnection
     {
         public VFConnectionSetup()
         {
@@ -17,6 +24,12 @@ namespace TelbeRen.ValiFrame.Base
         }
 
         public string ImageFile { get; }
+
+        /// <summary> The picture's file name, as remote clients are given it. </summary>
+        public string ImageName => ImageFile;
+
+        /// <summary> The picture of the connection; null where its file is not there. </summary>
+        public Bitmap Picture => File.Exists(ImageFile) ? new Bitmap(ImageFile) : null;
 
         /// <summary> The diagram: instruments, cables and terminations. </summary>
         public List<VFDrawingObject> DrawingObjects { get; private set; } = new List<VFDrawingObject>();

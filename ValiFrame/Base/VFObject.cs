@@ -234,6 +234,17 @@ namespace TelbeRen.ValiFrame.Base
             return m_items.IndexOf(item);
         }
 
+        /// <summary> The item of that name; null where none has it. </summary>
+        public VFObject GetProperty(string name)
+        {
+            return m_items.Find(item => item != null && item.Name == name);
+        }
+
+        public VFObject[] ToArray()
+        {
+            return m_items.ToArray();
+        }
+
         public IEnumerator GetEnumerator()
         {
             return m_items.GetEnumerator();
@@ -278,6 +289,14 @@ namespace TelbeRen.ValiFrame.Base
                 Add(item);
             }
             return true;
+        }
+    }
+
+    /// <summary> A list of settings that a property grid shows and edits. </summary>
+    public class VFObjectListForPropertyGrid : VFObjectList
+    {
+        public VFObjectListForPropertyGrid(string name) : base(name)
+        {
         }
     }
 

@@ -16,6 +16,15 @@ namespace TelbeRen.ValiFrame.Base
 
         public VFAccessRights AccessRights { get; } = new VFAccessRights();
 
+        /// <summary> The value, as text, that SetToDefault takes back; null where the parameter has none. </summary>
+        public string DefaultValue { get; set; }
+
+        public void SetToDefault()
+        {
+            if (DefaultValue != null)
+                FromString(DefaultValue);
+        }
+
         /// <summary> Whether Save keeps the value in the settings. </summary>
         public bool SaveProperty { get; set; }
 

@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Runtime.Serialization.Json;
+using System.Windows.Forms;
 
 namespace TelbeRen.ValiFrame.Logging
 {
@@ -20,7 +24,44 @@ namespace TelbeRen.ValiFrame.Logging
         /// <summary> The shared log of the framework. </summary>
         public static VFLogger Instance { get; } = new VFLogger("ValiFrame");
 
+        private readonly List<VFLogEntry> m_Entries = new List<VFLogEntry>();
+        private DateTime m_LastEntryTime = DateTime.Now;
+
         public string Source { get; set; }
+
+        /// <summary> Raised with each entry that the log takes. </summary>
+        public event EventHandler<VFLogEntryEventArgs> NewLogEntryInsert;
+
+        /// <summary> How the time of each entry is given. </summary>
+        public TimeTracingModeE TimeTracingMode { get; set; } = TimeTracingModeE.Absolute;
+
+        /// <summary> Where the running procedure began: the time that TimeTracingModeE.RelativeToProcedure counts from. </summary>
+        public DateTime ProcedureStartTime { get; set; } = DateTime.Now;
+
+        public VFLogEntry[] GetEntriesCopy()
+        {
+            lock (m_Entries)
+                return m_Entries.ToArray();
+        }
+
+        /// <summary>
+        /// Writes the entries taken so far into a JSON file (date, severity and message lines of each, as LogTransformer
+        /// gives them); without a destination, the user picks the file.
+        /// </summary>
+        public void ExportLog(string destination)
+        {
+            if (destination == null)
+            {
+                using (var dialog = new SaveFileDialog { Filter = "JSON files (*.json)|*.json", FileName = "ValiFrameLog.json" })
+                {
+                    if (dialog.ShowDialog() != DialogResult.OK)
+                        return;
+                    destination = dialog.FileName;
+                }
+            }
+            using (FileStream file = File.Create(destination))
+                new DataContractJsonSerializer(typeof(VFLogExport)).WriteObject(file, new VFLogExport(GetEntriesCopy()));
+        }
 
         public void Info(string message)
         {
@@ -88,7 +129,21 @@ namespace TelbeRen.ValiFrame.Logging
 
         private void Write(string severity, string message)
         {
-            Trace.WriteLine(string.Format("{0:O} {1} [{2}] {3}", DateTime.Now, severity, Source, message));
+            VFLogEntry entry;
+            lock (m_Entries)
+            {
+                DateTime now = DateTime.Now;
+                TimeSpan? relativeTime = null;
+                if (TimeTracingMode == TimeTracingModeE.RelativeToLastLogEntry)
+                    relativeTime = now - m_LastEntryTime;
+                else if (TimeTracingMode == TimeTracingModeE.RelativeToProcedure)
+                    relativeTime = now - ProcedureStartTime;
+                m_LastEntryTime = now;
+                entry = new VFLogEntry(now, relativeTime, severity, "[" + Source + "] " + message);
+                m_Entries.Add(entry);
+            }
+            Trace.WriteLine(entry.ToString());
+            NewLogEntryInsert?.Invoke(this, new VFLogEntryEventArgs(entry));
         }
     }
 }

@@ -7,14 +7,14 @@ namespace TelbeRen.ValiFrame.UserInterface
     {
         private readonly Label m_Prompt = new Label { Dock = DockStyle.Top, AutoSize = true };
         private readonly TextBox m_Input = new TextBox { Dock = DockStyle.Top };
+        private readonly Button m_Ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
 
         public VFUserInputDialog()
         {
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
             Controls.Add(m_Input);
             Controls.Add(m_Prompt);
-            Controls.Add(ok);
-            AcceptButton = ok;
+            Controls.Add(m_Ok);
+            AcceptButton = m_Ok;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new System.Drawing.Size(320, 90);
@@ -37,6 +37,18 @@ namespace TelbeRen.ValiFrame.UserInterface
 
         /// <summary> The text entered so far. </summary>
         protected string InputText => m_Input.Text;
+
+        public string GetText() => m_Prompt.Text;
+
+        public string GetInput() => m_Input.Text;
+
+        public string GetOkButtonText() => m_Ok.Text;
+
+        /// <summary> Closes the dialog as the OK button does. </summary>
+        public void OkButton_Click(object sender, System.EventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+        }
 
         /// <summary> Shows the dialog until it is closed and gives the text that was entered. </summary>
         public new string ShowDialog()

@@ -1,5 +1,5 @@
 // Stand-in for the CodeMeter licence runtime (a licence server, not to be had on this machine).
-// It holds only the members that LicenseExpirationChecker calls, and it always refuses:
+// It holds only the members that LicenseExpirationChecker and VFFeatureManager call, and it always refuses:
 // no container can be reached, so no licence is ever found or granted.
 using System;
 
@@ -34,6 +34,7 @@ namespace CodeMeter
         public CmAccess.Option Ctrl { get; set; }
         public CmCredential Credential { get; set; }
         public uint FirmCode { get; set; }
+        public uint ProductCode { get; set; }
         public ushort BoxMask { get; set; }
         public uint SerialNumber { get; set; }
     }

@@ -1,3 +1,4 @@
+using TelbeRen.ValiFrame.Base.UserInteraction;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.UserInterface;
 using System.Threading;

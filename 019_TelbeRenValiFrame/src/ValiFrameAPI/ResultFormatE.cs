@@ -5,6 +5,7 @@ namespace TelbeRen.ValiFrame.ValiFrameAPI
     public enum ResultFormatE
     {
         Version1,
+        Version_1 = Version1,
         Version2
     }
 

@@ -8,6 +8,7 @@ using System.Text;
 using TelbeRen.ValiFrame.Base.UserInteraction;
 using System.Windows.Forms;
 using TelbeRen.ValiFrame.Base;
+using TelbeRen.ValiFrame.Base.Interfaces;
 using TelbeRen.ValiFrame.Data;
 using TelbeRen.ValiFrame.Logging;
 using TelbeRen.ValiFrame.Sequence;
@@ -1405,7 +1406,7 @@ namespace TelbeRen.ValiFrame.ValiFrameAPI
 
 			            break;
 			        case VFUserInputDialog inputDialog:
-			            inputDialog.SetInput(di.InputText);
+			            inputDialog.PredefineValue(di.InputText);
 			            if (di.Dialog.DialogResult == DialogResult.OK || di.Dialog.DialogResult == DialogResult.Yes)
 			            {
 			                inputDialog.OkButton_Click(this, null);

@@ -19,6 +19,7 @@ namespace TelbeRen.ValiFrame.ValiFrameRemote
     {
       return new VFDialogInformation()
       {
+        DialogType = (VFDialogE)api.DialogType,
         Buttons = api.Buttons,
         ButtonText = api.ButtonText,
         DefaultDialogResult = api.DefaultDialogResult,

@@ -21,5 +21,7 @@ namespace TelbeRen.ValiFrame.Base.Interfaces
         string Category { get; }
         VFAccessRights AccessRights { get; }
         string ToString();
+        /// <summary> Takes the default value back. </summary>
+        void SetToDefault();
     }
 }

@@ -48,19 +48,19 @@ namespace TelbeRen.ValiFrame.Base.UserInteraction
     public class VFUserInteraction
     {
         /// <summary> Shows the message in a box and waits until it is confirmed. </summary>
-        public void ShowMessage(string message, string caption, IconE icon = IconE.Information)
+        public virtual void ShowMessage(string message, string caption, IconE icon = IconE.Information)
         {
             MessageBox.Show(message, caption, MessageBoxButtons.OK, (MessageBoxIcon)icon);
         }
 
         /// <summary> Shows the message with the given buttons and waits for the user's choice. </summary>
-        public ResultE ShowMessage(string message, string caption, OptionsE options, IconE icon, DefaultOptionE defaultOption)
+        public virtual ResultE ShowMessage(string message, string caption, OptionsE options, IconE icon, DefaultOptionE defaultOption)
         {
             return (ResultE)MessageBox.Show(message, caption, (MessageBoxButtons)options, (MessageBoxIcon)icon, (MessageBoxDefaultButton)defaultOption);
         }
 
         /// <summary> Shows how to connect the setup and waits until the user confirms it (OK) or gives up (Cancel). </summary>
-        public ResultE ShowConnection(VFConnectionSetup view, IWin32Window owner, string caption)
+        public virtual ResultE ShowConnection(VFConnectionSetup view, IWin32Window owner, string caption)
         {
             return (ResultE)MessageBox.Show(owner, view.Name + "\n\n" + view.Description, caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Information);
         }
@@ -68,7 +68,13 @@ namespace TelbeRen.ValiFrame.Base.UserInteraction
 
     public static class Services
     {
-        public static VFUserInteraction UserInteraction { get; } = new VFUserInteraction();
+        public static VFUserInteraction UserInteraction { get; private set; } = new VFUserInteraction();
+
+        /// <summary> Lets the program that hosts the framework show the messages in its own way. </summary>
+        public static void RegisterUserInteraction(VFUserInteraction userInteraction)
+        {
+            UserInteraction = userInteraction;
+        }
     }
 
     public static class OptionsConverter
