@@ -1,12 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using TelbeRen.ValiFrame.Base;
-using TelbeRen.ValiFrame.Base.UserInteraction;
 using TelbeRen.ValiFrame.Logging;
 using TelbeRen.ValiFrame.ValiFrameAPI;
 using Xunit;
@@ -14,23 +11,7 @@ using Remote = TelbeRen.ValiFrame.ValiFrameRemote;
 
 namespace ValiFrame.Tests
 {
-    /// <summary>
-    /// The API starts a GUI thread that waits 10 s and then runs a message loop for good; once the tests are done, the
-    /// loop is ended, so that the test process can end.
-    /// </summary>
-    public sealed class GuiThreadFixture : IDisposable
-    {
-        private readonly Stopwatch m_SinceStart = Stopwatch.StartNew();
-
-        public void Dispose()
-        {
-            Thread.Sleep(Math.Max(0, 11000 - (int)m_SinceStart.ElapsedMilliseconds));
-            Application.Exit();
-            Services.RegisterUserInteraction(new VFUserInteraction());
-        }
-    }
-
-    public class ValiFrameApiTests : IClassFixture<GuiThreadFixture>
+    public class ValiFrameApiTests
     {
         private static T InitUnitTestStation<T>(T api) where T : ValiFrameAPI
         {
