@@ -5,12 +5,12 @@ using TelbeRen.ValiFrame.Base.Drawing;
 
 namespace TelbeRen.ValiFrame.Base
 {
-    /// <summary> How the instruments are to be connected to the device under test: a description and a picture. </summary>
     /// <summary> A connection of the instruments that a test needs, as a remote client is told of it. </summary>
     public interface IConnection
     {
     }
 
+    /// <summary> How the instruments are to be connected to the device under test: a description and a picture. </summary>
     public class VFConnectionSetup : VFObject, IConnection
     {
         public VFConnectionSetup()

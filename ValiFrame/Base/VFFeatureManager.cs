@@ -81,14 +81,13 @@ namespace TelbeRen.ValiFrame.Base
         internal LicensedProduct(CmPiEntryBase entry)
         {
             ProductCode = entry.ProductCode;
-            Name = entry.ProductCode.ToString();
             EvaluationLimitValue = entry.ExpirationTimeSecondsSince01_01_2000 == 0
                 ? DateTime.MaxValue
                 : new CmTime(entry.ExpirationTimeSecondsSince01_01_2000).GetDateTime();
         }
 
         public uint ProductCode { get; }
-        public string Name { get; }
+        public string Name => ProductCode.ToString();
 
         /// <summary> When the licence ends. </summary>
         public DateTime EvaluationLimitValue { get; }

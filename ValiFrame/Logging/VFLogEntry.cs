@@ -32,13 +32,15 @@ namespace TelbeRen.ValiFrame.Logging
         public string Severity { get; }
         public string Message { get; }
 
+        /// <summary> The time as the log file gives it: the relative time where there is one, else the date and time. </summary>
+        internal string TimeText => RelativeTime.HasValue
+            ? RelativeTime.Value.ToString("c", CultureInfo.InvariantCulture)
+            : Time.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture);
+
         /// <summary> The entry as a line of the log file: time, tab, severity, tab, message. </summary>
         public override string ToString()
         {
-            string time = RelativeTime.HasValue
-                ? RelativeTime.Value.ToString("c", CultureInfo.InvariantCulture)
-                : Time.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture);
-            return time + "\t" + Severity + "\t" + Message;
+            return TimeText + "\t" + Severity + "\t" + Message;
         }
     }
 
@@ -59,10 +61,7 @@ namespace TelbeRen.ValiFrame.Logging
         internal VFLogExport(IEnumerable<VFLogEntry> entries)
         {
             foreach (VFLogEntry entry in entries)
-            {
-                string[] lines = entry.ToString().Split('\t');
-                Entries.Add(new Entry { Date = lines[0], Severity = lines[1], Messages = new List<string>(entry.Message.Split(new[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries)) });
-            }
+                Entries.Add(new Entry { Date = entry.TimeText, Severity = entry.Severity, Messages = new List<string>(entry.Message.Split(new[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries)) });
         }
 
         [DataMember(Order = 0)]

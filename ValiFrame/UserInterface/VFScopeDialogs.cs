@@ -11,7 +11,7 @@ namespace TelbeRen.ValiFrame.UserInterface
             SetText(message);
         }
 
-        public string InputData => InputText;
+        public string InputData => GetInput();
 
         /// <summary> Shows the dialog until it is closed: OK once the data is entered. </summary>
         public new DialogResult ShowDialog()

@@ -35,11 +35,9 @@ namespace TelbeRen.ValiFrame.UserInterface
             m_Input.Text = value;
         }
 
-        /// <summary> The text entered so far. </summary>
-        protected string InputText => m_Input.Text;
-
         public string GetText() => m_Prompt.Text;
 
+        /// <summary> The text entered so far. </summary>
         public string GetInput() => m_Input.Text;
 
         public string GetOkButtonText() => m_Ok.Text;

@@ -119,30 +119,26 @@ namespace TelbeRen.ValiFrame.UserInterface
         /// <summary> Writes the product's settings as "name=value" lines. </summary>
         public void SaveConfiguration(string fileName, VFProduct product)
         {
-            File.WriteAllLines(fileName, ProductSettings(product).Select(setting => setting.Name + "=" + setting));
+            File.WriteAllLines(fileName, Settings(product, false).Select(setting => setting.Key + "=" + setting.Value));
         }
 
         /// <summary> Writes the product's settings and those of its procedures ("procedure.name=value"). </summary>
         public void SaveProjectFile(string fileName, VFProduct product)
         {
-            File.WriteAllLines(fileName, ProductSettings(product).Select(setting => setting.Name + "=" + setting).Concat(
-                product.Procedures.SelectMany(procedure => procedure.Properties.Concat(procedure.RelatedProperties)
-                    .Select(setting => procedure.Name + "." + setting.Name + "=" + setting))));
+            File.WriteAllLines(fileName, Settings(product, true).Select(setting => setting.Key + "=" + setting.Value));
         }
 
         /// <summary> Takes back the settings of a configuration or project file; a setting it doesn't know is left out. </summary>
         public void LoadConfigurationOrProjectFile(string fileName, VFProduct product)
         {
+            List<KeyValuePair<string, VFObject>> settings = Settings(product, true).ToList();
             foreach (string line in File.ReadAllLines(fileName))
             {
                 int separator = line.IndexOf('=');
                 if (separator < 0)
                     continue;
                 string name = line.Substring(0, separator);
-                VFObject setting = ProductSettings(product).FirstOrDefault(candidate => candidate.Name == name)
-                    ?? product.Procedures.SelectMany(procedure => procedure.Properties.Concat(procedure.RelatedProperties)
-                        .Where(candidate => procedure.Name + "." + candidate.Name == name)).FirstOrDefault();
-                setting?.FromString(line.Substring(separator + 1));
+                settings.FirstOrDefault(setting => setting.Key == name).Value?.FromString(line.Substring(separator + 1));
             }
         }
 
@@ -217,9 +213,13 @@ namespace TelbeRen.ValiFrame.UserInterface
             return true;
         }
 
-        private static IEnumerable<VFObject> ProductSettings(VFProduct product)
+        /// <summary> The product's settings by name, and with procedures, theirs by "procedure.name". </summary>
+        private static IEnumerable<KeyValuePair<string, VFObject>> Settings(VFProduct product, bool withProcedures)
         {
-            return product.Properties.ToArray().Concat(product.ProductInfo.ProductProperties.Values);
+            IEnumerable<KeyValuePair<string, VFObject>> settings = product.Properties.ToArray().Concat(product.ProductInfo.ProductProperties.Values)
+                .Select(setting => new KeyValuePair<string, VFObject>(setting.Name, setting));
+            return !withProcedures ? settings : settings.Concat(product.Procedures.SelectMany(procedure => procedure.Properties.Concat(procedure.RelatedProperties)
+                .Select(setting => new KeyValuePair<string, VFObject>(procedure.Name + "." + setting.Name, setting))));
         }
 
         private void OnStatusChanged(string description)
