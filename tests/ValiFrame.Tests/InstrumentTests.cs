@@ -58,23 +58,32 @@ namespace ValiFrame.Tests
         }
     
         [Fact]
-        public void E364xASetsChannelVoltageThroughThePowerSupplyInterface()
+        public void E364xAKeepsTheVoltageAndCurrentOfEachOfItsTwoOutputs()
         {
             IVFPowerSupply supply = CreateThroughPlugIn<VFAgE364xA>("GPIB0::5::INSTR");
-            IVFPowerSupplyChannel channel = supply.GetChannel(2);
-            channel.SetVoltage(3.3);
-            channel.SetState(true);
-            Assert.Equal(3.3, channel.GetVoltage());
-            Assert.True(channel.GetState());
+            IVFPowerSupplyChannel first = supply.GetChannel(1), second = supply.GetChannel(2);
+            first.SetVoltage(5);
+            first.SetCurrent(0.5);
+            second.SetVoltage(12);
+            second.SetCurrent(1.5);
+            second.SetState(true);
+            Assert.Equal(new[] { 5, 0.5, 12, 1.5 }, new[] { first.GetVoltage(), first.GetCurrent(), second.GetVoltage(), second.GetCurrent() });
+            Assert.True(second.GetState());
             Assert.Null(supply.GetChannel(3));
         }
     
         [Fact]
-        public void N67xxRefusesAMainframeThatReportsNoChannels()
+        public void N67xxSetsAndReadsTheVoltageAndOutputOfEachChannelOfItsMainframe()
         {
-            var ex = Assert.Throws<Exception>(() => CreateThroughPlugIn<VFAgN67xx>("TCPIP0::localhost::inst0::INSTR"));
-            Assert.Contains("Could not open connection to power supply", ex.Message);
-            Assert.Contains("Number of channels for modular power supply is 0", ex.InnerException.Message);
+            // the mainframe holds two modules, numbered 1 and 2; the host connects with reset
+            TelbeRen.ValiFrame.Visa.VisaSession.Open("TCPIP0::n6700::inst0::INSTR", TimeSpan.FromSeconds(1)).Write(":SYST:CHAN? -> 2;SYST:GRO:CAT? -> \"1\",\"2\"");
+            var supply = CreateThroughPlugIn<VFAgN67xx>("TCPIP0::n6700::inst0::INSTR");
+            IVFPowerSupplyChannel first = supply.GetChannel(1), second = supply.GetChannel(2);
+            first.SetVoltage(3.3);
+            second.SetVoltage(12);
+            second.SetState(true);
+            Assert.Equal(new[] { 3.3, 12 }, new[] { first.GetVoltage(), second.GetVoltage() });
+            Assert.Equal(new[] { false, true }, new[] { first.GetState(), second.GetState() });
         }
 
         [Fact]
@@ -95,7 +104,7 @@ namespace ValiFrame.Tests
             signalConverter.ConnectDeEmphasisSignalConverter("GPIB0::12::INSTR", TimeSpan.FromSeconds(1), true, true);
             converter.SetDeEmphasisValuePercent(20);
             signalConverter.SetDeEmphasisClockEdge(JBertPolarityE.jbPositive);
-            Assert.Equal("80PCT", converter.QueryString("OUTPut1:DEEMphasis:POSTcursor1?"));
+            Assert.Equal("80", converter.QueryString("OUTPut1:DEEMphasis:POSTcursor1?"));
             Assert.Equal("POSitive", converter.QueryString(":SENSe1:EDGE?"));
             signalConverter.DisconnectDeEmphasisSignalConverter();
             Assert.False(converter.Connected);

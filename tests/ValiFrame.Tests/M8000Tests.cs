@@ -16,11 +16,11 @@ namespace ValiFrame.Tests
             VisaSession setup = VisaSession.Open("TCPIP0::" + name + "::hislip0::INSTR", TimeSpan.FromSeconds(1));
             setup.Write("*IDN Keysight Technologies,M8070B,DE00000001,8.0.0");
             setup.Write("*OPT " + options);
-            setup.Write(":SYST:INF:IDEN " + identifiers);
+            setup.Write(":SYST:INF:IDEN? -> " + identifiers);
             Type creatorType = typeof(T).Assembly.GetType("TelbeRen.ValiFrame.Instruments.VFInstanceCreator", true);
             var driver = (T)((VFComponent)Activator.CreateInstance(creatorType, true)).CreateInstance();
             // an inst0 address is turned into the hislip one, which the M8070 needs
-            driver.Connect("TCPIP0::" + name + "::inst0::INSTR", TimeSpan.FromSeconds(1), true, false);
+            driver.Connect("TCPIP0::" + name + "::inst0::INSTR", TimeSpan.FromSeconds(1), true, true);
             return driver;
         }
 
@@ -54,7 +54,7 @@ namespace ValiFrame.Tests
         public void M8050ASetsThePostCursorOfADeEmphasisOnItsDataOutput()
         {
             // the output's main cursor is its second tap
-            VisaSession.Open("TCPIP0::m8050a::hislip0::INSTR", TimeSpan.FromSeconds(1)).Write(":OUTP:DEEM:CURS:MAIN:SUFF 'M1.DataOut1',2");
+            VisaSession.Open("TCPIP0::m8050a::hislip0::INSTR", TimeSpan.FromSeconds(1)).Write(":OUTP:DEEM:CURS:MAIN:SUFF? 'M1.DataOut1' -> 2");
             var jbert = ConnectPlugIn<M8050A>("m8050a", "(M1-M8042A,G32,G64,G12)", "(M1.DataOut1,M1.System)");
             var output = (M8042ADataOutChannel)jbert.GetDataOutChannel(0);
 
