@@ -560,7 +560,7 @@ namespace TelbeRen.ValiFrame.Instruments
                 return false;
 
             string output = QueryString("OUTPut?");
-            if (output == "ON")
+            if (output == "ON" || output == "1")
                 return true;
 
             return false;

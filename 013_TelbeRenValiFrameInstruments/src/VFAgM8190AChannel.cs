@@ -406,10 +406,10 @@ namespace TelbeRen.ValiFrame.Instruments
             }
 
             // Fine Delay
-            double fine_delay_sec = QueryDouble("fine delay",":ARM:DEL?");
+            double fine_delay_sec = QueryDouble("fine delay",":ARM:DEL" + m_Channel + "?");
 
             // Coarse Delay
-            double coarse_delay_sec = QueryDouble("coarse delay",":ARM:CDEL?");
+            double coarse_delay_sec = QueryDouble("coarse delay",":ARM:CDEL" + m_Channel + "?");
 
             return fine_delay_sec + coarse_delay_sec;
         }
@@ -894,7 +894,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (repetitions < 1)
                 repetitions = VFMath.LeastCommonMultiple(totalLength, Parent.m_Awg.MinGranularity) / totalLength;
 
-            DefineSegment(id, totalLength);
+            DefineSegment(id, totalLength * repetitions);
 
             int maxSubsegmentLen = totalLength - totalLength % Parent.m_Awg.MinGranularity;
             if (maxSubsegmentLen <= 0)

@@ -142,7 +142,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// </summary>
         public double GetFrequency()
         {
-            return QueryDouble("Frequency", ":PULS:FREQ" + m_Channel + "?");
+            return QueryDouble("Frequency", ":FREQ" + m_Channel + "?");
         }
 
         /// <summary>
@@ -891,7 +891,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public VFAg81150AUpdateModeE GetUpdateMode()
         {
             string str = QueryString(":DIG" + m_Channel + ":UPD?");
-            return (VFAg81150AUpdateModeE) Enum.Parse(typeof (VFAg81150AUpdateModeE), str);
+            return (VFAg81150AUpdateModeE) Enum.Parse(typeof (VFAg81150AUpdateModeE), str, true);
         }
 
         /// <summary>
@@ -925,7 +925,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public VFAg81150ABitShapeE GetBitShapeMode()
         {
             string str = QueryString(":DIG" + m_Channel + ":SIGN:FORM?");
-            return (VFAg81150ABitShapeE) Enum.Parse(typeof (VFAg81150ABitShapeE), str);
+            return (VFAg81150ABitShapeE) Enum.Parse(typeof (VFAg81150ABitShapeE), str, true);
         }
 
         /// <summary>

@@ -277,6 +277,7 @@ namespace TelbeRen.ValiFrame.Instruments
 				{
 					this.SendCommand(":OUTPut:MODulation OFF");
 				}
+				m_ModulationState = state;
 			}
 		}
 

@@ -73,7 +73,7 @@ namespace TelbeRen.ValiFrame.Instruments
             double cdr = 14025E-12;
             if (!Connected) return cdr;
 
-            cdr = QueryDouble("Data Rate", ":CREC:RATE?");
+            cdr = QueryDouble("Data Rate", ":CREC:CRAT?");
 
             return cdr;
         }

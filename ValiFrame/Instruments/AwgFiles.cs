@@ -3,6 +3,8 @@ namespace TelbeRen.ValiFrame.Instruments
     /// <summary> What an AWG plays: a waveform, a sequence, or a scenario of sequences; the name is sent as the SCPI value. </summary>
     public enum AwgSequenceModeE
     {
+        ARB,
+        STS,
         STSC
     }
 

@@ -43,7 +43,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
     /// <summary>
     /// A setting under one SCPI header: Set sends "header value", Get queries "header?". Offline, Get gives
-    /// offlineValue and Set sends nothing. Where the offline value is an IScpiValue, it reads and writes the value.
+    /// offlineValue and Set sends nothing. Where T is an IScpiValue, the value reads and writes itself.
     /// </summary>
     public class ScpiParameter<T> : IInstrumentParameter<T>
     {
@@ -80,7 +80,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public void Set(T value)
         {
             if (!m_Instrument.Connected) return;
-            var scpiValue = m_OfflineValue as IScpiValue<T>;
+            var scpiValue = ScpiValue;
             string text = scpiValue != null ? scpiValue.ToScpiString(value) : ScpiConvert.ToScpi(value);
             m_Instrument.SendCommand(m_Header + " " + (Arguments.Length > 0 ? Arguments + "," : "") + text);
         }
@@ -89,10 +89,14 @@ namespace TelbeRen.ValiFrame.Instruments
         protected T Query(string arguments)
         {
             string query = m_Header + "?" + (arguments.Length > 0 ? " " + arguments : "");
-            var scpiValue = m_OfflineValue as IScpiValue<T>;
+            var scpiValue = ScpiValue;
             if (scpiValue != null) return scpiValue.FromInstrument(m_Instrument, query);
             return ScpiConvert.Parse<T>(m_Instrument.QueryString(query));
         }
+
+        // the value type's own SCPI form: the offline value's, else a new T where T is an IScpiValue
+        private IScpiValue<T> ScpiValue => m_OfflineValue as IScpiValue<T>
+            ?? (typeof(IScpiValue<T>).IsAssignableFrom(typeof(T)) ? (IScpiValue<T>)Activator.CreateInstance(typeof(T), true) : null);
     }
 
     /// <summary> A setting with its limits: GetMin and GetMax ask "header? MIN" and "header? MAX" (offline: the offline limits). </summary>

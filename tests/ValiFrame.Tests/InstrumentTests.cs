@@ -34,6 +34,8 @@ namespace ValiFrame.Tests
             cdr.EnableAutoSelectPeaking(true);
             Assert.Equal(4, cdr.GetRateDividerRatio());
             Assert.True(cdr.QueryAutoSelectPeakingSettingStatus());
+            cdr.SetCustomDataRate(10.3125e9);
+            Assert.Equal(10.3125e9, cdr.GetCustomDataRate());
         }
 
         [Fact]
@@ -46,6 +48,9 @@ namespace ValiFrame.Tests
             Assert.Equal("RES", generator.QueryString(":RADio:ARB:TRIGger:TYPE:CONT?"));
             generator.SetOutput(false);
             Assert.False(generator.GetOutput());
+            generator.SetModulation(false);
+            generator.SetModulation(true);
+            Assert.Equal("1", generator.QueryString(":OUTPut:MODulation?"));
         }
 
         [Fact]
@@ -94,6 +99,8 @@ namespace ValiFrame.Tests
             // 2 cycles of 1 MHz and 5 of 2.5 MHz fit in 2 us, played at 500 kHz
             Assert.Equal(5e5, generator.GetFrequency(), 6);
             Assert.Equal(401, generator.QueryString("DATA?").Split(',').Length);
+            generator.SetOutput(true);
+            Assert.True(generator.GetOutput());
         }
 
         [Fact]
@@ -142,6 +149,18 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void M8195AConnectedInArbModeWritesASequenceTableAndStaysInThatMode()
+        {
+            // after a reset the instrument plays a waveform (ARB); it holds no segments
+            const string address = "TCPIP0::m8195a-arb::inst0::INSTR";
+            TelbeRen.ValiFrame.Visa.VisaSession.Open(address, TimeSpan.FromSeconds(1)).Write(":TRAC:CAT? -> 0,0;:FUNC:MODE? -> ARB");
+            var awg = CreateThroughPlugIn<M8195A>(address);
+            awg.SetSequence(new DataSequence { BlockNumber = new[] { 1, 2 }, SegmLoops = new[] { new SegmentLoop(3), new SegmentLoop(5) } });
+            Assert.Equal("ARB", awg.QueryString(":SOUR:FUNC:MODE?"));
+            Assert.Equal(2 * 6 * 4, awg.QueryUInt8Array("Sequence table", ":STAB:DATA? 0,12").Length);
+        }
+
+        [Fact]
         public void M8195AKnowsItsOptionsByTheirDisplayNamesAndWhichChannelsTheyAllow()
         {
             const string address = "TCPIP0::m8195a-options::inst0::INSTR";
@@ -173,6 +192,8 @@ namespace ValiFrame.Tests
             var sequence = new DataSequence { BlockNumber = new[] { 1, 2 }, SegmLoops = new[] { new SegmentLoop(3), new SegmentLoop(5) } };
             channel.SetSequenceBasic(sequence);
             Assert.Equal("0, 0, 1, 3, 0, 0, 0, 4294967295, 2, 5, 0, 0, 0, 4294967295", channel.QueryString(":SEQ1:DATA?"));
+            channel.SetSegmentRepeated(5, -1, 0, new float[100], 16);
+            Assert.Equal("5,1600", channel.QueryString(":TRAC1:DEF?")); // the segment holds all 16 repetitions
             sequence.SegmLoops[1] = new SegmentLoop(LoopConditionE.Triggered, 1);
             Assert.Throws<NotImplementedException>(() => channel.SetSequenceBasic(sequence));
         }
@@ -188,6 +209,9 @@ namespace ValiFrame.Tests
             channel.SetDacResolution(DacResolutionE.Bits14);
             Assert.Equal("WPR", channel.QueryString(":TRAC1:DWID?"));
             Assert.Equal(8.0e9, awg.GetAwgParameter().MaxSamplingRate);
+            awg.Channels[1].SetDelay(25e-12);
+            Assert.Equal(0.0, channel.GetDelay());
+            Assert.Equal(25e-12, awg.Channels[1].GetDelay(), 15);
         }
 
         [Fact]
@@ -196,11 +220,13 @@ namespace ValiFrame.Tests
             var generator = CreateThroughPlugIn<VFAg81150A>("TCPIP0::localhost::inst0::INSTR");
             VFAg81150AChannel channel = generator.Channels[0];
             channel.SetFunction(SignalFunctionE.Square);
+            channel.SetFrequency(1e6);
             channel.ForceAmplitudeToZeroMode = true;
             channel.SetAmplitude(0.0);
             Assert.Equal(SignalFunctionE.User, channel.GetFunction());
             channel.SetAmplitude(0.5);
             Assert.Equal(SignalFunctionE.Square, channel.GetFunction());
+            Assert.Equal(1e6, channel.GetFrequency());
         }
 
         [Fact]

@@ -65,6 +65,21 @@ namespace ValiFrame.Tests
         }
     
         [Fact]
+        public void M8020AReadsTheErrorCountsAndBitErrorRatioOfItsDataInput()
+        {
+            // the analyzer's counters: time stamp, -, counted 1s and 0s, erroneous 1s and 0s; ratios: time stamp, -, BER
+            VisaSession.Open("TCPIP0::m8020a-ber::hislip0::INSTR", TimeSpan.FromSeconds(1))
+                .Write(":FETCH:BCO? 'M1.DataIn1' -> 1700000000,0,600,400,2,1;:FETCH:IBER? 'M1.DataIn1' -> 1700000000,0,3E-3");
+            var jbert = ConnectPlugIn<M8020A>("m8020a-ber", "(M1-M8041A,G16,0G2)", "(M1.System,M1.DataIn1,M1.DataOut1)");
+            M8000DataInChannel input = jbert.GetDataInChannel(0);
+
+            input.GetBerCounters(out double bits, out double errors);
+
+            Assert.Equal(new[] { 1000.0, 3.0 }, new[] { bits, errors });
+            Assert.Equal(3E-3, input.GetInstantaneousErrorRatios().BitErrorRatio);
+        }
+
+        [Fact]
         public void M8020ARefusesAModuleOfAnotherFamily()
         {
             var error = Assert.Throws<Exception>(() => ConnectPlugIn<M8020A>("m8020a-m8045a", "(M1-M8045A,G32,G64)", "(M1.DataOut1,M1.System)"));
