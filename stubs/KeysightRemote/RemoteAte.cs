@@ -3,6 +3,8 @@
 // RemoteAteUtilities.Launch has put it there, as the scope does when it starts the application; the
 // application runs the tests added to it with AddTest, keeps its configuration and project in memory and
 // in a plain "name=value" project file, and tells the client that a run is complete through the event sink.
+// Its switch matrix keeps the instruments it is connected to; a switch path is de-embedded (InfiniiSim or
+// PrecisionProbe, on or off) where a set-up (SetUpPathDeEmbedding) made it so, and no other path is.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -175,6 +177,8 @@ namespace Keysight.DigitalTestApps.Framework.Remote
         private readonly Dictionary<string, string> m_Configs = new Dictionary<string, string>();
         private readonly List<MeasurementResult> m_Results = new List<MeasurementResult>();
         private readonly Dictionary<int, InfiniiSimOptions> m_InfiniiSim = new Dictionary<int, InfiniiSimOptions>();
+        private readonly Dictionary<int, string> m_SwitchMatrixInstruments = new Dictionary<int, string>();
+        private readonly Dictionary<string, object> m_DeEmbeddedPaths = new Dictionary<string, object>();
 
         public RemoteAte(string applicationName, Version applicationVersion)
         {
@@ -349,24 +353,45 @@ namespace Keysight.DigitalTestApps.Framework.Remote
         {
         }
 
+        /// <summary> The instruments that the switch matrix was connected to, by their number. </summary>
+        public IReadOnlyDictionary<int, string> SwitchMatrixInstruments => m_SwitchMatrixInstruments;
+
         public void SwitchMatrixConnectToInstrument(int number, string address)
         {
+            m_SwitchMatrixInstruments[number] = address;
         }
 
-        /// <summary> No path of the stand-in's switch matrix is de-embedded. </summary>
+        /// <summary> Set-up: the switch path from port1 to port2 is de-embedded with InfiniiSim. </summary>
+        public void SetUpPathDeEmbedding(string port1, string port2, InfiniiSimOptions infiniiSim)
+        {
+            m_DeEmbeddedPaths[port1 + " to " + port2] = infiniiSim;
+        }
+
+        /// <summary> Set-up: the switch path from port1 to port2 is de-embedded with PrecisionProbe. </summary>
+        public void SetUpPathDeEmbedding(string port1, string port2, PrecisionProbeOptions precisionProbe)
+        {
+            m_DeEmbeddedPaths[port1 + " to " + port2] = precisionProbe;
+        }
+
+        /// <summary> A path is de-embedded as a set-up made it; other paths are not. </summary>
         public SwitchMatrixNormalizationMode SwitchMatrixGetPathNormMode(string port1, string port2)
         {
-            return SwitchMatrixNormalizationMode.None;
+            object deEmbedding;
+            m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding);
+            return deEmbedding is InfiniiSimOptions ? SwitchMatrixNormalizationMode.InfiniiSim
+                : deEmbedding is PrecisionProbeOptions ? SwitchMatrixNormalizationMode.PrecisionProbe : SwitchMatrixNormalizationMode.None;
         }
 
         public InfiniiSimOptions SwitchMatrixGetPathInfiniiSim(string port1, string port2)
         {
-            return null;
+            object deEmbedding;
+            return m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding) ? deEmbedding as InfiniiSimOptions : null;
         }
 
         public PrecisionProbeOptions SwitchMatrixGetPathPrecisionProbe(string port1, string port2)
         {
-            return null;
+            object deEmbedding;
+            return m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding) ? deEmbedding as PrecisionProbeOptions : null;
         }
     }
 

@@ -1,6 +1,14 @@
 // Stand-in for the VXIplug&play driver of the 81250 ParBERT (a device and its vendor driver, which can't be had
-// here). Each call is accepted and does nothing; query calls leave their result arguments as they are.
+// here). Each call is accepted. A setter keeps what it was given, under its name and the arguments that address the
+// setting (port, terminal, ...), and the matching query ("...Q") answers it; SystemStart makes the system report
+// RUNNING, SystemStop HALTED; Reset clears the settings. What the instrument itself reports (system and connector
+// info, numbers of modules, connectors and ports, error counts, ...) is answered from a set-up (SetUp); a query that
+// nothing set leaves its result arguments as they are. The system selected on a server ("server:system") keeps its
+// settings and set-up from one connection to the next.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Text;
 
 namespace Agilent.TMFramework.InstrumentDriverInterop
@@ -21,8 +29,71 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 {
     public class Hp81200
     {
+        private sealed class ParBertSystem
+        {
+            public readonly Dictionary<string, object[]> Settings = new Dictionary<string, object[]>();
+            public readonly Dictionary<string, object[]> SetUp = new Dictionary<string, object[]>();
+        }
+
+        private static readonly Dictionary<string, ParBertSystem> s_Systems = new Dictionary<string, ParBertSystem>();
+        private ParBertSystem m_System = new ParBertSystem();
+        private string m_Server = "";
+
         public Hp81200(string resource, bool idQuery, bool reset)
         {
+        }
+
+        /// <summary> Makes the system "server:system" answer the query named setting (without its Q) for these
+        /// addressing arguments (without buffer sizes) with the given results. </summary>
+        public static void SetUp(string system, string setting, object[] arguments, params object[] results)
+        {
+            SystemAt(system).SetUp[Key(setting, arguments)] = results;
+        }
+
+        private static ParBertSystem SystemAt(string name)
+        {
+            lock (s_Systems)
+            {
+                ParBertSystem system;
+                if (!s_Systems.TryGetValue(name, out system)) s_Systems[name] = system = new ParBertSystem();
+                return system;
+            }
+        }
+
+        private static string Key(string setting, object[] arguments)
+        {
+            return setting + "(" + string.Join(",", arguments.Select(argument => Convert.ToString(argument, CultureInfo.InvariantCulture))) + ")";
+        }
+
+        private void Keep(string setting, object[] arguments, params object[] values)
+        {
+            m_System.Settings[Key(setting, arguments)] = values;
+        }
+
+        private bool TryAnswer(string setting, int index, object[] arguments, out object value)
+        {
+            object[] values;
+            string key = Key(setting, arguments);
+            value = m_System.Settings.TryGetValue(key, out values) || m_System.SetUp.TryGetValue(key, out values) ? values[index] : null;
+            return value != null;
+        }
+
+        private void Answer(string setting, int index, ref double result, params object[] arguments)
+        {
+            object value;
+            if (TryAnswer(setting, index, arguments, out value)) result = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+        }
+
+        private void Answer(string setting, int index, ref int result, params object[] arguments)
+        {
+            object value;
+            if (TryAnswer(setting, index, arguments, out value)) result = Convert.ToInt32(value, CultureInfo.InvariantCulture);
+        }
+
+        private void Answer(string setting, int index, StringBuilder result, params object[] arguments)
+        {
+            object value;
+            if (TryAnswer(setting, index, arguments, out value)) result.Clear().Append(Convert.ToString(value, CultureInfo.InvariantCulture));
         }
 
         public void AnalyzerCaptureMode()
@@ -31,6 +102,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void AnalyzerErrorCntPortResultsQ(int p1, ref double p2, ref double p3)
         {
+            Answer("AnalyzerErrorCntPortResults", 0, ref p2, p1);
+            Answer("AnalyzerErrorCntPortResults", 1, ref p3, p1);
         }
 
         public void AnalyzerErrorCountMode(string p1)
@@ -43,6 +116,8 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void AnalyzerErrorCountResultsQ(int p1, int p2, ref double p3, ref double p4)
         {
+            Answer("AnalyzerErrorCountResults", 0, ref p3, p1, p2);
+            Answer("AnalyzerErrorCountResults", 1, ref p4, p1, p2);
         }
 
         public void BeginTransaction()
@@ -59,6 +134,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void Connect(string p1, string p2)
         {
+            m_Server = p1;
         }
 
         public void ConnectorAmplOffsLevel(int p1, int p2, int p3, double p4, double p5, double p6, double p7)
@@ -67,10 +143,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void ConnectorCableDelay(int p1, int p2, int p3, double p4)
         {
+            Keep("ConnectorCableDelay", new object[] { p1, p2, p3 }, p4);
         }
 
         public void ConnectorCableDelayQ(int p1, int p2, int p3, ref double p4)
         {
+            Answer("ConnectorCableDelay", 0, ref p4, p1, p2, p3);
         }
 
         public void ConnectorChannelAddMode(int p1, int p2, int p3, string p4)
@@ -79,6 +157,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void ConnectorInfoQ(int p1, int p2, int p3, string p4, int p5, StringBuilder p6)
         {
+            Answer("ConnectorInfo", 0, p6, p1, p2, p3, p4);
         }
 
         public void ConnectorOutputCompState(int p1, int p2, int p3, string p4)
@@ -107,18 +186,22 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void NrOfConnectorsQ(int p1, int p2, ref int p3)
         {
+            Answer("NrOfConnectors", 0, ref p3, p1, p2);
         }
 
         public void NrOfModulesQ(int p1, ref int p2)
         {
+            Answer("NrOfModules", 0, ref p2, p1);
         }
 
         public void NrOfPortsQ(string p1, ref int p2)
         {
+            Answer("NrOfPorts", 0, ref p2, p1);
         }
 
         public void NrOfTerminalsQ(string p1, int p2, ref int p3)
         {
+            Answer("NrOfTerminals", 0, ref p3, p1, p2);
         }
 
         public void PortAmplOffsLevel(string p1, int p2, double p3, double p4, double p5, double p6)
@@ -139,18 +222,22 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void PortDelCtrlDeviationQ(string p1, int p2, ref double p3)
         {
+            Answer("PortDelCtrlDeviation", 0, ref p3, p1, p2);
         }
 
         public void PortDelCtrlSensitivityQ(string p1, int p2, ref double p3)
         {
+            Answer("PortDelCtrlSensitivity", 0, ref p3, p1, p2);
         }
 
         public void PortDelCtrlState(string p1, int p2, string p3)
         {
+            Keep("PortDelCtrlState", new object[] { p1, p2 }, p3);
         }
 
         public void PortDelCtrlStateQ(string p1, int p2, StringBuilder p3)
         {
+            Answer("PortDelCtrlState", 0, p3, p1, p2);
         }
 
         public void PortDelayCycles(string p1, int p2, double p3, double p4)
@@ -159,6 +246,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void PortDelayQ(string p1, int p2, ref double p3)
         {
+            Answer("PortDelay", 0, ref p3, p1, p2);
         }
 
         public void PortDelete(string p1, int p2)
@@ -211,10 +299,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void PortTypeQ(string p1, int p2, StringBuilder p3)
         {
+            Answer("PortType", 0, p3, p1, p2);
         }
 
         public void Reset()
         {
+            m_System.Settings.Clear();
         }
 
         public void RevisionQuery(ref string p1, ref string p2)
@@ -223,10 +313,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SegmResolutionMode(string p1)
         {
+            Keep("SegmResolutionMode", new object[0], p1);
         }
 
         public void SegmResolutionModeQ(StringBuilder p1)
         {
+            Answer("SegmResolutionMode", 0, p1);
         }
 
         public void SegmentLoadFromBuffer(string p1, string p2, string p3)
@@ -239,14 +331,18 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SegmentOpenQ(string p1, ref int p2)
         {
+            Answer("SegmentOpen", 0, ref p2, p1);
         }
 
         public void SegmentPatternFindFirstQ(int p1, string p2, string p3, string p4, ref int p5, ref int p6)
         {
+            Answer("SegmentPatternFindFirst", 0, ref p5, p1, p2, p3, p4);
+            Answer("SegmentPatternFindFirst", 1, ref p6, p1, p2, p3, p4);
         }
 
         public void SegmentPatternLengthQ(int p1, ref int p2)
         {
+            Answer("SegmentPatternLength", 0, ref p2, p1);
         }
 
         public void SegmentSave(int p1, string p2)
@@ -259,30 +355,37 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void Sequence(string p1)
         {
+            Keep("Sequence", new object[0], p1);
         }
 
         public void SequenceControl(int p1)
         {
+            Keep("SequenceControl", new object[0], p1);
         }
 
         public void SequenceControlQ(ref int p1)
         {
+            Answer("SequenceControl", 0, ref p1);
         }
 
         public void SequenceEvents(string p1)
         {
+            Keep("SequenceEvents", new object[0], p1);
         }
 
         public void SequenceEventsQ(int p1, StringBuilder p2)
         {
+            Answer("SequenceEvents", 0, p2);
         }
 
         public void SequenceQ(int p1, StringBuilder p2)
         {
+            Answer("Sequence", 0, p2);
         }
 
         public void SettingCurrentNameQ(StringBuilder p1)
         {
+            Answer("SettingCurrentName", 0, p1);
         }
 
         public void SettingImportFromBuffer(string p1)
@@ -303,14 +406,17 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SystemClkSource(string p1)
         {
+            Keep("SystemClkSource", new object[0], p1);
         }
 
         public void SystemClkSourceQ(StringBuilder p1)
         {
+            Answer("SystemClkSource", 0, p1);
         }
 
         public void SystemExpandedStateQ(StringBuilder p1)
         {
+            Answer("SystemExpandedState", 0, p1);
         }
 
         public void SystemExpandedStateQ(string p1)
@@ -319,6 +425,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SystemExternClkDetectQ(ref double p1)
         {
+            Answer("SystemExternClkDetect", 0, ref p1);
         }
 
         public void SystemExternClkDivider(double p1)
@@ -331,38 +438,47 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SystemFrequency(double p1)
         {
+            Keep("SystemFrequency", new object[0], p1);
         }
 
         public void SystemFrequencyQ(ref double p1)
         {
+            Answer("SystemFrequency", 0, ref p1);
         }
 
         public void SystemInfoQ(string p1, int p2, StringBuilder p3)
         {
+            Answer("SystemInfo", 0, p3, p1);
         }
 
         public void SystemMux(double p1)
         {
+            Keep("SystemMux", new object[0], p1);
         }
 
         public void SystemMuxQ(ref double p1)
         {
+            Answer("SystemMux", 0, ref p1);
         }
 
         public void SystemPllStateQ(StringBuilder p1)
         {
+            Answer("SystemPllState", 0, p1);
         }
 
         public void SystemSelect(string p1, string p2)
         {
+            m_System = SystemAt(m_Server + ":" + p1);
         }
 
         public void SystemStart()
         {
+            Keep("SystemExpandedState", new object[0], "RUNNING");
         }
 
         public void SystemStop()
         {
+            Keep("SystemExpandedState", new object[0], "HALTED");
         }
 
         public void SystemSwitch(string p1)
@@ -371,10 +487,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SystemTriggerInputSource(string p1)
         {
+            Keep("SystemTriggerInputSource", new object[0], p1);
         }
 
         public void SystemTriggerInputSourceQ(StringBuilder p1)
         {
+            Answer("SystemTriggerInputSource", 0, p1);
         }
 
         public void SystemTriggerInputThreshold(double p1)
@@ -391,18 +509,22 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SystemTriggerOutMux(int p1, double p2)
         {
+            Keep("SystemTriggerOutMux", new object[] { p1 }, p2);
         }
 
         public void SystemTriggerOutMuxQ(int p1, ref double p2)
         {
+            Answer("SystemTriggerOutMux", 0, ref p2, p1);
         }
 
         public void SystemTriggerOutSource(int p1, string p2)
         {
+            Keep("SystemTriggerOutSource", new object[] { p1 }, p2);
         }
 
         public void SystemTriggerOutSourceQ(int p1, StringBuilder p2)
         {
+            Answer("SystemTriggerOutSource", 0, p2, p1);
         }
 
         public void TerminalAmplOffsLevel(string p1, int p2, int p3, double p4, double p5, double p6, double p7)
@@ -411,10 +533,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void TerminalCableDelay(string p1, int p2, int p3, double p4)
         {
+            Keep("TerminalCableDelay", new object[] { p1, p2, p3 }, p4);
         }
 
         public void TerminalCableDelayQ(string p1, int p2, int p3, ref double p4)
         {
+            Answer("TerminalCableDelay", 0, ref p4, p1, p2, p3);
         }
 
         public void TerminalChaAddLeadTraEdges(string p1, int p2, int p3, double p4, double p5)
@@ -427,10 +551,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void TerminalConnect(string p1, int p2, int p3, string p4)
         {
+            Keep("TerminalConnect", new object[] { p1, p2, p3 }, p4);
         }
 
         public void TerminalConnectNameQ(string p1, int p2, int p3, StringBuilder p4)
         {
+            Answer("TerminalConnect", 0, p4, p1, p2, p3);
         }
 
         public void TerminalCreation(string p1, int p2, string p3, int p4)
@@ -439,10 +565,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void TerminalDelCtrlDeviationQ(string p1, int p2, int p3, ref double p4)
         {
+            Answer("TerminalDelCtrlDeviation", 0, ref p4, p1, p2, p3);
         }
 
         public void TerminalDelCtrlSensitivityQ(string p1, int p2, int p3, ref double p4)
         {
+            Answer("TerminalDelCtrlSensitivity", 0, ref p4, p1, p2, p3);
         }
 
         public void TerminalDelCtrlState(string p1, int p2, int p3, string p4)
@@ -455,6 +583,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void TerminalDelayQ(string p1, int p2, int p3, ref double p4)
         {
+            Answer("TerminalDelay", 0, ref p4, p1, p2, p3);
         }
 
         public void TerminalDelete(string p1, int p2, int p3)
@@ -487,6 +616,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void TerminalNameListQ(string p1, int p2, int p3, StringBuilder p4)
         {
+            Answer("TerminalNameList", 0, p4, p1, p2);
         }
 
         public void TerminalOutputCompState(string p1, int p2, int p3, string p4)

@@ -3,6 +3,7 @@ using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
 using TelbeRen.ValiFrame.Instruments.Bit3000;
 using TelbeRen.ValiFrame.Instruments.Bit3000.CalibrationAndTesting;
+using Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers;
 using Xunit;
 
 namespace ValiFrame.Tests
@@ -182,6 +183,30 @@ namespace ValiFrame.Tests
             Assert.Equal("parbert-server", parBert.ServerName);
             Assert.Equal("DSRA", parBert.SystemName);
             Assert.Throws<Exception>(() => parBert.Connect("parbert-server", TimeSpan.FromSeconds(1), true, false));
+        }
+
+        [Fact]
+        public void ParBertReadsBackItsClockAndRunsAfterStart()
+        {
+            // a 13.5 Gb/s system: the clock module and one data module with two connectors
+            const string system = "parbert-lab:DSRB";
+            Hp81200.SetUp(system, "SystemInfo", new object[] { "SHOR" }, "81250 E4875A 13500");
+            Hp81200.SetUp(system, "NrOfModules", new object[] { 1 }, 2);
+            Hp81200.SetUp(system, "NrOfConnectors", new object[] { 1, 2 }, 2);
+            var parBert = (VFAg81200)CreatePlugIn<VFAg81200>();
+            parBert.Connect(system, TimeSpan.FromSeconds(1), true, false);
+            Assert.Equal(BertSpeedClassE.ThirteenFiveHundred, parBert.SpeedClass);
+            Assert.Equal(2, parBert.ConnectorList.Count);
+
+            parBert.SetFrequency(2.5e9);
+            parBert.SetClockSource(BertClockSourceE.ExernalTimesDivider);
+            Assert.Equal(2.5e9, parBert.GetFrequency());
+            Assert.Equal(BertClockSourceE.ExernalTimesDivider, parBert.GetClockSource());
+
+            parBert.Start(true);
+            Assert.Equal(BertSystemStateE.RUNNING, parBert.GetState());
+            parBert.Stop();
+            Assert.Equal(BertSystemStateE.HALT, parBert.GetState());
         }
 
         [Fact]

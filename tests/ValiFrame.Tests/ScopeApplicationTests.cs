@@ -51,6 +51,25 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void ASwitchConfigLoadsOnlyWhereEachPathToCheckIsDeEmbedded()
+        {
+            var driver = ConnectToLaunchedApp(out RemoteAte app);
+            driver.TxSwitchCalPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ValiFrame.Tests.TxSwitch");
+            driver.ConnectToSwitch("TCPIP0::bit2100::5025::SOCKET");
+            app.SetUpPathDeEmbedding("TX1", "Ch1", new InfiniiSimOptions { State = InfiniiSimOptions.InfiniiSimState.TwoPort, StateValid = true });
+            app.SetUpPathDeEmbedding("TX2", "Ch3", new PrecisionProbeOptions { On = true, OnValid = true });
+            app.SetUpPathDeEmbedding("TX3", "Ch3", new PrecisionProbeOptions { On = false, OnValid = true });
+            app.SaveProjectCustom(new SaveProjectOptions { BaseDirectory = driver.TxSwitchCalPath, Name = "txcal", OverwriteExisting = true });
+
+            driver.LoadTxSwitchConfig("txcal", new[,] { { "TX1", "Ch1" }, { "TX2", "Ch3" } });
+            Assert.Single(app.SwitchMatrixInstruments);
+            var error = Assert.Throws<Exception>(() => driver.LoadTxSwitchConfig("txcal", new[,] { { "TX1", "Ch1" }, { "TX3", "Ch3" } }));
+            Assert.Contains("PrecisionProbe/Cable on path TX3 to Ch3 is turned off", error.Message);
+            error = Assert.Throws<Exception>(() => driver.LoadTxSwitchConfig("txcal", new[,] { { "TX4", "Ch2" } }));
+            Assert.Contains("no de-embedding on path TX4 to Ch2", error.Message);
+        }
+
+        [Fact]
         public void InfiniiSimSettingsReachTheScopeChannels()
         {
             var driver = ConnectToLaunchedApp(out RemoteAte app);
