@@ -70,6 +70,11 @@ namespace TelbeRen.ValiFrame.Base
             Value = value;
         }
 
+        /// <summary> An empty text, as a list creates its items. </summary>
+        public VFString(string name) : this(name, string.Empty)
+        {
+        }
+
         public string Value { get; set; }
 
         public override string ToString()

@@ -11,8 +11,8 @@ namespace TelbeRen.ValiFrame.Base
     /// <summary>
     /// An object of the ValiFrame model: a named value or a part that holds them. Each object has an ID for
     /// the time the program runs, under which GetObject finds it. Objects load from a data table, where each
-    /// takes the column at the index (column name: object name, first row: its text), or from a binary
-    /// stream (ID, name, then the object's own binary form).
+    /// takes the column at the index (caption: object name, which need not be unique as column names are;
+    /// first row: its text), or from a binary stream (ID, name, then the object's own binary form).
     /// </summary>
     public abstract class VFObject
     {
@@ -50,6 +50,16 @@ namespace TelbeRen.ValiFrame.Base
         {
             lock (s_subscribedTypes)
                 s_subscribedTypes[typeCode] = typeName;
+        }
+
+        /// <summary> The type code under which a type is registered; 0 where it has none. </summary>
+        internal static uint GetSubscribedTypeCode(Type type)
+        {
+            lock (s_subscribedTypes)
+                foreach (var entry in s_subscribedTypes)
+                    if (entry.Value == type.FullName)
+                        return entry.Key;
+            return 0;
         }
 
         internal static VFObject CreateSubscribedType(uint typeCode, string name)
@@ -95,7 +105,7 @@ namespace TelbeRen.ValiFrame.Base
             return FromString(text);
         }
 
-        /// <summary> Takes the name from the column at index, and gives its first row's text; index moves on. </summary>
+        /// <summary> Takes the name from the caption of the column at index, and gives its first row's text; index moves on. </summary>
         protected bool ReadColumn(DataTable dataTable, ref int index, out string text)
         {
             text = null;
@@ -104,7 +114,7 @@ namespace TelbeRen.ValiFrame.Base
                 Log.Critical(string.Format("Data table has no column {0} for object \"{1}\"", index, Name));
                 return false;
             }
-            Name = dataTable.Columns[index].ColumnName;
+            Name = dataTable.Columns[index].Caption;
             text = dataTable.Rows.Count > 0 ? dataTable.Rows[0][index] as string ?? string.Empty : string.Empty;
             index++;
             return true;
@@ -116,11 +126,7 @@ namespace TelbeRen.ValiFrame.Base
             try
             {
                 using (var writer = new BinaryWriter(File.Create(fileName)))
-                {
-                    writer.Write(UniqueRuntimeID);
-                    writer.Write(Name ?? string.Empty);
-                    ToBinary(writer);
-                }
+                    ToBinaryWriter(writer);
                 return true;
             }
             catch (IOException ex)
@@ -128,6 +134,14 @@ namespace TelbeRen.ValiFrame.Base
                 Log.Critical(ex);
                 return false;
             }
+        }
+
+        /// <summary> Writes the object as FromBinaryReader reads it: ID, name, then ToBinary. </summary>
+        public virtual void ToBinaryWriter(BinaryWriter binaryWriter)
+        {
+            binaryWriter.Write(UniqueRuntimeID);
+            binaryWriter.Write(Name ?? string.Empty);
+            ToBinary(binaryWriter);
         }
 
         public virtual bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
@@ -184,6 +198,13 @@ namespace TelbeRen.ValiFrame.Base
             return true;
         }
 
+        public override void ToBinaryWriter(BinaryWriter binaryWriter)
+        {
+            base.ToBinaryWriter(binaryWriter);
+            foreach (var part in Parts())
+                part.ToBinaryWriter(binaryWriter);
+        }
+
         private IEnumerable<VFObject> Parts()
         {
             foreach (var property in Properties)
@@ -197,7 +218,7 @@ namespace TelbeRen.ValiFrame.Base
 
     /// <summary>
     /// A named list of objects. AllowedObjectTypes, where it holds any type, limits what may be added;
-    /// CreateItem makes the items when the list loads.
+    /// CreateItem makes the items when the list loads, else the first allowed type (created with the item's name).
     /// </summary>
     public class VFObjectList : VFObject, IEnumerable
     {
@@ -260,7 +281,7 @@ namespace TelbeRen.ValiFrame.Base
             {
                 if (index >= dataTable.Columns.Count)
                     return false;
-                VFObject item = CreateItem?.Invoke(dataTable.Columns[index].ColumnName);
+                VFObject item = (CreateItem ?? CreateAllowedItem)(dataTable.Columns[index].Caption);
                 if (item == null || !item.FromDataTable(dataTable, ref index))
                     return false;
                 Add(item);
@@ -278,7 +299,7 @@ namespace TelbeRen.ValiFrame.Base
             for (int i = 0; i < count; i++)
             {
                 uint typeCode = binaryReader.ReadUInt32();
-                VFObject item = CreateItem != null ? CreateItem(string.Empty) : CreateSubscribedType(typeCode, string.Empty);
+                VFObject item = CreateItem != null ? CreateItem(string.Empty) : CreateSubscribedType(typeCode, string.Empty) ?? CreateAllowedItem(string.Empty);
                 if (item == null)
                 {
                     Log.Critical(string.Format("List \"{0}\" cannot create an item of type code {1}", Name, typeCode));
@@ -290,6 +311,24 @@ namespace TelbeRen.ValiFrame.Base
             }
             return true;
         }
+
+        /// <summary> The item count, then each item with the type code it is registered under (0 where none). </summary>
+        public override void ToBinaryWriter(BinaryWriter binaryWriter)
+        {
+            base.ToBinaryWriter(binaryWriter);
+            List<VFObject> items = m_items.FindAll(item => item != null);
+            binaryWriter.Write(items.Count);
+            foreach (var item in items)
+            {
+                binaryWriter.Write(GetSubscribedTypeCode(item.GetType()));
+                item.ToBinaryWriter(binaryWriter);
+            }
+        }
+
+        private VFObject CreateAllowedItem(string name)
+        {
+            return AllowedObjectTypes.Count > 0 ? (VFObject)Activator.CreateInstance(AllowedObjectTypes[0], name) : null;
+        }
     }
 
     /// <summary> A list of settings that a property grid shows and edits. </summary>
@@ -300,7 +339,7 @@ namespace TelbeRen.ValiFrame.Base
         }
     }
 
-    /// <summary> A named link to another object. </summary>
+    /// <summary> A named link to another object. The link is no part of its text or binary form: reading one leaves it as it is. </summary>
     public class VFReference : VFObject
     {
         public VFReference(string name, VFObject value) : base(name)
@@ -309,6 +348,11 @@ namespace TelbeRen.ValiFrame.Base
         }
 
         public VFObject Value { get; set; }
+
+        public override bool FromString(string str)
+        {
+            return true;
+        }
     }
 
     /// <summary> A named list of numbers. </summary>

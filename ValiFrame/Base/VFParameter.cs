@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using TelbeRen.ValiFrame.Base.Interfaces;
 
 namespace TelbeRen.ValiFrame.Base
@@ -23,6 +24,17 @@ namespace TelbeRen.ValiFrame.Base
         {
             if (DefaultValue != null)
                 FromString(DefaultValue);
+        }
+
+        /// <summary> A parameter's binary form is its text. </summary>
+        public override void ToBinary(BinaryWriter binaryWriter)
+        {
+            binaryWriter.Write(ToString() ?? string.Empty);
+        }
+
+        public override bool FromBinary(BinaryReader binaryReader)
+        {
+            return FromString(binaryReader.ReadString());
         }
 
         /// <summary> Whether Save keeps the value in the settings. </summary>
@@ -126,9 +138,20 @@ namespace TelbeRen.ValiFrame.Base
             if (ok) Value = Color.FromArgb(argb);
             return ok;
         }
+
+        public override void ToBinary(BinaryWriter binaryWriter)
+        {
+            binaryWriter.Write(Value.ToArgb());
+        }
+
+        public override bool FromBinary(BinaryReader binaryReader)
+        {
+            Value = Color.FromArgb(binaryReader.ReadInt32());
+            return true;
+        }
     }
 
-    /// <summary> Position and size of a window. </summary>
+    /// <summary> Position and size of a window; its text is "x,y,width,height". </summary>
     public class VFRectangle : VFObject
     {
         public VFRectangle(string name, Rectangle value) : base(name)
@@ -137,6 +160,32 @@ namespace TelbeRen.ValiFrame.Base
         }
 
         public Rectangle Value { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", Value.X, Value.Y, Value.Width, Value.Height);
+        }
+
+        public override bool FromString(string str)
+        {
+            string[] parts = (str ?? string.Empty).Split(',');
+            var numbers = new int[4];
+            for (int i = 0; i < numbers.Length; i++)
+                if (parts.Length != numbers.Length || !int.TryParse(parts[i], NumberStyles.Integer, CultureInfo.InvariantCulture, out numbers[i]))
+                    return false;
+            Value = new Rectangle(numbers[0], numbers[1], numbers[2], numbers[3]);
+            return true;
+        }
+
+        public override void ToBinary(BinaryWriter binaryWriter)
+        {
+            binaryWriter.Write(ToString());
+        }
+
+        public override bool FromBinary(BinaryReader binaryReader)
+        {
+            return FromString(binaryReader.ReadString());
+        }
     }
 
     public enum ScaleType
@@ -166,6 +215,17 @@ namespace TelbeRen.ValiFrame.Base
             bool ok = Enum.TryParse(str, out ScaleType value);
             if (ok) Value = value;
             return ok;
+        }
+
+        public override void ToBinary(BinaryWriter binaryWriter)
+        {
+            binaryWriter.Write((short)Value);
+        }
+
+        public override bool FromBinary(BinaryReader binaryReader)
+        {
+            Value = (ScaleType)binaryReader.ReadInt16();
+            return true;
         }
     }
 

@@ -1,4 +1,6 @@
+using System.Data;
 using System.IO;
+using System.Linq;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Data;
 using TelbeRen.ValiFrame.HtmlGraphTableViewer;
@@ -39,6 +41,79 @@ namespace ValiFrame.Tests
             Assert.Equal("Amplitude [mV]", graph.Y1Axis.Label);
             Assert.Equal("0.25 V", table.ParameterHashTable["Offset"]);
             Assert.Equal(0.25, graphTable.GetParameter(new VFValue("Offset", 0, UnitType.Volt)).Value);
+        }
+
+        /// <summary> The loaded table data holds the columns' values, the parameter, the columns bunch and the graph of the table. </summary>
+        private static void AssertLoadedWhole(VFTableData table, VFTableData loaded)
+        {
+            Assert.Equal(table.Name, loaded.Name);
+            Assert.Equal("Amplitude sweep", loaded.Title);
+            foreach (VFColumnData column in table.ColumnList)
+            {
+                var loadedColumn = (VFColumnData)loaded.ColumnHashTable[column.Name];
+                Assert.Equal(column.Label, loadedColumn.Label);
+                Assert.Equal(column.EntryList.ToArray(), loadedColumn.EntryList.ToArray());
+            }
+            Assert.Equal("0.25 V", loaded.ParameterHashTable["Offset"]);
+            Assert.Equal(new[] { "Frequency", "Amplitude" },
+                ((VFColumnsBunchData)loaded.ColumnsBunchHashTable["Main"]).ToArray().Select(item => item.ToString()));
+            VFGraphData graph = loaded.Graph;
+            Assert.Equal("Frequency [MHz]", graph.XAxis.Label);
+            Assert.Equal("Amplitude [mV]", graph.Y1Axis.Label);
+            Assert.Equal(1e9, graph.XAxis.End.Value);
+            Assert.Null(graph.Y2Axis);
+            Assert.True(graph.Y1PlotHashTable.ContainsKey("Amplitude"));
+        }
+
+        [Fact]
+        public void TableDataSavedToAFileLoadsBackWhole()
+        {
+            VFTableData table = SweepWithOnePoint().TableData;
+            string file = Path.GetTempFileName();
+            try
+            {
+                Assert.True(table.SaveTo(file));
+                var loaded = new VFTableData("Loaded", false, false);
+                long loadedID;
+                using (var reader = new BinaryReader(File.OpenRead(file)))
+                    Assert.True(loaded.FromBinaryReader(reader, out loadedID));
+                Assert.Equal(table.UniqueRuntimeID, loadedID);
+                AssertLoadedWhole(table, loaded);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary> A column for obj (caption: its name, first row: its text; a list's: its item count), then its parts' columns. </summary>
+        private static void AddColumns(DataTable data, VFObject obj)
+        {
+            var list = obj as VFObjectList;
+            VFObject[] parts = list != null ? list.ToArray()
+                : obj is VFPropertyOwner owner ? owner.Properties.Concat(owner.Children).ToArray() : new VFObject[0];
+            parts = parts.Where(part => part != null).ToArray();
+            DataColumn column = data.Columns.Add("Column " + data.Columns.Count);
+            column.Caption = obj.Name;
+            data.Rows[0][column] = list != null ? parts.Length.ToString() : obj.ToString();
+            foreach (VFObject part in parts)
+                AddColumns(data, part);
+        }
+
+        [Fact]
+        public void TableDataLoadsFromADataTable()
+        {
+            VFTableData table = SweepWithOnePoint().TableData;
+            var data = new DataTable();
+            data.Rows.Add(data.NewRow());
+            AddColumns(data, table);
+            var loaded = new VFTableData("Loaded", false, false);
+            int index = 0;
+
+            Assert.True(loaded.FromDataTable(data, ref index));
+            Assert.Equal(data.Columns.Count, index);
+            Assert.Equal(table.WindowPosition, loaded.WindowPosition);
+            AssertLoadedWhole(table, loaded);
         }
 
         [Fact]
