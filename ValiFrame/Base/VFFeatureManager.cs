@@ -81,6 +81,7 @@ namespace TelbeRen.ValiFrame.Base
         internal LicensedProduct(CmPiEntryBase entry)
         {
             ProductCode = entry.ProductCode;
+            Free = (int)entry.FreeLicenses;
             EvaluationLimitValue = entry.ExpirationTimeSecondsSince01_01_2000 == 0
                 ? DateTime.MaxValue
                 : new CmTime(entry.ExpirationTimeSecondsSince01_01_2000).GetDateTime();
@@ -93,6 +94,6 @@ namespace TelbeRen.ValiFrame.Base
         public DateTime EvaluationLimitValue { get; }
 
         /// <summary> How many of the licence are not reserved. </summary>
-        public int Free { get; } = 1;
+        public int Free { get; }
     }
 }

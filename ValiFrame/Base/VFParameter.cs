@@ -26,6 +26,13 @@ namespace TelbeRen.ValiFrame.Base
                 FromString(DefaultValue);
         }
 
+        /// <summary> Copies name, category, description and the value (through its text). </summary>
+        public override void CopyTo(VFObject obj)
+        {
+            base.CopyTo(obj);
+            obj.FromString(ToString());
+        }
+
         /// <summary> A parameter's binary form is its text. </summary>
         public override void ToBinary(BinaryWriter binaryWriter)
         {

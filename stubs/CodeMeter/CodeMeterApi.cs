@@ -58,6 +58,7 @@ namespace CodeMeter
         public uint ProductCode { get; set; }
         public uint ExpirationTimeSecondsSince01_01_2000 { get; set; }
         public uint MaintenancePeriodEndSecondsSince01_01_2000 { get; set; }
+        public uint FreeLicenses { get; set; }
     }
 
     public class CmTime

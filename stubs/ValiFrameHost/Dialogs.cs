@@ -1,6 +1,7 @@
 // Stand-in for the dialogs of the ValiFrame test executive (a host program that is not in the first commit) and its
 // dialog manager, which hands each dialog to whoever listens (the ValiFrame API answers them for its remote client)
 // or else shows it. The dialogs are plain forms with a text and buttons; they hold only what the API calls.
+using System.Linq;
 using System.Windows.Forms;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Base.UserInteraction;
@@ -66,8 +67,8 @@ namespace TelbeRen.ValiFrame.UserInterface
         }
     }
 
-    /// <summary> A plain form with a text and a row of buttons, each closing it with its result. </summary>
-    public class VFPlainDialog : Form
+    /// <summary> A plain form with a text and a row of buttons, each closing it with its result, which is valid where a button gives it. </summary>
+    public class VFPlainDialog : Form, IVFCustomUserInteractionDialog
     {
         private readonly Label m_Text = new Label { Dock = DockStyle.Fill };
         private readonly FlowLayoutPanel m_Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 35 };
@@ -81,6 +82,8 @@ namespace TelbeRen.ValiFrame.UserInterface
         }
 
         public string GetText() => m_Text.Text;
+
+        public bool IsDialogResultValid => m_Buttons.Controls.Cast<Button>().Any(button => button.DialogResult == DialogResult);
 
         /// <summary> Closes the dialog as the button does (the dialog need not be shown). </summary>
         protected void CloseAs(Button button) => DialogResult = button.DialogResult;

@@ -71,6 +71,46 @@ namespace ValiFrame.Tests
         }
 
         [Fact]
+        public void RemoteClientsInputTextReachesTheProcedure()
+        {
+            using (var remote = InitUnitTestStation(new Remote.ValiFrameRemote(ProductGroupE.UnitSelfTest)))
+            {
+                remote.SetXmlResultFormat(Remote.ResultFormatE.Version2);
+                remote.DialogPopUp += (sender, dialog) => dialog.InputText = "SN-42";
+
+                XElement result = XElement.Parse(remote.RunProcedure(3)).Element("ProcedureResult");
+
+                Assert.Equal("Passed", (string)result.Attribute("Status"));
+                Assert.Equal("SN-42", (string)result.Element("Value").Attribute("Value"));
+            }
+        }
+
+        [Fact]
+        public void ANotOkAnswerGivesTheProceduresFailedResult()
+        {
+            using (var api = InitUnitTestStation(new ValiFrameAPI(ProductGroupE.UnitSelfTest)))
+            {
+                api.SetXmlResultFormat(ResultFormatE.Version2);
+                api.DialogPopUp += (sender, dialog) =>
+                    dialog.DialogResult = dialog.DialogType == VFDialogE.UserDecisionDialog ? DialogResult.No : DialogResult.OK;
+
+                XElement result = XElement.Parse(api.RunProcedure(3)).Element("ProcedureResult");
+
+                Assert.Equal("Failed", (string)result.Attribute("Status"));
+            }
+        }
+
+        [Fact]
+        public void ASettingGivenAsAnObjectTakesItsValue()
+        {
+            using (var api = InitUnitTestStation(new ValiFrameAPI(ProductGroupE.UnitSelfTest)))
+            {
+                Assert.True(api.SetApplicationProperty(new VFValue("Supply", 9, UnitType.Volt)));
+                Assert.Equal("9 V", api.GetApplicationPropertiesList()["Supply"]);
+            }
+        }
+
+        [Fact]
         public void AnAnswerThatTheDialogDoesNotOfferEndsTheProcedureWithAnError()
         {
             using (var api = InitUnitTestStation(new ValiFrameAPI(ProductGroupE.UnitSelfTest)))

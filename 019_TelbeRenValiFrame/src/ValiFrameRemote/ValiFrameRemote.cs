@@ -71,7 +71,11 @@ namespace TelbeRen.ValiFrame.ValiFrameRemote
 
     protected override void FireDialogPopUpEvent(object sender, object dialogInformation)
     {
-      DialogPopUp(sender, VFDialogInformation.CreateInstance((ValiFrameAPI.VFDialogInformation)dialogInformation));
+      var apiInformation = (ValiFrameAPI.VFDialogInformation)dialogInformation;
+      VFDialogInformation information = VFDialogInformation.CreateInstance(apiInformation);
+      DialogPopUp(sender, information);
+      apiInformation.InputText = information.InputText;
+      apiInformation.Parameters = information.Parameters;
     }
 
     protected override void FireLogChangedEvent(VFLogEntryEventArgs args)
