@@ -376,22 +376,27 @@ namespace Keysight.DigitalTestApps.Framework.Remote
         /// <summary> A path is de-embedded as a set-up made it; other paths are not. </summary>
         public SwitchMatrixNormalizationMode SwitchMatrixGetPathNormMode(string port1, string port2)
         {
-            object deEmbedding;
-            m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding);
+            object deEmbedding = PathDeEmbedding(port1, port2);
             return deEmbedding is InfiniiSimOptions ? SwitchMatrixNormalizationMode.InfiniiSim
                 : deEmbedding is PrecisionProbeOptions ? SwitchMatrixNormalizationMode.PrecisionProbe : SwitchMatrixNormalizationMode.None;
         }
 
         public InfiniiSimOptions SwitchMatrixGetPathInfiniiSim(string port1, string port2)
         {
-            object deEmbedding;
-            return m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding) ? deEmbedding as InfiniiSimOptions : null;
+            return PathDeEmbedding(port1, port2) as InfiniiSimOptions;
         }
 
         public PrecisionProbeOptions SwitchMatrixGetPathPrecisionProbe(string port1, string port2)
         {
+            return PathDeEmbedding(port1, port2) as PrecisionProbeOptions;
+        }
+
+        // the de-embedding options that a set-up gave the path, or null
+        private object PathDeEmbedding(string port1, string port2)
+        {
             object deEmbedding;
-            return m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding) ? deEmbedding as PrecisionProbeOptions : null;
+            m_DeEmbeddedPaths.TryGetValue(port1 + " to " + port2, out deEmbedding);
+            return deEmbedding;
         }
     }
 

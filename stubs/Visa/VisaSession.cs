@@ -146,7 +146,10 @@ namespace TelbeRen.ValiFrame.Visa
             }
             string value = block ?? Value(header, s_ChannelList.Replace(arguments, ""));
             if (header == "INST:NSEL" || header == "INST:SEL")
-                m_instrument.SelectedOutput = Regex.Match(value, @"\d+$").Success ? Regex.Match(value, @"\d+$").Value : value;
+            {
+                Match outputNumber = Regex.Match(value, @"\d+$");
+                m_instrument.SelectedOutput = outputNumber.Success ? outputNumber.Value : value;
+            }
             foreach (string key in Keys(header, address + ChannelListOf(arguments), true))
                 m_instrument.Settings[key] = value;
         }
@@ -157,17 +160,17 @@ namespace TelbeRen.ValiFrame.Visa
             if (Regex.IsMatch(header, @"(^|:)SYST:ERR(:NEXT)?$") && !m_instrument.Settings.ContainsKey(header)) return "0,\"No error\"";
             List<string> answers = new List<string>();
             string[] argumentList = SplitArguments(s_ChannelList.Replace(arguments, ""));
+            // the setting written with these arguments, or with their leading part (a block's address, an identifier);
+            // a query's own arguments such as MIN or MAX are answered only from a set-up
+            bool identifier = argumentList.Length > 0 && (argumentList[0].StartsWith("'") || argumentList[0].StartsWith("\""));
             foreach (string channel in Channels(arguments))
             {
-                // the setting written with these arguments, or with their leading part (a block's address, an identifier);
-                // a query's own arguments such as MIN or MAX are answered only from a set-up
-                bool identifier = argumentList.Length > 0 && (argumentList[0].StartsWith("'") || argumentList[0].StartsWith("\""));
                 string answer = null;
                 for (int count = argumentList.Length; answer == null && count >= (identifier || argumentList.Length == 0 ? 0 : 1); count--)
                 {
-                    string key = Key(header, string.Join(",", argumentList.Take(count)), channel, true);
+                    string address = string.Join(",", argumentList.Take(count)), key = Key(header, address, channel, true);
                     if (m_instrument.Settings.TryGetValue(key, out value) || m_instrument.SetUp.TryGetValue(key, out value)
-                        || m_instrument.SetUp.TryGetValue(Key(header, string.Join(",", argumentList.Take(count)), channel, false), out value))
+                        || m_instrument.SetUp.TryGetValue(Key(header, address, channel, false), out value))
                         answer = value;
                 }
                 answers.Add(answer ?? (header == "*IDN" ? "VISA stand-in," + Address + ",0,0" : "0"));
