@@ -2030,6 +2030,7 @@ namespace TelbeRen.ValiFrame.Instruments
 						return BertClockSourceE.InternalClock;
 					case "EXT":
 					case "EXT1":
+					case "EXT2":
 					case "EXT5":
 					case "EXT10":
 						return BertClockSourceE.ExernalPlusMultiplier;

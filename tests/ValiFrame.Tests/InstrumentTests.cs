@@ -202,6 +202,8 @@ namespace ValiFrame.Tests
             parBert.SetClockSource(BertClockSourceE.ExernalTimesDivider);
             Assert.Equal(2.5e9, parBert.GetFrequency());
             Assert.Equal(BertClockSourceE.ExernalTimesDivider, parBert.GetClockSource());
+            parBert.SetClockSource(BertClockSourceE.ExernalClock2x);
+            Assert.Equal(BertClockSourceE.ExernalPlusMultiplier, parBert.GetClockSource());
 
             parBert.Start(true);
             Assert.Equal(BertSystemStateE.RUNNING, parBert.GetState());
