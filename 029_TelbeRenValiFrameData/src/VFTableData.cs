@@ -53,6 +53,7 @@ namespace TelbeRen.ValiFrame.Data
             ColumnsBunchList.CreateItem = CreateColumnsBunch;
             ParameterBunchList.CreateItem = CreateParameterBunch;
             GraphList.CreateItem = CreateGraph;
+            ColourList.CreateItem = colourName => VFColor.NoColor();
 
             Add(ColumnList);
             Add(m_ParameterName);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using TelbeRen.ValiFrame.Logging;
@@ -11,14 +12,18 @@ namespace TelbeRen.ValiFrame.Base
     /// <summary>
     /// An object of the ValiFrame model: a named value or a part that holds them. Each object has an ID for
     /// the time the program runs, under which GetObject finds it. Objects load from a data table, where each
-    /// takes the column at the index (caption: object name, which need not be unique as column names are;
-    /// first row: its text), or from a binary stream (ID, name, then the object's own binary form).
+    /// takes the column at the index (column name: the ID it was saved with, where it stands first in the table;
+    /// caption: object name, which need not be unique as column names are; first row: its text), or from a binary
+    /// stream (ID, name, then the object's own binary form). A load keeps which object it read under which saved
+    /// ID, so that the references read in it point at the loaded objects.
     /// </summary>
     public abstract class VFObject
     {
         private static long s_lastID;
         private static readonly Dictionary<long, WeakReference> s_objects = new Dictionary<long, WeakReference>();
         private static readonly Dictionary<uint, string> s_subscribedTypes = new Dictionary<uint, string>();
+        [ThreadStatic] private static Dictionary<long, VFObject> t_loadedObjects;
+        [ThreadStatic] private static List<KeyValuePair<VFReference, long>> t_loadedReferences;
 
         protected VFObject() : this(string.Empty)
         {
@@ -77,6 +82,46 @@ namespace TelbeRen.ValiFrame.Base
             return null;
         }
 
+        /// <summary>
+        /// Runs load; where no load runs yet, it is the outermost, and afterwards the references read in it
+        /// point at the objects read under the IDs they name (null where none was).
+        /// </summary>
+        protected static bool Load(Func<bool> load)
+        {
+            if (t_loadedObjects != null)
+                return load();
+            t_loadedObjects = new Dictionary<long, VFObject>();
+            t_loadedReferences = new List<KeyValuePair<VFReference, long>>();
+            try
+            {
+                if (!load())
+                    return false;
+                foreach (var reference in t_loadedReferences)
+                    reference.Key.Value = t_loadedObjects.TryGetValue(reference.Value, out VFObject obj) ? obj : null;
+                return true;
+            }
+            finally
+            {
+                t_loadedObjects = null;
+                t_loadedReferences = null;
+            }
+        }
+
+        /// <summary> Keeps that this object was read under the ID, where a load runs. </summary>
+        private void LoadedUnder(long id)
+        {
+            if (t_loadedObjects != null)
+                t_loadedObjects[id] = this;
+        }
+
+        /// <summary> Points reference at the object of the ID: at the end of a running load, the object read under it; else the living one. </summary>
+        internal static void PointAt(VFReference reference, long id)
+        {
+            if (t_loadedReferences != null)
+                t_loadedReferences.Add(new KeyValuePair<VFReference, long>(reference, id));
+            reference.Value = GetObject(id);
+        }
+
         public virtual void CopyTo(VFObject obj)
         {
             obj.Name = Name;
@@ -115,6 +160,8 @@ namespace TelbeRen.ValiFrame.Base
                 return false;
             }
             Name = dataTable.Columns[index].Caption;
+            if (long.TryParse(dataTable.Columns[index].ColumnName, out long id))
+                LoadedUnder(id);
             text = dataTable.Rows.Count > 0 ? dataTable.Rows[0][index] as string ?? string.Empty : string.Empty;
             index++;
             return true;
@@ -147,6 +194,7 @@ namespace TelbeRen.ValiFrame.Base
         public virtual bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
         {
             loadedID = binaryReader.ReadInt64();
+            LoadedUnder(loadedID);
             Name = binaryReader.ReadString();
             return FromBinary(binaryReader);
         }
@@ -180,22 +228,34 @@ namespace TelbeRen.ValiFrame.Base
 
         public override bool FromDataTable(DataTable dataTable, ref int index)
         {
-            if (!ReadColumn(dataTable, ref index, out string text))
-                return false;
-            foreach (var part in Parts())
-                if (!part.FromDataTable(dataTable, ref index))
+            int next = index;
+            bool loaded = Load(() =>
+            {
+                if (!ReadColumn(dataTable, ref next, out string text))
                     return false;
-            return true;
+                foreach (var part in Parts())
+                    if (!part.FromDataTable(dataTable, ref next))
+                        return false;
+                return true;
+            });
+            index = next;
+            return loaded;
         }
 
         public override bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
         {
-            if (!base.FromBinaryReader(binaryReader, out loadedID))
-                return false;
-            foreach (var part in Parts())
-                if (!part.FromBinaryReader(binaryReader, out long partID))
+            long id = 0;
+            bool loaded = Load(() =>
+            {
+                if (!base.FromBinaryReader(binaryReader, out id))
                     return false;
-            return true;
+                foreach (var part in Parts())
+                    if (!part.FromBinaryReader(binaryReader, out long partID))
+                        return false;
+                return true;
+            });
+            loadedID = id;
+            return loaded;
         }
 
         public override void ToBinaryWriter(BinaryWriter binaryWriter)
@@ -274,42 +334,54 @@ namespace TelbeRen.ValiFrame.Base
         /// <summary> The list's column holds its item count; each item follows in its own columns. </summary>
         public override bool FromDataTable(DataTable dataTable, ref int index)
         {
-            if (!ReadColumn(dataTable, ref index, out string text) || !int.TryParse(text, out int count))
-                return false;
-            Clear();
-            for (int i = 0; i < count; i++)
+            int next = index;
+            bool loaded = Load(() =>
             {
-                if (index >= dataTable.Columns.Count)
+                if (!ReadColumn(dataTable, ref next, out string text) || !int.TryParse(text, out int count))
                     return false;
-                VFObject item = (CreateItem ?? CreateAllowedItem)(dataTable.Columns[index].Caption);
-                if (item == null || !item.FromDataTable(dataTable, ref index))
-                    return false;
-                Add(item);
-            }
-            return true;
+                Clear();
+                for (int i = 0; i < count; i++)
+                {
+                    if (next >= dataTable.Columns.Count)
+                        return false;
+                    VFObject item = (CreateItem ?? CreateAllowedItem)(dataTable.Columns[next].Caption);
+                    if (item == null || !item.FromDataTable(dataTable, ref next))
+                        return false;
+                    Add(item);
+                }
+                return true;
+            });
+            index = next;
+            return loaded;
         }
 
         /// <summary> After ID and name, the item count; each item follows with its type code. </summary>
         public override bool FromBinaryReader(BinaryReader binaryReader, out long loadedID)
         {
-            if (!base.FromBinaryReader(binaryReader, out loadedID))
-                return false;
-            Clear();
-            int count = binaryReader.ReadInt32();
-            for (int i = 0; i < count; i++)
+            long id = 0;
+            bool loaded = Load(() =>
             {
-                uint typeCode = binaryReader.ReadUInt32();
-                VFObject item = CreateItem != null ? CreateItem(string.Empty) : CreateSubscribedType(typeCode, string.Empty) ?? CreateAllowedItem(string.Empty);
-                if (item == null)
+                if (!base.FromBinaryReader(binaryReader, out id))
+                    return false;
+                Clear();
+                int count = binaryReader.ReadInt32();
+                for (int i = 0; i < count; i++)
                 {
-                    Log.Critical(string.Format("List \"{0}\" cannot create an item of type code {1}", Name, typeCode));
-                    return false;
+                    uint typeCode = binaryReader.ReadUInt32();
+                    VFObject item = CreateItem != null ? CreateItem(string.Empty) : CreateSubscribedType(typeCode, string.Empty) ?? CreateAllowedItem(string.Empty);
+                    if (item == null)
+                    {
+                        Log.Critical(string.Format("List \"{0}\" cannot create an item of type code {1}", Name, typeCode));
+                        return false;
+                    }
+                    if (!item.FromBinaryReader(binaryReader, out long itemID))
+                        return false;
+                    Add(item);
                 }
-                if (!item.FromBinaryReader(binaryReader, out long itemID))
-                    return false;
-                Add(item);
-            }
-            return true;
+                return true;
+            });
+            loadedID = id;
+            return loaded;
         }
 
         /// <summary> The item count, then each item with the type code it is registered under (0 where none). </summary>
@@ -339,7 +411,10 @@ namespace TelbeRen.ValiFrame.Base
         }
     }
 
-    /// <summary> A named link to another object. The link is no part of its text or binary form: reading one leaves it as it is. </summary>
+    /// <summary>
+    /// A named link to another object. Its text and binary form are the ID of the object it points at (0: none);
+    /// read in a load, it points at the object that the load read under that ID.
+    /// </summary>
     public class VFReference : VFObject
     {
         public VFReference(string name, VFObject value) : base(name)
@@ -349,8 +424,29 @@ namespace TelbeRen.ValiFrame.Base
 
         public VFObject Value { get; set; }
 
+        private long TargetID => Value?.UniqueRuntimeID ?? 0;
+
+        public override string ToString()
+        {
+            return TargetID.ToString(CultureInfo.InvariantCulture);
+        }
+
         public override bool FromString(string str)
         {
+            if (!long.TryParse(str, NumberStyles.Integer, CultureInfo.InvariantCulture, out long id))
+                return false;
+            PointAt(this, id);
+            return true;
+        }
+
+        public override void ToBinary(BinaryWriter binaryWriter)
+        {
+            binaryWriter.Write(TargetID);
+        }
+
+        public override bool FromBinary(BinaryReader binaryReader)
+        {
+            PointAt(this, binaryReader.ReadInt64());
             return true;
         }
     }

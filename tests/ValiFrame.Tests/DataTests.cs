@@ -1,4 +1,5 @@
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using TelbeRen.ValiFrame.Base;
@@ -25,6 +26,15 @@ namespace ValiFrame.Tests
             Assert.True(graph.SetX(new VFValue(2e6, UnitType.Hertz)));
             Assert.True(graph.AddY("Amplitude", new VFValue(0.5, UnitType.Volt)));
             return graphTable;
+        }
+
+        /// <summary> The sweep's table data with a further row added through AddEntry, the amplitude in red. </summary>
+        private static VFTableData SweepWithEntries()
+        {
+            VFTableData table = SweepWithOnePoint().TableData;
+            Assert.True(table.AddEntry("Frequency", 3e6));
+            Assert.True(table.AddEntry("Amplitude", new VFValue(0.75, UnitType.Volt), new VFColor(Color.Red)));
+            return table;
         }
 
         [Fact]
@@ -63,12 +73,24 @@ namespace ValiFrame.Tests
             Assert.Equal(1e9, graph.XAxis.End.Value);
             Assert.Null(graph.Y2Axis);
             Assert.True(graph.Y1PlotHashTable.ContainsKey("Amplitude"));
+            Assert.Same(loaded, graph.TableData);
+            Assert.Equal(table.ColourList.Cast<VFColor>().Select(colour => colour.Value.ToArgb()),
+                loaded.ColourList.Cast<VFColor>().Select(colour => colour.Value.ToArgb()));
+            VFPlotData[] plots = table.Graph.Y1PlotList.Cast<VFPlotData>().ToArray();
+            VFPlotData[] loadedPlots = graph.Y1PlotList.Cast<VFPlotData>().ToArray();
+            Assert.Equal(plots.Length, loadedPlots.Length);
+            for (int i = 0; i < plots.Length; i++)
+            {
+                Assert.Same(loaded.ColumnHashTable[plots[i].XColumn.Name], loadedPlots[i].XColumn);
+                Assert.Same(loaded.ColumnHashTable[plots[i].YColumn.Name], loadedPlots[i].YColumn);
+                Assert.Equal(plots[i].YColumn.EntryList.ToArray(), loadedPlots[i].YColumn.EntryList.ToArray());
+            }
         }
 
         [Fact]
         public void TableDataSavedToAFileLoadsBackWhole()
         {
-            VFTableData table = SweepWithOnePoint().TableData;
+            VFTableData table = SweepWithEntries();
             string file = Path.GetTempFileName();
             try
             {
@@ -86,14 +108,15 @@ namespace ValiFrame.Tests
             }
         }
 
-        /// <summary> A column for obj (caption: its name, first row: its text; a list's: its item count), then its parts' columns. </summary>
+        /// <summary> A column for obj (column name: its ID, where it stands first; caption: its name, first row: its text; a list's: its item count), then its parts' columns. </summary>
         private static void AddColumns(DataTable data, VFObject obj)
         {
             var list = obj as VFObjectList;
             VFObject[] parts = list != null ? list.ToArray()
                 : obj is VFPropertyOwner owner ? owner.Properties.Concat(owner.Children).ToArray() : new VFObject[0];
             parts = parts.Where(part => part != null).ToArray();
-            DataColumn column = data.Columns.Add("Column " + data.Columns.Count);
+            string id = obj.UniqueRuntimeID.ToString();
+            DataColumn column = data.Columns.Add(data.Columns.Contains(id) ? "Column " + data.Columns.Count : id);
             column.Caption = obj.Name;
             data.Rows[0][column] = list != null ? parts.Length.ToString() : obj.ToString();
             foreach (VFObject part in parts)
@@ -103,7 +126,7 @@ namespace ValiFrame.Tests
         [Fact]
         public void TableDataLoadsFromADataTable()
         {
-            VFTableData table = SweepWithOnePoint().TableData;
+            VFTableData table = SweepWithEntries();
             var data = new DataTable();
             data.Rows.Add(data.NewRow());
             AddColumns(data, table);
