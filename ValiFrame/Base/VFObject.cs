@@ -160,7 +160,7 @@ namespace TelbeRen.ValiFrame.Base
                 return false;
             }
             Name = dataTable.Columns[index].Caption;
-            if (long.TryParse(dataTable.Columns[index].ColumnName, out long id))
+            if (long.TryParse(dataTable.Columns[index].ColumnName, NumberStyles.Integer, CultureInfo.InvariantCulture, out long id))
                 LoadedUnder(id);
             text = dataTable.Rows.Count > 0 ? dataTable.Rows[0][index] as string ?? string.Empty : string.Empty;
             index++;
