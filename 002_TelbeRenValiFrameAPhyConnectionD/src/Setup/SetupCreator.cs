@@ -150,9 +150,6 @@ namespace TelbeRen.ValiFrame.APhyConnectionDiagrams.Setup
             var generatorGroup = config.GetVFDrawingInstrument<GeneratorGroup>("generator");
 
             objectList.AddObjects(Termination.CreateConnectedAt(generatorGroup.FirstChannel.Negative));
-
-            if (config.Calibration)
-                objectList.AddObjects(Termination.CreateConnectedAt(jigGroup.Data));
         }
 
         private void AddDPortDrawingObjects(SetupConfig config, VFDrawingObjectList objectList)
