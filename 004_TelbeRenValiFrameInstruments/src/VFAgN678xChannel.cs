@@ -35,7 +35,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <returns>Channel mode.</returns>
         public SmuModeE GetMode()
         {
-            String responce = QueryString("FUNC? ,(@" + m_Channel + ")");
+            String responce = QueryString("FUNC? (@" + m_Channel + ")");
             if (responce.Contains("CURR") )
                 return SmuModeE.Current;
             else
