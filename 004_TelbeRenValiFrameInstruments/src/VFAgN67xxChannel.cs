@@ -87,8 +87,10 @@ namespace TelbeRen.ValiFrame.Instruments
             SetState(false);
 
             double maxVoltage = originalLimit;
+            double previousVoltage;
             do
             {
+                previousVoltage = maxVoltage;
                 try
                 {
                     SetVoltageLimit(maxVoltage + 1.0);
@@ -99,7 +101,7 @@ namespace TelbeRen.ValiFrame.Instruments
                     break;
                 }
             }
-            while (maxVoltage > originalLimit);
+            while (maxVoltage > previousVoltage);
 
             SetVoltageLimit(originalLimit);
             SetState(originalState);
