@@ -123,6 +123,8 @@ namespace TelbeRen.ValiFrame.Instruments
         /// </summary>
         public bool GetState()
         {
+            SelectCurrentChannel();
+            m_State = QueryDouble("Channel State", "OUTPut?") != 0;
             return m_State;
         }
         #endregion
@@ -166,6 +168,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetRange(bool highRange)
         {
+            SelectCurrentChannel();
             if (highRange)
             {
                 SendCommand("VOLTage:RANGe HIGH");
