@@ -183,7 +183,10 @@ namespace TelbeRen.ValiFrame.Instruments
                 output.WriteLine("      { _Logic (NORMAL) }");
                 output.WriteLine("    }");
                 output.WriteLine("  }");
-                output.WriteLine("}");
+                if (sendToParBert)
+                    output.WriteLine("})");
+                else
+                    output.WriteLine("}");
             }
             else if (blockDescr is ILTDescription)
             {
@@ -416,10 +419,12 @@ namespace TelbeRen.ValiFrame.Instruments
          void EmitAnalyzerSequence(TextWriter output, PatternSequence patternSequence, double dataRate, int loopedLine = 0)
         {
             PatternBlock analyzerBlock = GetAnalyzerBlock(patternSequence);
+            if (analyzerBlock == null)
+                throw new Exception("Invalid analyzer sequence (a single pattern step is required)");
 
             // Ensure that block length's granularity
             int length = m_BlockLengthGranularity;
-            while ((length % m_BlockLengthGranularity != 0) || (length < 1024))
+            while ((m_BlockLengthGranularity > 0 && length % m_BlockLengthGranularity != 0) || (length < 1024))
                 length++;
 
             // Use the length of the looped multiblock channel
