@@ -119,6 +119,8 @@ namespace TelbeRen.ValiFrame.Instruments
                             break;
                         }
 
+                    if (m_Socket != null)
+                        m_Socket.Close();
                     m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     IPEndPoint ep = new IPEndPoint(ip, port);
 
@@ -176,6 +178,8 @@ namespace TelbeRen.ValiFrame.Instruments
             {
                 if (m_Socket.Connected)
                     m_Socket.Disconnect(false);
+                m_Socket.Close();
+                m_Socket = null;
             }
         }
 
