@@ -210,19 +210,20 @@ namespace TelbeRen.ValiFrame.Instruments
             var data = new List<uint>();
 
             var lastIndex = BlockNumber.Length - 1;
+            var loopTo = LoopTo == -1 ? lastIndex : LoopTo;
             for (int i = 0; i < BlockNumber.Length; i++)
             {
                 uint command = 0;
 
-                if (i == 0 || LoopTo == i)
+                if (i == 0 || loopTo == i)
                     command = 0x11000000;
-                if (LoopTo == i && SegmLoops[i].Condition != LoopConditionE.Auto)
+                if (loopTo == i && SegmLoops[i].Condition != LoopConditionE.Auto)
                     command |= 0x00100000;
 
                 if (SegmLoops[i].MarkerOn)
                     command |= 0x01000000;
 
-                if (i == lastIndex || LoopTo == i + 1)
+                if (i == lastIndex || loopTo == i + 1)
                     command |= 0x40000000;
                 if (i == lastIndex)
                     command |= 0x20000000;
