@@ -311,9 +311,9 @@ namespace TelbeRen.ValiFrame.Instruments
 
             var mask = 1 << (m_Channel - 1);
 
-            if ((QueryInt("Output Protection Status", ":STAT:QUES:VOLT:COND?") & mask) != 0)
+            if ((QueryInt("Output Protection Status", ":STAT:QUES:VOLT:COND?") & mask) == 0)
             {
-                return true;
+                return false;
             }
 
             // Report error only after 0.5s
@@ -651,7 +651,7 @@ namespace TelbeRen.ValiFrame.Instruments
             }
 
             var firFilterDelay = QueryDouble("FIR delay", ":OUTP" + m_Channel + ":FILT:" + Parent.GetSampleRateDividerSubSystemName() + ":DEL?");
-            var barrelShifterDelay = QueryDouble("Barrel shifter delay", ":ARM:DEL" + m_Channel + "?") / GetFrequency();
+            var barrelShifterDelay = QueryDouble("Barrel shifter delay", ":ARM:SDEL" + m_Channel + "?") / GetFrequency();
             return firFilterDelay + barrelShifterDelay;
         }
 
@@ -797,7 +797,7 @@ namespace TelbeRen.ValiFrame.Instruments
                     int shift = (markerPos - offset);
                     for (int j = shift; j < (shift + markerLength) && j < ba.Length; j++)
                     {
-                        if (j > 0)
+                        if (j >= 0)
                         {
                             ba[j] |= 3; // Mark both marker bits (1 and 2 (second bit is considered to be input/output state marker))
                         }
