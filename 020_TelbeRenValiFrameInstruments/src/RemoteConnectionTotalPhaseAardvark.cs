@@ -39,6 +39,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// </summary>
         public void Connect()
         {
+            if (Connected) Disconnect();
             m_TotalPhaseAardvark = new TotalPhaseAardvark
             {
                 Offline = false
@@ -51,6 +52,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// </summary>
         public void Connect(ushort port)
         {
+            if (Connected) Disconnect();
             m_TotalPhaseAardvark = new TotalPhaseAardvark
             {
                 Offline = false
@@ -63,6 +65,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// </summary>
         public void Connect(byte aardvarkApiTargetPower, byte aardvarkApiI2cPullup, int bitrate, ushort instrumentTimeout)
         {
+            if (Connected) Disconnect();
             m_TotalPhaseAardvark = new TotalPhaseAardvark(aardvarkApiTargetPower, aardvarkApiI2cPullup, bitrate, instrumentTimeout)
             {
                 Offline = false
@@ -76,6 +79,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// </summary>
         public void Connect(ushort port, byte aardvarkApiTargetPower, byte aardvarkApiI2cPullup, int bitrate, ushort instrumentTimeout)
         {
+            if (Connected) Disconnect();
             m_TotalPhaseAardvark = new TotalPhaseAardvark(aardvarkApiTargetPower, aardvarkApiI2cPullup, bitrate, instrumentTimeout)
             {
                 Offline = false
