@@ -153,7 +153,7 @@ namespace TelbeRen.ValiFrame.Instruments
             }
             set
             {
-                m_Timeout = (ushort)(value.Ticks / TimeSpan.TicksPerMillisecond);
+                m_Timeout = (ushort)Math.Min(value.Ticks / TimeSpan.TicksPerMillisecond, ushort.MaxValue);
                 if (Connected)
                 {
                     TotalPhase.AardvarkApi.aa_i2c_bus_timeout(m_Aardvark, m_Timeout);
@@ -256,11 +256,11 @@ namespace TelbeRen.ValiFrame.Instruments
             {
                 if (((deviceList[0].Port & 0x8000) >> 15) == 1)
                 {
-                    if (TotalPhase.AardvarkApi.aa_close((int)deviceList[0].Port) > 0)
+                    if (TotalPhase.AardvarkApi.aa_close((int)deviceList[0].Port) <= 0)
                         throw new Exception("Controller already in use (port: " + deviceList[0].Port + "). Cannot close port, please disconnect or unplug/plug USB cable and try again");
                 }
                 m_Device = deviceList[0];
-                Connect(deviceList[0].Port);
+                Connect((ushort)(deviceList[0].Port & 0x7FFF));
             }
             else if (deviceList.Count > 0)
                 throw new Exception("Multiple controller instruments are not supported (found: " + deviceList.Count + ").  Please only connect one controller");
@@ -284,6 +284,7 @@ namespace TelbeRen.ValiFrame.Instruments
                     errorMessage = "Undefined error occurred.";
                 VFLogger.Instance.Info("Error, " + errorMessage);
                 TotalPhase.AardvarkApi.aa_close(m_Aardvark);
+                throw new Exception("Error, " + errorMessage);
             }
             else
             {
@@ -418,6 +419,7 @@ namespace TelbeRen.ValiFrame.Instruments
             catch (Exception e)
             {
                 VFLogger.Instance.Internal(e.Message);
+                throw;
             }
             return deviceList;
         }
