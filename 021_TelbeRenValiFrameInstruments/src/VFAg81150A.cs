@@ -267,7 +267,7 @@ namespace TelbeRen.ValiFrame.Instruments
             p.MinSamplingRate = 2000000000.0;
             p.MaxSamplingRate = 2000000000.0;
             p.SamplingRate = p.MaxSamplingRate;
-            p.MaxMemorySize = 514288;
+            p.MaxMemorySize = 524288;
             p.MinMemorySize = 1;
             p.FixedSampleRate = true;
             p.MinGranularity = 1;
@@ -420,7 +420,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public double GetMaxOffset()
         {
-            return Channels[0].GetOffset();
+            return Channels[0].GetMaxOffset();
         }
 
 
