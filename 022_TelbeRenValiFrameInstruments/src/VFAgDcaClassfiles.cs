@@ -117,12 +117,18 @@ namespace TelbeRen.ValiFrame.Instruments
 				SendCommand(":DISK:SIMage \"" + file + "\",GRATicule");
 			}
 			SendCommand(":DISK:CDIRectory SIMages");
-			byte[] signal = QueryUInt8Array("Screenshot Image", ":DISK:BFILe? \"N5990A_TEMP.jpg\"");
-			if (path.EndsWith(".jpg") == false)
-				path = path + ".jpg";
-			
-			File.WriteAllBytes(path, signal);
-			SendCommand(":DISK:DELete \"" + file + "\"");
+			try
+			{
+				byte[] signal = QueryUInt8Array("Screenshot Image", ":DISK:BFILe? \"N5990A_TEMP.jpg\"");
+				if (path.EndsWith(".jpg") == false)
+					path = path + ".jpg";
+				
+				File.WriteAllBytes(path, signal);
+			}
+			finally
+			{
+				SendCommand(":DISK:DELete \"" + file + "\"");
+			}
 			return true;
 		}
 
