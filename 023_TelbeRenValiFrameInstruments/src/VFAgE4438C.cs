@@ -93,11 +93,11 @@ namespace TelbeRen.ValiFrame.Instruments
 		}
         public void SetOutputNormal(bool enable)
         {
-            this.SetOutput(true);
+            this.SetOutput(enable);
         }
         public void SetOutputComplement(bool enable)
         {
-            this.SetOutput(true);
+            this.SetOutput(enable);
         }
 		public bool GetOutput()
 		{
@@ -267,7 +267,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
 		public void SetModulation(bool state)
 		{
-			if((this.Connected)&&(m_ModulationState != state))
+			if(this.Connected)
 			{
 				if(state)
 				{
@@ -402,6 +402,8 @@ namespace TelbeRen.ValiFrame.Instruments
                 return;
             }
             int SamplesPerPeriod = (int)(m_ArbMaxClockRate / frequency);
+            if (SamplesPerPeriod == 0)
+                throw new Exception("Jitter frequency too high for ESG.");
             double FrequencyToUpload = frequency * SamplesPerPeriod;
             int signalLength = SamplesPerPeriod;
             while ((signalLength < 60) || (signalLength % 2 != 0)) signalLength += SamplesPerPeriod;
