@@ -1005,6 +1005,11 @@ namespace TelbeRen.ValiFrame.Instruments
             {
                 Counters counters = m_DataIn1.GetCounters();
 
+                if (m_StartCounters == null)
+                {
+                    ResetErrorCounter();
+                }
+
                 receivedBits = counters.CountedBits - m_StartCounters.CountedBits;
                 errorBits = counters.ErroneousBits - m_StartCounters.ErroneousBits;
 
@@ -1035,6 +1040,11 @@ namespace TelbeRen.ValiFrame.Instruments
             if (this.Connected)
             {
                 Counters counters = m_DataIn1.GetCounters();
+
+                if (m_StartCounters == null)
+                {
+                    ResetErrorCounter();
+                }
 
                 receivedCounter = counters.Frames.Value - m_StartCounters.Frames.Value;
                 errorCounter = counters.ErroredFrames.Value - m_StartCounters.ErroredFrames.Value;
@@ -2506,7 +2516,7 @@ namespace TelbeRen.ValiFrame.Instruments
             string file;
 
             if (stand == JitterSweepStandardE.CC)
-                file = "";
+                file = "Factory/PCIe_8G_CC.jcs";
             else
                 file = "Factory/PCIe_8G_SRIS_and_SRNS.jcs";
 
@@ -2765,10 +2775,13 @@ namespace TelbeRen.ValiFrame.Instruments
                     break;
 
                 case JBertSinInterferenceModeE.CMI_STR:
-                    m_InterferenceMode = InterferenceModeE.DMI;
+                    m_InterferenceMode = InterferenceModeE.CMI;
                     break;
 
                 case JBertSinInterferenceModeE.DMI:
+                    m_InterferenceMode = InterferenceModeE.DMI;
+                    break;
+
                 case JBertSinInterferenceModeE.DMI_STR:
                     throw new NotImplementedException();
             }
