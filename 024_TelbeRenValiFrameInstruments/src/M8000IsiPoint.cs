@@ -55,10 +55,10 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <summary>
         /// Gets the hash code
         /// </summary>
-        /// <returns>XOR of frequency and insertion loss hashcodes</returns>
+        /// <returns>Constant hashcode, consistent with the tolerance-based Equals</returns>
         public override int GetHashCode()
         {
-            return Frequency.GetHashCode() ^ InsertionLoss.GetHashCode();
+            return 0;
         }
 
         /// <summary>
