@@ -223,7 +223,8 @@ namespace TelbeRen.ValiFrame.Instruments
             {
                 encoding = GetEncodingFromCodingConfiguration(codingConfigurationsNode);
                 seed = GetScramblerSeedFromCodingConfiguration(codingConfigurationsNode);
-                codingConfigurationsNode.ParentNode.RemoveChild(codingConfigurationsNode);
+                if (encoding != PatternEncodingE.NRZ)
+                    codingConfigurationsNode.ParentNode.RemoveChild(codingConfigurationsNode);
 
             }
             AddCodingConfiguration(sequenceDocument, sequenceDefinitionNode, encoding, symbolPreset, seed);
@@ -392,7 +393,7 @@ namespace TelbeRen.ValiFrame.Instruments
                 stringBuilder.Clear();
             }
 
-            int end = 0;
+            int end = startIndex;
             for (int i = startIndex; i <= rawdataLength - m_BitsPerByte; i += m_BitsPerByte)
             {//one turn for each byte
                 CovertToBitString(stringBuilder, ctrlBits, binData, i, m_BitsPerByte);
