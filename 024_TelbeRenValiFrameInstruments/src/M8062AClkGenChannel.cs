@@ -101,7 +101,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetClkMultFrequencyMultiplier(int multiplier)
         {
-            DataModuleClkGenChannel.SetClkMultFrequencyMultiplier(multiplier/2);
+            DataModuleClkGenChannel.SetClkMultFrequencyMultiplier(multiplier);
         }
 
         public void SetClkMultLoopBandwidth(M8000ClkMultLoopBandwidthE loopBandwidth)
