@@ -56,8 +56,14 @@ namespace TelbeRen.ValiFrame.Instruments
 
             TimeSpan oldTimeOut = m_Visa.GetTimeout();
             m_Visa.SetTimeout(new TimeSpan(0, 0, 0, 60));
-            SendCommand(":INIT:IMM");
-            m_Visa.SetTimeout(oldTimeOut);
+            try
+            {
+                SendCommand(":INIT:IMM");
+            }
+            finally
+            {
+                m_Visa.SetTimeout(oldTimeOut);
+            }
         }
 
         public Func<bool> IsOperationComplete 
@@ -129,7 +135,7 @@ namespace TelbeRen.ValiFrame.Instruments
             else
             {
                 SendCommand("INIT:CONT 0");
-                SendCommand(":INIT:GATE 1");
+                SendCommand(":INIT:GATE 0");
             }
         }
 
