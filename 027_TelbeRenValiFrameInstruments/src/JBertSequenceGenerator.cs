@@ -16,7 +16,7 @@ namespace TelbeRen.ValiFrame.Instruments
         {
             TriggerOnSyncBlock = true;
             SourceChannelNumber = 0;
-            FilenameFormatString = "$B_$C.ptrn";
+            FilenameFormatString = "$N_$C.ptrn";
             UseSecondChannel = false;
             AnalyzerChannel = 0;
             TriggerType = TriggerTypeE.RisingEdge;
@@ -152,7 +152,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
             var a = (MultiblockContainerDescription)d;
 
-            if (sourceChannelNumber >= a.Channels.Count)
+            if (sourceChannelNumber + (GenerateMuxPattern ? 1 : 0) >= a.Channels.Count)
             {
                 throw new Exception("Cannot generate pattern file for block \"" + block.Name + "\": not enough channels defined");
             }
