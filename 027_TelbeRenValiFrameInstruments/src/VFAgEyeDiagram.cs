@@ -490,7 +490,7 @@ namespace TelbeRen.ValiFrame.Instruments
                 }
                 while (!tmpString.Contains(m_DefaultNoErrorString) && errorCounter > 0);
 
-                if (errorCounter == 0)
+                if (errorCounter == 0 && !tmpString.Contains(m_DefaultNoErrorString))
                 {
                     throw new Exception("Ckeck if the DefaultNoErrorString of the VFEye Diagramclass is set correctly. The current value is: " + m_DefaultNoErrorString + ". This variable should contain the answer of the SYST:ERR? command, when no error has occurred.");
                 }
