@@ -116,6 +116,7 @@ namespace TelbeRen.ValiFrame.Instruments
             while (sequence.Contains(";;"))
                 sequence = sequence.Replace(";;", ";");
             SendCommand(":SOUR:PATT:APCH:SOUR BLAN");
+            SendCommand(":SOUR:PATT:SEQ:DATA " + sequence);
             SendCommand(":SOUR:PATT:SEL SEQ");
             SendCommand(":SOUR1:PATT:REL");
         }
@@ -586,7 +587,10 @@ namespace TelbeRen.ValiFrame.Instruments
                 do
                 {
                     //Read format information
-                    lineData = sr.ReadLine().Trim().ToLower();
+                    lineData = sr.ReadLine();
+                    if (lineData == null)
+                        throw new InvalidDataException("No data section found in pattern file \"" + filePath + "\"");
+                    lineData = lineData.Trim().ToLower();
 
                     if (lineData.StartsWith("format="))
                     {
@@ -621,19 +625,21 @@ namespace TelbeRen.ValiFrame.Instruments
 
             try
             {
-                StreamReader sr = new StreamReader(File.OpenRead(filePath));
-                do
+                using (StreamReader sr = new StreamReader(File.OpenRead(filePath)))
                 {
-                    string lineData = sr.ReadLine();
-                    if (lineData.Contains("Length="))
+                    do
                     {
-                        int startIndex = lineData.IndexOf("=") + 1;
-                        if (startIndex <= 0) break;
-                        patterLength = Int32.Parse(lineData.Substring(startIndex));
-                        break;
-                    }
-                } while (!sr.EndOfStream);
-                sr.Close();
+                        string lineData = sr.ReadLine();
+                        if (lineData.Contains("Length="))
+                        {
+                            int startIndex = lineData.IndexOf("=") + 1;
+                            if (startIndex <= 0) break;
+                            patterLength = Int32.Parse(lineData.Substring(startIndex));
+                            break;
+                        }
+                    } while (!sr.EndOfStream);
+                    sr.Close();
+                }
             }
             catch (Exception e)
             {
@@ -1508,7 +1514,7 @@ namespace TelbeRen.ValiFrame.Instruments
         [InstrumentOptionAttribute("U10 Jitter Injection")]
         public void SetBoundedUncorrelatedJitterPRBSDataRate(JBertBUjPRBSDataRateE prbsDataRate)
         {
-            SendCommand(":SOUR8:BUNC:PRBS:DRAT? " + prbsDataRate.ToString());
+            SendCommand(":SOUR8:BUNC:PRBS:DRAT " + prbsDataRate.ToString());
         }
 
         [InstrumentOptionAttribute("U10 Jitter Injection")]
@@ -2378,7 +2384,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetErrorAdditionState(bool enable)
         {
-            SendCommand(":PATTern:EADDition " + (enable ? '0' : '1'));
+            SendCommand(":PATTern:EADDition " + (enable ? '1' : '0'));
         }
 
         public void SetErrorAdditionChannel(JBertErrorAdditionChannelE channel)
@@ -2572,13 +2578,13 @@ namespace TelbeRen.ValiFrame.Instruments
                 {
                     return dataRate * long_delay_line_length;
                 }
-                else if (modulationFreq > 80e6 && modulationFreq < 250e6)
+                else if (modulationFreq >= 80e6 && modulationFreq < 250e6)
                 {
                     if (dataRate * long_delay_line_length > 1.1)
                         return 1.1;
                     return dataRate * long_delay_line_length;
                 }
-                else if (modulationFreq > 250e6)
+                else if (modulationFreq >= 250e6)
                 {
                     if (dataRate * long_delay_line_length > 0.5)
                         return 0.5;
