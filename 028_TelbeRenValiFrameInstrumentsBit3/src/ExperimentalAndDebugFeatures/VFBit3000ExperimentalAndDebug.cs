@@ -157,30 +157,36 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures
             string text2 = "VID_" + vid.ToString("X4");
             try
             {
-                ManagementObjectCollection.ManagementObjectEnumerator enumerator = new ManagementObjectSearcher("\\root\\CIMV2", "SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0").Get().GetEnumerator();
-                try
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("\\root\\CIMV2", "SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0"))
+                using (ManagementObjectCollection collection = searcher.Get())
                 {
-                    while (enumerator.MoveNext())
+                    ManagementObjectCollection.ManagementObjectEnumerator enumerator = collection.GetEnumerator();
+                    try
                     {
-                        ManagementObject managementObject = (ManagementObject)enumerator.Current;
-                        string text3 = managementObject["Caption"].ToString().ToUpper();
-                        string text4 = managementObject["DeviceId"].ToString().ToUpper();
-                        if (text4.Contains(text) && text4.Contains(text2))
+                        while (enumerator.MoveNext())
                         {
-                            Match match = Regex.Match(text3, "COM\\d+", RegexOptions.None, Globals.DefaultRegexTimeout);
-                            if (match.Success)
+                            using (ManagementObject managementObject = (ManagementObject)enumerator.Current)
                             {
-                                comPort = match.Value;
-                                return true;
+                                string text3 = managementObject["Caption"].ToString().ToUpper();
+                                string text4 = managementObject["DeviceId"].ToString().ToUpper();
+                                if (text4.Contains(text) && text4.Contains(text2))
+                                {
+                                    Match match = Regex.Match(text3, "COM\\d+", RegexOptions.None, Globals.DefaultRegexTimeout);
+                                    if (match.Success)
+                                    {
+                                        comPort = match.Value;
+                                        return true;
+                                    }
+                                }
                             }
                         }
                     }
-                }
-                finally
-                {
-                    if (enumerator != null)
+                    finally
                     {
-                        ((IDisposable)enumerator).Dispose();
+                        if (enumerator != null)
+                        {
+                            ((IDisposable)enumerator).Dispose();
+                        }
                     }
                 }
             }
