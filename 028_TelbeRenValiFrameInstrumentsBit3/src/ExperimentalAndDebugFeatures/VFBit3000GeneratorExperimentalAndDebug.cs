@@ -33,7 +33,7 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures
 
         public static string DumpDelayData(this VFBit3000Generator generator)
         {
-            return generator.Parent.QueryString(string.Format(":DEB:SOL{0}:DEL:DUMP?", generator.ChannelIndex));
+            return generator.Parent.QueryString(string.Format(":DEB:GEN{0}:DEL:DUMP?", generator.ChannelIndex));
         }
     }
 }
