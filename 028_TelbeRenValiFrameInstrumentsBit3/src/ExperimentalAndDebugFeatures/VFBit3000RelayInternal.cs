@@ -33,7 +33,7 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures
 
         public static void MapToSequencer(this VFBit3000Relay relay, int sequencerChannel, RelaySequencerModeE mode)
         {
-            relay.Parent.SendCommand(string.Format(":DEB:REL{0}::SEQ {1},{2}", relay.ChannelIndex, sequencerChannel, mode));
+            relay.Parent.SendCommand(string.Format(":DEB:REL{0}:SEQ {1},{2}", relay.ChannelIndex, sequencerChannel, mode));
         }
 
         public static string GetRelayType(this VFBit3000Relay relay)
