@@ -422,10 +422,11 @@ namespace TelbeRen.ValiFrame.Data
                 if (EntryType == ColumnEntryType.Number)
                 {
                     DisplayedPrecision = binaryReader.ReadInt16();
-                    this.Exponent = binaryReader.ReadInt16();
+                    m_exponent = binaryReader.ReadInt16();
                 }
                 string label = binaryReader.ReadString();
                 int numElements = binaryReader.ReadInt32();
+                EntryList.Clear();
                 if (EntryType == ColumnEntryType.Number)
                 {
                     // Scan for unit string ([<uunit type>])
