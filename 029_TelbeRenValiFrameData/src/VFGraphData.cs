@@ -83,6 +83,8 @@ namespace TelbeRen.ValiFrame.Data
                 if (plot.XUnit != xAxis.Unit)
                     Log.Critical("Unit mismatch between new x-axis and one of the attached plots");
 
+            if (m_XAxis != null && ReferenceEquals(AxisHashTable[m_XAxis.Name], m_XAxis))
+                AxisHashTable.Remove(m_XAxis.Name);
             m_XAxis = xAxis;
 
             AxisList[0] = m_XAxis;
