@@ -1094,7 +1094,7 @@ namespace TelbeRen.ValiFrame.Data
     /// <param name="parameterNameAndValue">The name and value of the parameter</param>
     public void InsertParameter(int index, string parameterNameAndValue)
     {
-      this.InsertParameter(index, parameterNameAndValue, parameterNameAndValue);
+      this.InsertParameter(index, parameterNameAndValue, "");
     }
 
     /// <summary>
@@ -1125,7 +1125,7 @@ namespace TelbeRen.ValiFrame.Data
     /// <param name="visibleInEssentialGraphTable">Defines if the parameter's column shall be visible in the report</param>
     public void InsertParameter(int index, string parameterNameAndValue, bool visibleInEssentialGraphTable)
     {
-      this.InsertParameter(index, parameterNameAndValue, parameterNameAndValue, visibleInEssentialGraphTable);
+      this.InsertParameter(index, parameterNameAndValue, "", visibleInEssentialGraphTable);
     }
 
     /// <summary>
