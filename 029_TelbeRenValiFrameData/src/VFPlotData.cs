@@ -161,15 +161,15 @@ namespace TelbeRen.ValiFrame.Data
 
         public bool AddYdY(VFUncertainValue y)
         {
-            if (!AddY(y))
-            {
-                Log.Critical("Could not add y value");
-                return false;
-            }
-            
             if (UncertaintyColumn == null)
             {
                 Log.Critical("No uncertainty column found");
+                return false;
+            }
+
+            if (!AddY(y))
+            {
+                Log.Critical("Could not add y value");
                 return false;
             }
 
@@ -179,6 +179,12 @@ namespace TelbeRen.ValiFrame.Data
 
         public bool AddXY(VFValue x, VFValue y)
         {
+            if (XColumn == null || (XColumn.Unit != x.Unit && x.Unit != UnitType.NoUnit))
+            {
+                Log.Critical("Could not add x value");
+                return false;
+            }
+
             if (!AddY(y))
             {
                 Log.Critical("Could not add y value");
@@ -196,6 +202,12 @@ namespace TelbeRen.ValiFrame.Data
 
         public bool AddXYdY(VFValue x, VFUncertainValue y)
         {
+            if (XColumn == null || (XColumn.Unit != x.Unit && x.Unit != UnitType.NoUnit))
+            {
+                Log.Critical("Could not add x value");
+                return false;
+            }
+
             if (!AddYdY(y))
             {
                 Log.Critical("Could not add uncertain y value");
