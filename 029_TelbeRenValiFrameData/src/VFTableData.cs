@@ -248,7 +248,7 @@ namespace TelbeRen.ValiFrame.Data
                 if (value < 0)
                     m_ActiveGraphIndex = 0;
                 else if (value >= GraphList.Count)
-                    m_ActiveGraphIndex = GraphList.Count - 1;
+                    m_ActiveGraphIndex = Math.Max(0, GraphList.Count - 1);
                 else
                     m_ActiveGraphIndex = value;
             }
@@ -431,18 +431,26 @@ namespace TelbeRen.ValiFrame.Data
         //****************** Add Entry to String / Link Column ********************
         public bool AddEntry(string columnName, string entry)
         {
-            ColourList.Add(VFColor.NoColor());
             if (ColumnHashTable[columnName] is VFColumnData column)
-                return AddEntry(column, entry);
+            {
+                if (!AddEntry(column, entry))
+                    return false;
+                ColourList.Add(VFColor.NoColor());
+                return true;
+            }
             Log.Critical("Column with name \"" + columnName + "\" does not exist");
             return false;
         }
 
         public bool AddEntry(string columnName, string entry, VFColor color)
         {
-            ColourList.Add(color);
             if (ColumnHashTable[columnName] is VFColumnData column)
-                return AddEntry(column, entry, color);
+            {
+                if (!AddEntry(column, entry, color))
+                    return false;
+                ColourList.Add(color);
+                return true;
+            }
             Log.Critical("Column with name \"" + columnName + "\" does not exist");
             return false;
         }
@@ -508,7 +516,6 @@ namespace TelbeRen.ValiFrame.Data
 
         public bool AddEntry(string columnName, VFValue entry)
         {
-            ColourList.Add(VFColor.NoColor());
             if (ColumnHashTable[columnName] is VFColumnData column)
             {
                 if (!AddEntry(column, entry))
@@ -519,12 +526,12 @@ namespace TelbeRen.ValiFrame.Data
                 Log.Critical("Column with name \"" + columnName + "\" does not exist");
                 return false;
             }
+            ColourList.Add(VFColor.NoColor());
             return true;
         }
 
         public bool AddEntry(string columnName, VFValue entry, VFColor color)
         {
-            ColourList.Add(color);
             if (ColumnHashTable[columnName] is VFColumnData column)
             {
                 if (!AddEntry(column, entry, color))
@@ -535,6 +542,7 @@ namespace TelbeRen.ValiFrame.Data
                 Log.Critical("Column with name \"" + columnName + "\" does not exist");
                 return false;
             }
+            ColourList.Add(color);
             return true;
         }
 
@@ -940,8 +948,8 @@ namespace TelbeRen.ValiFrame.Data
             base.CopyTo(obj);
             if (obj is VFTableData data)
             {
-                data.ImageFilePaths = ImageFilePaths;
-                data.ImageBuffers = ImageBuffers;
+                data.ImageFilePaths = new List<string>(ImageFilePaths);
+                data.ImageBuffers = new List<byte[]>(ImageBuffers);
                 data.ImageHeight = ImageHeight;
             }
             else
