@@ -182,6 +182,8 @@ namespace TelbeRen.ValiFrame.Instruments
             Disconnect();
           if (m_EventSink == null)
             m_EventSink = RemoteAteUtilities.CreateAteEventSink(m_RemoteTester, null, m_IPAddress, "");
+          m_EventSink.SimpleMessageEvent -= new EventHandler<MessageEventArgs>(OnUserMessage);
+          m_EventSink.DataInputMessageEvent -= new EventHandler<MessageEventArgs>(OnUserMessage);
           m_EventSink.SimpleMessageEvent += new EventHandler<MessageEventArgs>(OnUserMessage);
           m_EventSink.DataInputMessageEvent += new EventHandler<MessageEventArgs>(OnUserMessage);
           m_EventSink.RedirectMessagesToClient = true;
@@ -217,14 +219,14 @@ namespace TelbeRen.ValiFrame.Instruments
     {
       try
       {
-        if (!string.IsNullOrEmpty(RemotingConfiguration.ApplicationName))
-          return;
         if (!m_ChannelsRegistered)
         {
           RegisterTcpChannel("ATECallbackTCP", 9945);
           RegisterTcpChannel("AppCallbackTCP", 9946);
           m_ChannelsRegistered = true;
         }
+        if (!string.IsNullOrEmpty(RemotingConfiguration.ApplicationName))
+          return;
         RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.Off;
         RemotingConfiguration.ApplicationName = "ValiFrame";
       }
@@ -304,11 +306,10 @@ namespace TelbeRen.ValiFrame.Instruments
     {
       try
       {
-        if (m_VirtualRunEnableCounter != 0)
+        if (m_VirtualRunEnableCounter++ != 0)
           return;
         m_RemoteTester.ExecuteArsl("VirtualRunEnabled True");
         m_RemoteTester.ExecuteArsl("VirtualRunStarting");
-        ++m_VirtualRunEnableCounter;
       }
       catch (Exception ex)
       {
@@ -372,7 +373,7 @@ namespace TelbeRen.ValiFrame.Instruments
     public override void Disconnect()
     {
       base.Disconnect();
-      if (DoNotConnect || m_EventSink == null || !IsRemoteTesterAvailable)
+      if (DoNotConnect || m_EventSink == null || m_RemoteTester == null)
         return;
       try
       {
@@ -400,6 +401,7 @@ namespace TelbeRen.ValiFrame.Instruments
       }
       catch (Exception ex)
       {
+        throw;
       }
     }
 
@@ -535,6 +537,7 @@ namespace TelbeRen.ValiFrame.Instruments
       catch (Exception ex)
       {
         Log.Critical(Name + ": Could not set config id '" + id, ex);
+        throw;
       }
     }
 
@@ -640,7 +643,8 @@ namespace TelbeRen.ValiFrame.Instruments
       for (int index = 0; index < count; ++index)
       {
         MeasurementResult result1;
-        RunTest(id, m_AdditionalDescription, out result1, Array.Empty<int>());
+        if (!RunTest(id, m_AdditionalDescription, out result1, Array.Empty<int>()))
+          return false;
         result.AddResult(id, result1);
       }
       return true;
@@ -776,16 +780,18 @@ namespace TelbeRen.ValiFrame.Instruments
 
     public void DumpTestIds(string filename)
     {
-      StreamWriter streamWriter = File.CreateText(filename);
-      ConfigInfo[] allOptions1 = (ConfigInfo[]) m_RemoteTester.GetAllOptions("ConfigsInfo");
-      streamWriter.WriteLine("Configs:");
-      for (int index = 0; index < allOptions1.Length; ++index)
-        streamWriter.WriteLine(allOptions1[index].Variable + ";" + allOptions1[index].Label + ";" + allOptions1[index].Values[0] + ";" + allOptions1[index].Description);
-      TestInfo[] allOptions2 = (TestInfo[]) m_RemoteTester.GetCurrentOptions("TestsInfo");
-      streamWriter.WriteLine("TestIds:");
-      for (int index = 0; index < allOptions2.Length; ++index)
-        streamWriter.WriteLine(allOptions2[index].ID.ToString() + ";" + allOptions2[index].Name + ";" + allOptions2[index].Description);
-      streamWriter.Close();
+      using (StreamWriter streamWriter = File.CreateText(filename))
+      {
+        ConfigInfo[] allOptions1 = (ConfigInfo[]) m_RemoteTester.GetAllOptions("ConfigsInfo");
+        streamWriter.WriteLine("Configs:");
+        for (int index = 0; index < allOptions1.Length; ++index)
+          streamWriter.WriteLine(allOptions1[index].Variable + ";" + allOptions1[index].Label + ";" + allOptions1[index].Values[0] + ";" + allOptions1[index].Description);
+        TestInfo[] allOptions2 = (TestInfo[]) m_RemoteTester.GetCurrentOptions("TestsInfo");
+        streamWriter.WriteLine("TestIds:");
+        for (int index = 0; index < allOptions2.Length; ++index)
+          streamWriter.WriteLine(allOptions2[index].ID.ToString() + ";" + allOptions2[index].Name + ";" + allOptions2[index].Description);
+        streamWriter.Close();
+      }
     }
 
     public FileStream GetRemoteFile(string filename)
