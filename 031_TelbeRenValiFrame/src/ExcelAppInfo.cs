@@ -30,8 +30,11 @@ namespace TelbeRen.ValiFrame
         {
             const string registrationKeyPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\excel.exe";
 
-            var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registrationKeyPath);
-            var path = key?.GetValue("Path") as string;
+            string path;
+            using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registrationKeyPath))
+            {
+                path = key?.GetValue("Path") as string;
+            }
 
             const string officeVersionPrefix = "Office";
             if (path != null)
