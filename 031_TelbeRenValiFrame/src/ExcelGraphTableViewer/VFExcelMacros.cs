@@ -213,8 +213,8 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                 int lColCodeA = Strings.Asc(startCol) - dFirstColCode;
                 if (lStartLen > 1)
                 {
-                    string sColCodeB = Strings.Mid(startCol, 1, 1);
-                    lColCodeA = (lColCodeA * dNumCols) + (Strings.Asc(sColCodeB) - dFirstColCode);
+                    string sColCodeB = Strings.Mid(startCol, 2, 1);
+                    lColCodeA = ((lColCodeA + 1) * dNumCols) + (Strings.Asc(sColCodeB) - dFirstColCode);
                 }
                 int dTryColCode = lColCodeA + offset;
                 if (dTryColCode >= dNumCols)
