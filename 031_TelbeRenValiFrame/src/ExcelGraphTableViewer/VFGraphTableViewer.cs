@@ -219,8 +219,8 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
         return null;
       }
 
-      if (Workbook == null)
-        LoadTemplateWorkbook();
+      if (Workbook == null && !LoadTemplateWorkbook())
+        return null;
       
       if (Sheets == null)
         Sheets = Workbook.Sheets;
@@ -324,7 +324,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
         {
           return true;
         }
-        System.Diagnostics.Trace.WriteLine("Closing viewer {0}", Factory.ExcelApplication.Caption);
+        System.Diagnostics.Trace.WriteLine(string.Format("Closing viewer {0}", Factory.ExcelApplication.Caption));
         if (m_bVisible)
           m_bVisible = Factory.ExcelApplication.Visible = false;
           
@@ -408,9 +408,9 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
           fileName = fileName + ".xls";
           lFileFormat = Excel.XlFileFormat.xlWorkbookNormal;
         }
-        else if (lInfo.Extension == ".xls")
+        else if (string.Equals(lInfo.Extension, ".xls", StringComparison.OrdinalIgnoreCase))
           lFileFormat = Excel.XlFileFormat.xlWorkbookNormal;
-        else if (lInfo.Extension == ".xlsx")
+        else if (string.Equals(lInfo.Extension, ".xlsx", StringComparison.OrdinalIgnoreCase))
           lFileFormat = Excel.XlFileFormat.xlOpenXMLWorkbook;
 
         Workbook.SaveAs(fileName, lFileFormat,
@@ -425,6 +425,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
         string ss = $"Excel Error, please check Excel activation status and if you have agreed to the Excel EULA! Error: {ex.Message} Line: {ex.Source}";
         Log.Warning(ss);
         Log.Internal(ex);
+        try { Factory.ExcelApplication.DisplayAlerts = true; } catch (Exception) { }
         return false;
       }
       return true;
