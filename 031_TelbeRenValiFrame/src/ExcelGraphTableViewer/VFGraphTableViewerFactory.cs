@@ -202,6 +202,8 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
           m_bFinalize = true;
 
           CleanupExcelAutomation(true);
+
+          m_bFinalize = false;
         }
         catch
         {
@@ -272,6 +274,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
               m_process.Kill();
             }
             m_process.WaitForExit(5000);
+            m_process.Dispose();
             m_process = null;
           }
         }
@@ -340,6 +343,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
           }
           else
             lIDsBefore.Add(p.Id);
+          p.Dispose();
         }
       }
 
@@ -376,6 +380,11 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
             m_mainExcelProcessID = m_processID;
             break;
           }
+        }
+        foreach (System.Diagnostics.Process p in processes)
+        {
+          if (p != m_process)
+            p.Dispose();
         }
       }
       return true;
