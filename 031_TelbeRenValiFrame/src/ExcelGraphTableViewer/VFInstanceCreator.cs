@@ -51,7 +51,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
               lExcelProcessID.Save(RegistryParentKey);
             }
           }
-          catch (ArgumentException ex)
+          catch (Exception ex) when (ex is ArgumentException || ex is InvalidOperationException || ex is System.ComponentModel.Win32Exception)
           {
             lExcelProcessID.Value = -99;
             lExcelProcessID.Save(RegistryParentKey);
