@@ -78,6 +78,7 @@ public partial class VFHtmlForm : Form
         mainWebBrowser.GotFocus += new EventHandler(HighlightMainBrowser);
         secondaryWebBrowser.GotFocus += new EventHandler(HighlightSecondaryBrowser);
         tertiaryWebBrowser.GotFocus += new EventHandler(HighlightTertiaryBrowser);
+        mainWebBrowser.DocumentCompleted += (s, a) => UpdateForm();
         HideSecondaryBrowser();
         HideTertiaryBrowser();
         this.FileAccessLock = fileAccessLock;
@@ -161,6 +162,7 @@ public partial class VFHtmlForm : Form
         splitContainer.SplitterDistance = splitContainer.Size.Width / 3;
         splitContainer1.SplitterDistance = splitContainer.Size.Width / 3;
 
+        m_ShowSecondaryBrowser = true;
         m_ShowTertiaryBrowser = true;
 
         Rectangle screenSize = Screen.FromControl(this).WorkingArea;
@@ -610,9 +612,10 @@ internal static class WebBrowserExtensions
             return;
 
         var fileName = saveFileDialog.FileName;
-        var streamWriter = new StreamWriter(fileName, false, Encoding.UTF8);
-        streamWriter.Write(webBrowser.DocumentText);
-        streamWriter.Close();
+        using (var streamWriter = new StreamWriter(fileName, false, Encoding.UTF8))
+        {
+            streamWriter.Write(webBrowser.DocumentText);
+        }
     }
 }
 }
