@@ -536,6 +536,7 @@ namespace TelbeRen.ValiFrame.Instruments
                 // No segment loop table available
                 // - playing 1 Time, playing 1 marker at start and automatic data
                 int slidx = sequence.BlockNumber.Length - 1;
+                int loopTo = sequence.LoopTo == -1 ? slidx : sequence.LoopTo;
                 for (int i = 0; i < sequence.BlockNumber.Length; i++)
                 {
                     uint flags = 0;
@@ -544,9 +545,9 @@ namespace TelbeRen.ValiFrame.Instruments
                         flags |= (1 << 28) | (1 << 24); // sequence start, seq. marker at first sample
                     if (sequence.SegmLoops[i].MarkerOn)
                         flags |= (1<<24); // Seg. mark at first sample
-                    if (sequence.LoopTo == i)
+                    if (loopTo == i)
                         flags |= (1 << 28) | (1 << 20); // sequence start, sequence start condition triggered
-                    if (i == slidx || sequence.LoopTo == i + 1)
+                    if (i == slidx || loopTo == i + 1)
                         flags |= (1 << 30); // end of sequence / loop reentry
                     if (i == slidx)
                         flags |= (1 << 29); // end of subsequence
@@ -872,7 +873,7 @@ namespace TelbeRen.ValiFrame.Instruments
                 int realStart = markerPos - offset;
                 for (int i = realStart; (i < (realStart + markerLength)) && (i < dac.Length); i++)
             {
-                if (i > 0) dac[i] |= marker;
+                if (i >= 0) dac[i] |= marker;
             }
             }
 
