@@ -102,6 +102,8 @@ namespace TelbeRen.ValiFrame.Data
                 if (plot.YUnit != y1Axis.Unit)
                     Log.Critical("Unit mismatch between new y1-axis and one of the attached plots");
 
+            if (m_y1Axis != null && ReferenceEquals(AxisHashTable[m_y1Axis.Name], m_y1Axis))
+                AxisHashTable.Remove(m_y1Axis.Name);
             m_y1Axis = y1Axis;
 
             AxisList[1] = m_y1Axis;
@@ -119,6 +121,8 @@ namespace TelbeRen.ValiFrame.Data
                 if (plot.YUnit != y2Axis.Unit)
                     Log.Critical("Unit mismatch between new y2-axis and one of the attached plots");
 
+            if (m_Y2Axis != null && ReferenceEquals(AxisHashTable[m_Y2Axis.Name], m_Y2Axis))
+                AxisHashTable.Remove(m_Y2Axis.Name);
             m_Y2Axis = y2Axis;
 
             AxisList[2] = m_Y2Axis;
