@@ -44,6 +44,9 @@ namespace ValiFrame.Tests
             VFTableData table = graphTable.TableData;
             VFGraphData graph = table.Graph;
             Assert.False(graph.AddY("Amplitude", new VFValue(0.5, UnitType.Percent)));
+            int colours = table.ColourList.Count;
+            Assert.False(table.AddEntry("Amplitude", new VFValue(0.5, UnitType.Percent))); // a refused entry adds no colour
+            Assert.Equal(colours, table.ColourList.Count);
 
             Assert.True(table.GetEntry("Amplitude", 0, out VFValue y));
             Assert.Equal(0.5, y.Value);

@@ -47,6 +47,8 @@ namespace ValiFrame.Tests
             generator.SetTriggerMode(SgTriggerModeE.Restart);
             Assert.True(generator.GetOutput());
             Assert.Equal("RES", generator.QueryString(":RADio:ARB:TRIGger:TYPE:CONT?"));
+            generator.SetOutputNormal(false);
+            Assert.False(generator.GetOutput());
             generator.SetOutput(false);
             Assert.False(generator.GetOutput());
             generator.SetModulation(false);
@@ -283,6 +285,8 @@ namespace ValiFrame.Tests
             jbert.SetErrorRatioMode(JBertErrorRatioModeE.SymbolErrorRatio);
             Assert.Equal("SER", jbert.QueryString(":SENS1:ERM:MODE?"));
             Assert.Equal("0", jbert.QueryString(":SENS1:SFE:RES?")); // the stand-in reports revision 0: never written
+            jbert.SetErrorAdditionState(true);
+            Assert.Equal("1", jbert.QueryString(":PATT:EADD?"));
         }
 
         [Fact]
@@ -304,7 +308,7 @@ namespace ValiFrame.Tests
                     new LoopSequenceStep { LoopType = SequenceStepLoopE.InfiniteLoop, SubSequence = new SequenceStep[] { new PatternSequenceStep { BlockIndex = 1, OriginalStepNumber = 2 } } }
                 }
             };
-            var generator = new JBertSequenceGenerator { FilenameFormatString = "$N_$C.ptrn" };
+            var generator = new JBertSequenceGenerator();
             var output = new System.IO.StringWriter { NewLine = "\n" };
             Assert.Equal(new[] { data }, generator.GenerateSequenceData(output, sequence));
             Assert.Equal("Version= 1.0\nStart= IMM\nBlock 1= PRBS7, 127, TrigOff\nBlock 2= data_0.ptrn, TrigOn\nLoop= B1, B1, 3\nLoop= B2, B2, INF\n", output.ToString());

@@ -103,5 +103,24 @@ namespace ValiFrame.Tests
             Assert.Equal(2, symbols);
             Assert.Equal(new byte[] { 0x3D, 0x80, 0xAD, 0x00 }, data.ToArray());
         }
+
+        [Fact]
+        public void SequenceGeneratorCarriesTheBitsOfAnNrzBlockAcrossItsRawDataParts()
+        {
+            var channel = new PatternBlock { Name = "Channel 1" };
+            channel.Descriptions.Add(new RawdataDescription("1111"));
+            channel.Descriptions.Add(new RawdataDescription("000011"));
+            channel.Descriptions.Add(new RawdataDescription("001100"));
+            var container = new MultiblockContainerDescription();
+            container.Channels.Add(channel);
+            var block = new PatternBlock { Name = "Data" };
+            block.Descriptions.Add(container);
+            var data = new MemoryStream();
+
+            new M8000SequenceGenerator().GenerateBlockData(new BinaryWriter(data), block, PatternEncodingE.NRZ, 0, out PatternFormatE format);
+
+            // the bytes 0xF0 and 0xCC, each data bit followed by its two control bits (no mask, no squelch)
+            Assert.Equal(new byte[] { 0x92, 0x40, 0x00, 0x90, 0x09, 0x00 }, data.ToArray());
+        }
     }
 }
