@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using static TelbeRen.ValiFrame.Instruments.SequenceTableControlRegisterConstants;
 
 namespace TelbeRen.ValiFrame.Instruments
 {
@@ -216,22 +217,22 @@ namespace TelbeRen.ValiFrame.Instruments
                 uint command = 0;
 
                 if (i == 0 || loopTo == i)
-                    command = 0x11000000;
+                    command = InitMarkerSequence | MarkerEnable;
                 if (loopTo == i && SegmLoops[i].Condition != LoopConditionE.Auto)
-                    command |= 0x00100000;
+                    command |= AdvModeSeqConditional;
 
                 if (SegmLoops[i].MarkerOn)
-                    command |= 0x01000000;
+                    command |= MarkerEnable;
 
                 if (i == lastIndex || loopTo == i + 1)
-                    command |= 0x40000000;
+                    command |= EndMarkerSequence;
                 if (i == lastIndex)
-                    command |= 0x20000000;
+                    command |= EndMarkerScenario;
 
                 if (SegmLoops[i].Condition != LoopConditionE.Auto && SegmLoops[i].Condition != LoopConditionE.Counted)
                 {
                     if (SegmLoops[i].Condition == LoopConditionE.UntilEvent)
-                        command |= 0x00010000;
+                        command |= AdvModeSegConditional;
                     else
                         throw new NotImplementedException();
                 }
@@ -257,20 +258,20 @@ namespace TelbeRen.ValiFrame.Instruments
                 uint command = 0;
 
                 if (i == 0 || SeqLoops[subLoopId].Start == i)
-                    command |= 0x11000000;
+                    command |= InitMarkerSequence | MarkerEnable;
                 if (SeqLoops[subLoopId].Start == i && SeqLoops[subLoopId].Condition != LoopConditionE.Auto)
-                    command |= 0x00100000;
+                    command |= AdvModeSeqConditional;
 
                 if (SegmLoops[i].MarkerOn)
-                    command |= 0x01000000;
+                    command |= MarkerEnable;
 
                 if (i == lastIndex || SeqLoops[subLoopId].End == i || SeqLoops[0].Start == i + 1)
-                    command |= 0x40000000;
+                    command |= EndMarkerSequence;
 
                 if (SegmLoops[i].Condition != LoopConditionE.Auto && SegmLoops[i].Condition != LoopConditionE.Counted)
                 {
                     if (SegmLoops[i].Condition == LoopConditionE.UntilEvent)
-                        command |= 0x00010000;
+                        command |= AdvModeSegConditional;
                     else
                         throw new NotImplementedException();
                 }
@@ -284,7 +285,7 @@ namespace TelbeRen.ValiFrame.Instruments
                 }
 
                 if (i == lastIndex)
-                    command |= 0x20000000;
+                    command |= EndMarkerScenario;
 
                 data.AddRange(BuildSequenceLoops(i, command));
             }
