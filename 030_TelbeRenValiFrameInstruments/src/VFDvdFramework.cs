@@ -165,10 +165,10 @@ namespace TelbeRen.ValiFrame.Instruments
           m_RemoteTester.Exit(true, true);
           StartApplication();
         }
-        DateTime now1 = DateTime.Now;
+        DateTime start = DateTime.Now;
         while (!TryConnectDotNetRemoting())
         {
-          if (DateTime.Now - now1 > timeOut)
+          if (DateTime.Now - start > timeOut)
             throw new VFInstrumentConnectionException("Trying to connect to transmitter application on scope timed out.");
         }
         try
@@ -232,7 +232,7 @@ namespace TelbeRen.ValiFrame.Instruments
       }
       catch (System.Net.Sockets.SocketException ex)
       {
-        Log.Critical((Exception) ex);
+        Log.Critical(ex);
         if (ex.SocketErrorCode == System.Net.Sockets.SocketError.AddressAlreadyInUse)
           Log.Critical("Only one connection to a scope application at " + m_address + " at the same time allowed.");
         else
@@ -255,21 +255,21 @@ namespace TelbeRen.ValiFrame.Instruments
       BinaryServerFormatterSinkProvider serverSinkProvider = new BinaryServerFormatterSinkProvider();
       serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
       BinaryClientFormatterSinkProvider clientSinkProvider = new BinaryClientFormatterSinkProvider();
-      ChannelServices.RegisterChannel((IChannel) new System.Runtime.Remoting.Channels.Tcp.TcpChannel((IDictionary) new Hashtable(3)
+      ChannelServices.RegisterChannel(new System.Runtime.Remoting.Channels.Tcp.TcpChannel(new Hashtable(3)
       {
         {
-          (object) "name",
-          (object) channelName
+          "name",
+          channelName
         },
         {
-          (object) "port",
-          (object) port
+          "port",
+          port
         },
         {
-          (object) "machineName",
-          (object) Environment.MachineName
+          "machineName",
+          Environment.MachineName
         }
-      }, (IClientChannelSinkProvider) clientSinkProvider, (IServerChannelSinkProvider) serverSinkProvider), false);
+      }, clientSinkProvider, serverSinkProvider), false);
     }
 
     private void UnregisterTcpChannel(string channelName)
@@ -285,16 +285,16 @@ namespace TelbeRen.ValiFrame.Instruments
     {
       try
       {
-        bool flag = false;
+        bool inUse = false;
         foreach (System.Net.IPEndPoint activeTcpListener in IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners())
         {
           if (activeTcpListener.Port == port)
           {
-            flag = true;
+            inUse = true;
             break;
           }
         }
-        return flag;
+        return inUse;
       }
       catch (Exception ex)
       {
@@ -459,9 +459,7 @@ namespace TelbeRen.ValiFrame.Instruments
         bool running;
         if (IsRemoteTesterAvailable)
         {
-          bool? nullable = m_RemoteTester.Running;
-          bool flag = true;
-          running = nullable.GetValueOrDefault() == flag & nullable.HasValue;
+          running = m_RemoteTester.Running == true;
         }
         else
           running = false;
@@ -575,11 +573,11 @@ namespace TelbeRen.ValiFrame.Instruments
       if (m_RemoteTester == null)
         return "";
       TestInfo[] currentOptions = (TestInfo[]) m_RemoteTester.GetCurrentOptions("TestsInfo");
-      VFUtilities.XmlSerializeToString((object) currentOptions);
+      VFUtilities.XmlSerializeToString(currentOptions);
       StringBuilder stringBuilder = new StringBuilder();
       foreach (TestInfo testInfo in currentOptions)
       {
-        stringBuilder.AppendLine(string.Format("ID: {0}", (object) testInfo.ID));
+        stringBuilder.AppendLine(string.Format("ID: {0}", testInfo.ID));
         stringBuilder.AppendLine("Name: " + testInfo.Name);
         stringBuilder.AppendLine("Description: " + testInfo.Description);
         stringBuilder.AppendLine("Reference: " + testInfo.Reference);
@@ -624,8 +622,8 @@ namespace TelbeRen.ValiFrame.Instruments
       {
         List<IVFParameter> ivfParameterList = new List<IVFParameter>();
         for (int index = 0; index < 4; ++index)
-          ivfParameterList.AddRange((IEnumerable<IVFParameter>) InfiniiSimChannelSettings[index].GetAllSettings());
-        return (IList<IVFParameter>) ivfParameterList;
+          ivfParameterList.AddRange(InfiniiSimChannelSettings[index].GetAllSettings());
+        return ivfParameterList;
       }
     }
 
@@ -692,7 +690,6 @@ namespace TelbeRen.ValiFrame.Instruments
       out MeasurementResult result,
       params int[] expectedResultIds)
     {
-      bool flag = true;
       try
       {
         if (m_RemoteTester != null)
@@ -709,7 +706,7 @@ namespace TelbeRen.ValiFrame.Instruments
           ResultContainer resultContainer = m_RemoteTester.GetResults();
           if (resultContainer == null || resultContainer.ExtremeResults == null || resultContainer.ExtremeResults.Length == 0)
           {
-            result = (MeasurementResult) null;
+            result = null;
             return false;
           }
           if (expectedResultIds == null || expectedResultIds.Length == 0)
@@ -717,14 +714,8 @@ namespace TelbeRen.ValiFrame.Instruments
             result = resultContainer.ExtremeResults[resultContainer.ExtremeResults.Length - 1];
             if (result.TestId != id)
             {
-              ILogger log = Log;
-              string str1 = "Ran test with id ";
-              string str2 = id.ToString();
-              string str3 = " but returned id is ";
-              int num = result.TestId;
-              string str4 = num.ToString();
-              log.Internal(str1 + str2 + str3 + str4);
-              result = (MeasurementResult) null;
+              Log.Internal("Ran test with id " + id + " but returned id is " + result.TestId);
+              result = null;
               return false;
             }
           }
@@ -732,18 +723,16 @@ namespace TelbeRen.ValiFrame.Instruments
           {
             foreach (MeasurementResult extremeResult in resultContainer.ExtremeResults)
             {
-              bool flag2 = false;
-              int[] numArray = expectedResultIds;
-              for (int index = 0; index < numArray.Length; ++index)
+              bool expected = false;
+              foreach (int expectedResultId in expectedResultIds)
               {
-                int num = numArray[index];
-                if (extremeResult.TestId == num)
-                  flag2 = true;
+                if (extremeResult.TestId == expectedResultId)
+                  expected = true;
               }
-              if (!flag2)
+              if (!expected)
               {
                 Log.Internal("No worst-case result found");
-                result = (MeasurementResult) null;
+                result = null;
                 return false;
               }
             }
@@ -756,18 +745,18 @@ namespace TelbeRen.ValiFrame.Instruments
           m_XmlResult = resultContainer.XmlResults;
         }
         else
-          result = (MeasurementResult) null;
+          result = null;
       }
       catch (Keysight.DigitalTestApps.Framework.Remote.Exceptions.TestCancelledException ex)
       {
         Log.Critical("Exception from Scope: " + ex.Message);
-        result = (MeasurementResult) null;
+        result = null;
         return false;
       }
       catch (Keysight.DigitalTestApps.Framework.Remote.Exceptions.RemoteException ex)
       {
         Log.Critical("Connection Exception from Scope: " + ex.Message);
-        result = (MeasurementResult) null;
+        result = null;
         return false;
       }
       finally
@@ -775,21 +764,21 @@ namespace TelbeRen.ValiFrame.Instruments
         lock (m_LockObject)
           m_TestIsRunning = false;
       }
-      return flag;
+      return true;
     }
 
     public void DumpTestIds(string filename)
     {
       using (StreamWriter streamWriter = File.CreateText(filename))
       {
-        ConfigInfo[] allOptions1 = (ConfigInfo[]) m_RemoteTester.GetAllOptions("ConfigsInfo");
+        ConfigInfo[] configs = (ConfigInfo[]) m_RemoteTester.GetAllOptions("ConfigsInfo");
         streamWriter.WriteLine("Configs:");
-        for (int index = 0; index < allOptions1.Length; ++index)
-          streamWriter.WriteLine(allOptions1[index].Variable + ";" + allOptions1[index].Label + ";" + allOptions1[index].Values[0] + ";" + allOptions1[index].Description);
-        TestInfo[] allOptions2 = (TestInfo[]) m_RemoteTester.GetCurrentOptions("TestsInfo");
+        for (int index = 0; index < configs.Length; ++index)
+          streamWriter.WriteLine(configs[index].Variable + ";" + configs[index].Label + ";" + configs[index].Values[0] + ";" + configs[index].Description);
+        TestInfo[] tests = (TestInfo[]) m_RemoteTester.GetCurrentOptions("TestsInfo");
         streamWriter.WriteLine("TestIds:");
-        for (int index = 0; index < allOptions2.Length; ++index)
-          streamWriter.WriteLine(allOptions2[index].ID.ToString() + ";" + allOptions2[index].Name + ";" + allOptions2[index].Description);
+        for (int index = 0; index < tests.Length; ++index)
+          streamWriter.WriteLine(tests[index].ID.ToString() + ";" + tests[index].Name + ";" + tests[index].Description);
         streamWriter.Close();
       }
     }
@@ -812,7 +801,7 @@ namespace TelbeRen.ValiFrame.Instruments
           Log.Critical(ex);
         }
       }
-      return (FileStream) null;
+      return null;
     }
 
     public Version ScopeAppVersion
@@ -844,7 +833,7 @@ namespace TelbeRen.ValiFrame.Instruments
       }
       catch (System.Net.Sockets.SocketException ex)
       {
-        Log.Critical((Exception) ex);
+        Log.Critical(ex);
         Disconnect();
         return false;
       }
@@ -1097,38 +1086,38 @@ namespace TelbeRen.ValiFrame.Instruments
       Match match1 = Regex.Match(visaAddress, "^TCPIP(\\d+)::([\\w\\d\\.\\-]+)::(\\d+)::SOCKET$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout);
       if (match1.Success && match1.Groups.Count >= 4)
       {
-        string str1 = match1.Groups[1].Value == "0" ? "" : match1.Groups[1].Value;
-        string str2 = match1.Groups[2].Value;
-        string str3 = match1.Groups[3].Value;
-        return string.Format("lan{0},{2}[{1}]", (object) str1, (object) str2, (object) str3);
+        string board = match1.Groups[1].Value == "0" ? "" : match1.Groups[1].Value;
+        string host = match1.Groups[2].Value;
+        string port = match1.Groups[3].Value;
+        return string.Format("lan{0},{2}[{1}]", board, host, port);
       }
       Match match2 = Regex.Match(visaAddress, "^TCPIP(\\d+)::([\\w\\d\\.\\-]+)::([\\w]+[\\d,]*)::INSTR$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout);
       if (match2.Success && match2.Groups.Count >= 4)
       {
-        string str1 = match2.Groups[1].Value == "0" ? "" : match2.Groups[1].Value;
-        string str2 = match2.Groups[2].Value;
-        string lower = match2.Groups[3].Value.ToLower();
-        return string.Format("lan{0}[{1}]:{2}", (object) str1, (object) str2, (object) lower);
+        string board = match2.Groups[1].Value == "0" ? "" : match2.Groups[1].Value;
+        string host = match2.Groups[2].Value;
+        string device = match2.Groups[3].Value.ToLower();
+        return string.Format("lan{0}[{1}]:{2}", board, host, device);
       }
       Match match3 = Regex.Match(visaAddress, "^GPIB(\\d+)::(\\d+)::INSTR$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout);
       if (match3.Success && match3.Groups.Count >= 3)
       {
-        string str1 = match3.Groups[1].Value;
-        string str2 = match3.Groups[2].Value;
-        return string.Format("gpib{0},{1}", (object) str1, (object) str2);
+        string board = match3.Groups[1].Value;
+        string address = match3.Groups[2].Value;
+        return string.Format("gpib{0},{1}", board, address);
       }
       Match match4 = Regex.Match(visaAddress, "^VXI(\\d+)::(\\d+)::INSTR$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout);
       if (match4.Success && match4.Groups.Count >= 3)
       {
-        string str1 = match4.Groups[1].Value == "0" ? "" : match4.Groups[1].Value;
-        string str2 = match4.Groups[2].Value;
-        return string.Format("vxi{0},{1}", (object) str1, (object) str2);
+        string board = match4.Groups[1].Value == "0" ? "" : match4.Groups[1].Value;
+        string address = match4.Groups[2].Value;
+        return string.Format("vxi{0},{1}", board, address);
       }
       Match match5 = Regex.Match(visaAddress, "^ASRL(\\d+)::INSTR$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout);
       if (match5.Success && match5.Groups.Count >= 2)
       {
-        string str = match5.Groups[1].Value;
-        return string.Format("COM{0},488", (object) str);
+        string port = match5.Groups[1].Value;
+        return string.Format("COM{0},488", port);
       }
       string siclAddress = visaAddress;
       if (Regex.IsMatch(siclAddress, "^lan(\\d*)\\[([\\w\\d\\.\\-]+)\\]:([\\w]+[\\d,]*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout) || Regex.IsMatch(siclAddress, "^lan(\\d*),(\\d+)\\[([\\w\\d\\.\\-]+)\\]$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout) || Regex.IsMatch(siclAddress, "^gpib(\\d+),(\\d+)$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout) || Regex.IsMatch(siclAddress, "^vxi(\\d*),(\\d+)$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout) || Regex.IsMatch(siclAddress, "^COM(\\d+),\\d+$", RegexOptions.IgnoreCase | RegexOptions.Singleline, VFGlobals.Globals.DefaultRegexTimeout))
