@@ -153,8 +153,8 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures
 
         private static bool FindComPortByPidVidDeviceId(int pid, int vid, out string comPort)
         {
-            string text = "PID_" + pid.ToString("X4");
-            string text2 = "VID_" + vid.ToString("X4");
+            string pidText = "PID_" + pid.ToString("X4");
+            string vidText = "VID_" + vid.ToString("X4");
             try
             {
                 using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("\\root\\CIMV2", "SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0"))
@@ -167,11 +167,11 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures
                         {
                             using (ManagementObject managementObject = (ManagementObject)enumerator.Current)
                             {
-                                string text3 = managementObject["Caption"].ToString().ToUpper();
-                                string text4 = managementObject["DeviceId"].ToString().ToUpper();
-                                if (text4.Contains(text) && text4.Contains(text2))
+                                string caption = managementObject["Caption"].ToString().ToUpper();
+                                string deviceId = managementObject["DeviceId"].ToString().ToUpper();
+                                if (deviceId.Contains(pidText) && deviceId.Contains(vidText))
                                 {
-                                    Match match = Regex.Match(text3, "COM\\d+", RegexOptions.None, Globals.DefaultRegexTimeout);
+                                    Match match = Regex.Match(caption, "COM\\d+", RegexOptions.None, Globals.DefaultRegexTimeout);
                                     if (match.Success)
                                     {
                                         comPort = match.Value;
