@@ -82,9 +82,9 @@ namespace TelbeRen.ValiFrame.Base
                 long b = i < secondNumbers.Count ? long.Parse(secondNumbers[i].Value) : 0;
                 if (a != b) return a > b ? VersionCompResultE.FirstVerNewer : VersionCompResultE.SecondVerNewer;
             }
-            int text = string.Compare(first, second, StringComparison.OrdinalIgnoreCase);
-            if (text == 0) return VersionCompResultE.Equal;
-            return text > 0 ? VersionCompResultE.FirstVerNewer : VersionCompResultE.SecondVerNewer;
+            int comparison = string.Compare(first, second, StringComparison.OrdinalIgnoreCase);
+            if (comparison == 0) return VersionCompResultE.Equal;
+            return comparison > 0 ? VersionCompResultE.FirstVerNewer : VersionCompResultE.SecondVerNewer;
         }
     }
 
