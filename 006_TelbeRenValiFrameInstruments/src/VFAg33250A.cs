@@ -63,6 +63,8 @@ namespace TelbeRen.ValiFrame.Instruments
             else if (func.Contains("RAMP")) funcType = SignalFunctionE.SawToothWave;
             else if (func.Contains("SIN")) funcType = SignalFunctionE.SineWave;
             else if (func.Contains("PULS")) funcType = SignalFunctionE.PulseWave;
+            else if (func.Contains("USER")) funcType = SignalFunctionE.Arbitrary;
+            else if (func.Contains("DC")) funcType = SignalFunctionE.DCVoltage;
 
             return funcType;
         }
@@ -120,8 +122,8 @@ namespace TelbeRen.ValiFrame.Instruments
         public virtual void SetSJitterByWaveform(double amplitude1, double frequency1, double amplitude2, int freqMultiplier)
         {
             float[] data = new float[1000];
-            double ampScale1 = amplitude1 / (amplitude1 + amplitude2);
-            double ampScale2 = amplitude2 / (amplitude1 + amplitude2);
+            double ampScale1 = amplitude1 + amplitude2 == 0.0 ? 0.0 : amplitude1 / (amplitude1 + amplitude2);
+            double ampScale2 = amplitude1 + amplitude2 == 0.0 ? 0.0 : amplitude2 / (amplitude1 + amplitude2);
             double xFreq1 = 2.0 * Math.PI / 1000;
             double xFreq2 = xFreq1 * freqMultiplier;
 
@@ -169,8 +171,8 @@ namespace TelbeRen.ValiFrame.Instruments
             VFMath.CalculateTwoToneSinusParameters(frequency1, frequency2, 2e8, 64000, out size, out period, out f1, out f2);
 
             float[] data = new float[size];
-            double ampScale1 = amplitude1 / (amplitude1 + amplitude2);
-            double ampScale2 = amplitude2 / (amplitude1 + amplitude2);
+            double ampScale1 = amplitude1 + amplitude2 == 0.0 ? 0.0 : amplitude1 / (amplitude1 + amplitude2);
+            double ampScale2 = amplitude1 + amplitude2 == 0.0 ? 0.0 : amplitude2 / (amplitude1 + amplitude2);
             double xFreq1 = 2.0 * Math.PI / f1;
             double xFreq2 = 2.0 * Math.PI / f2;
 
@@ -409,7 +411,20 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetFmWaveform(SignalFunctionE fmWavefrom)
         {
-            SendCommand(":FM:INT:FUNC " + fmWavefrom.ToString());
+            SendCommand(":FM:INT:FUNC " + GetModulationShape(fmWavefrom));
+        }
+
+        private static string GetModulationShape(SignalFunctionE waveform)
+        {
+            switch (waveform)
+            {
+                case SignalFunctionE.NoiseRandom: return "NOISe";
+                case SignalFunctionE.SineWave: return "SINusoid";
+                case SignalFunctionE.SquareWave: return "SQUare";
+                case SignalFunctionE.SawToothWave: return "RAMP";
+                case SignalFunctionE.Arbitrary: return "USER";
+                default: return waveform.ToString();
+            }
         }
 
         public void SetFmFrequency(double fmFrequencyHz)
@@ -437,7 +452,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetPmWaveform(SignalFunctionE pmWavefrom)
         {
-            SendCommand(":PM:INT:FUNC " + pmWavefrom.ToString());
+            SendCommand(":PM:INT:FUNC " + GetModulationShape(pmWavefrom));
         }
 
         public void SetPmFrequency(double pmFrequencyHz)

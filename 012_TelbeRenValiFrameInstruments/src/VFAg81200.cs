@@ -26,6 +26,7 @@ namespace TelbeRen.ValiFrame.Instruments
 		/// </summary>
 		public VFAg81200(string name) : base(name)
 		{
+			m_ConnectorList = new List<BertConnectorInfo>();
 		}
 
 		private string m_ServerName = "localhost";
@@ -182,7 +183,11 @@ namespace TelbeRen.ValiFrame.Instruments
 			} 
 			catch (Exception ex) 
 			{
-                throw new ApplicationException(GetDetailedErrorMessage("Could not connect to ParBERT system. "+traceStr+ex.Message, ex), ex);
+				// the driver's error text must be read before the driver is closed
+				string message = GetDetailedErrorMessage("Could not connect to ParBERT system. "+traceStr+ex.Message, ex);
+				try { Disconnect(); }
+				catch (ApplicationException) { m_PnP = null; }
+                throw new ApplicationException(message, ex);
 			}
 			finally
 			{
@@ -235,6 +240,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
 			// build Connector list
 			// starts with module ID 2 since the first card is for the clock generation
+			m_ConnectorList.Clear();
 			for (int i = 2; i <= NofModules; i++) 
 			{
 				m_PnP.NrOfConnectorsQ(1, i, ref NofCons);
@@ -3409,7 +3415,7 @@ namespace TelbeRen.ValiFrame.Instruments
 		/// <summary>
 		/// Gets the time span since instrument has been started 
 		/// to measure the bit error rate. Actually this is the port/terminal
-		/// independent value m_StartTime - DateTime.Now 
+		/// independent value DateTime.Now - m_StartTime
 		/// as most times the instrument is restarted before a new
 		/// bit error rate measurement on a particular port/terminal begins.
 		/// </summary>
@@ -3425,7 +3431,7 @@ namespace TelbeRen.ValiFrame.Instruments
 				
 					if(m_StartTime != new DateTime())
 					{
-						return m_StartTime - DateTime.Now;
+						return DateTime.Now - m_StartTime;
 					}
 					else
 					{

@@ -593,6 +593,7 @@ namespace TelbeRen.ValiFrame.Instruments
                     }
                     if ((sequence.SeqLoops[seqloopidx].Start == i) && (sequence.SeqLoops[seqloopidx].Condition != LoopConditionE.Forever))
                             flags |= (1 << 20); // sequence start condition triggered
+                    uint sequenceLoopCount = sequence.SeqLoops[seqloopidx].Start == i && sequence.SeqLoops[seqloopidx].Condition == LoopConditionE.Counted ? (uint)Math.Max(1, sequence.SeqLoops[seqloopidx].Count) : 1;
                     if (i == slidx || sequence.SeqLoops[seqloopidx].End == i ||
                         (sequence.SeqLoops[0].Start == i + 1))
                         flags |= (1 << 30); // end of sequence / loop reentry
@@ -619,7 +620,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
                     data.Add(flags); // Control
 
-                    data.Add(1); // Length of Segment
+                    data.Add(sequenceLoopCount); // Sequence loop count
                     if (sequence.SegmLoops[i].Condition == LoopConditionE.Forever)
                         data.Add((uint)(sequence.SegmLoops[i].Count)); // R/W Play Count
                     else if (sequence.SegmLoops[i].Condition == LoopConditionE.Triggered)
@@ -798,6 +799,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
             SendCommand(":ABOR");
             SendCommand(":TRAC" + m_Channel + ":DEL:ALL");
+            DeleteSegmentDefinitions();
             SendCommand(":TRAC" + m_Channel + ":DEF 1," + dac.Length);
             SendBlock(":TRAC" + m_Channel + ":DATA 1,0,", dac);
             SendCommand(":INIT:IMM");

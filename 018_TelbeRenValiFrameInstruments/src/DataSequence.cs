@@ -259,8 +259,9 @@ namespace TelbeRen.ValiFrame.Instruments
 
                 if (i == 0 || SeqLoops[subLoopId].Start == i)
                     command |= InitMarkerSequence | MarkerEnable;
-                if (SeqLoops[subLoopId].Start == i && SeqLoops[subLoopId].Condition != LoopConditionE.Auto)
+                if (SeqLoops[subLoopId].Start == i && SeqLoops[subLoopId].Condition != LoopConditionE.Auto && SeqLoops[subLoopId].Condition != LoopConditionE.Counted)
                     command |= AdvModeSeqConditional;
+                uint sequenceLoopCount = SeqLoops[subLoopId].Start == i && SeqLoops[subLoopId].Condition == LoopConditionE.Counted ? (uint)Math.Max(1, SeqLoops[subLoopId].Count) : 1;
 
                 if (SegmLoops[i].MarkerOn)
                     command |= MarkerEnable;
@@ -287,16 +288,16 @@ namespace TelbeRen.ValiFrame.Instruments
                 if (i == lastIndex)
                     command |= EndMarkerScenario;
 
-                data.AddRange(BuildSequenceLoops(i, command));
+                data.AddRange(BuildSequenceLoops(i, command, sequenceLoopCount));
             }
 
             return data;
         }
 
-        private IEnumerable<uint> BuildSequenceLoops(int index, uint command)
+        private IEnumerable<uint> BuildSequenceLoops(int index, uint command, uint sequenceLoopCount = 1)
         {
             yield return command;
-            yield return 1;
+            yield return sequenceLoopCount;
             switch (SegmLoops[index].Condition)
             {
                 case LoopConditionE.Counted:

@@ -323,12 +323,13 @@ namespace TelbeRen.ValiFrame.Instruments
                     SendCommand("INIT:CONT 1");
                     break;
                 case TriggerModeE.GATed:
+                case TriggerModeE.EXTERNAL_GATED:
                     SendCommand("INIT:CONT 0");
-                    SendCommand(":INIT:GATE 0");
+                    SendCommand(":INIT:GATE 1");
                     break;
                 default:
                     SendCommand("INIT:CONT 0");
-                    SendCommand(":INIT:GATE 1");
+                    SendCommand(":INIT:GATE 0");
                     break;
             }
         }
@@ -751,7 +752,7 @@ namespace TelbeRen.ValiFrame.Instruments
             DirectoryParameter dirPara = new DirectoryParameter();
             if (!Connected) return dirPara;
 
-            var rawData = QueryString(":MMEM:CAT?").Split(',');
+            var rawData = QueryString(string.IsNullOrEmpty(path) ? ":MMEM:CAT?" : ":MMEM:CAT? \"" + path + "\"").Split(',');
             if (rawData.Length < 2) return dirPara; // No content
 
             dirPara.UsedSpace = long.Parse(rawData[0]);
@@ -853,7 +854,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
             for (int i = 0; i < currentWorkingDirectory.Files.Length; i++)
             {
-                if (String.Equals(currentWorkingDirectory.Files[i].Name, filename, StringComparison.CurrentCultureIgnoreCase))
+                if (String.Equals(currentWorkingDirectory.Files[i].Name, System.IO.Path.GetFileName(filename), StringComparison.CurrentCultureIgnoreCase))
                 {
                     return true;
                 }

@@ -29,9 +29,9 @@ namespace TelbeRen.ValiFrame.Instruments
             m_ScpiChannel.Apply();
         }
 
-        public void IsApplyPending()
+        public bool IsApplyPending()
         {
-            m_ScpiChannel.IsApplyPending();
+            return m_ScpiChannel.IsApplyPending();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.VisaInstrument;
 using TelbeRen.ValiFrame.Instruments;
@@ -49,7 +50,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public void SetCustomDataRate(double dataRate)
         {
             if (!Connected) return;
-            SendCommand(":CREC:CRAT " + dataRate.ToString());
+            SendCommand(":CREC:CRAT " + dataRate.ToString(CultureInfo.InvariantCulture));
         }
         public N4877A_DataRate GetDataRate()
         {
@@ -107,7 +108,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public void SetRateDividerRatio(double rdiv)
         {
             if (!Connected) return;
-            SendCommand(":CREC:RDIV " + rdiv.ToString());
+            SendCommand(":CREC:RDIV " + rdiv.ToString(CultureInfo.InvariantCulture));
         }
         public double GetRateDividerRatio()
         {
@@ -122,7 +123,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public void SetCustomLoopBandwidth(double clbw)
         {
             if (!Connected) return;
-            SendCommand(":CREC:CLB " + clbw.ToString());
+            SendCommand(":CREC:CLB " + clbw.ToString(CultureInfo.InvariantCulture));
         }
         public double GetCustomLoopBandwidth()
         {
@@ -216,7 +217,7 @@ namespace TelbeRen.ValiFrame.Instruments
         {
             if (!Connected) return false;
             string response = QueryString(":CREC:AREL:STAT?");
-            if (response == "LOCKing")
+            if (response.StartsWith("LOCK", StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }
@@ -262,7 +263,7 @@ namespace TelbeRen.ValiFrame.Instruments
             string returnValue = QueryString("CREC:INP?");
             try
             {
-                clockInput = (N4877A_Input)Enum.Parse(typeof(N4877A_Input), returnValue);
+                clockInput = (N4877A_Input)Enum.Parse(typeof(N4877A_Input), Array.Find(Enum.GetNames(typeof(N4877A_Input)), name => returnValue.StartsWith(name.Substring(0, 4), StringComparison.OrdinalIgnoreCase)));
             }
             catch
             {
@@ -276,7 +277,7 @@ namespace TelbeRen.ValiFrame.Instruments
         public void SetDivideRatio(double divideRatio)
         {
             if (!Connected) return;
-            SendCommand(":CREC:ODR " + divideRatio.ToString());
+            SendCommand(":CREC:ODR " + divideRatio.ToString(CultureInfo.InvariantCulture));
         }
         public double GetDivideRatio()
         {

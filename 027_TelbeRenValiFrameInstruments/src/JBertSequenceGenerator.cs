@@ -309,7 +309,7 @@ namespace TelbeRen.ValiFrame.Instruments
             }
 
             output.WriteLine("Version=EPA 2.0");
-            output.WriteLine("Format=Hex");
+            output.WriteLine(patternFormat == PatternFormatE.Binary ? "Format=Dual" : "Format=Hex");
             output.WriteLine("Description=" + block.Name);
 
             // In the 11P variant, the "Count" is replaced with a fixed value of 2 for historical reasons (The first block defines channel A, and the second block defines channel B).

@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
 using TelbeRen.ValiFrame.Instruments.Bit3000;
 using TelbeRen.ValiFrame.Instruments.Bit3000.CalibrationAndTesting;
+using TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures;
 using Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers;
 using Xunit;
 
@@ -37,6 +39,21 @@ namespace ValiFrame.Tests
             Assert.True(cdr.QueryAutoSelectPeakingSettingStatus());
             cdr.SetCustomDataRate(10.3125e9);
             Assert.Equal(10.3125e9, cdr.GetCustomDataRate());
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma
+            try
+            {
+                cdr.SetCustomDataRate(2666057142.5);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(2666057142.5, cdr.GetCustomDataRate());
+            cdr.SendCommand(":CREC:INP ELEC"); // as the instrument answers: its short form
+            Assert.Equal(VFAgN4877A.N4877A_Input.ELECtrical, cdr.GetInput());
+            TelbeRen.ValiFrame.Visa.VisaSession.Open("TCPIP0::localhost::inst0::INSTR", TimeSpan.FromSeconds(1)).Write(":CREC:AREL:STAT? -> LOCK");
+            Assert.True(cdr.GetAutoDataRateLockState());
         }
 
         [Fact]
@@ -104,6 +121,15 @@ namespace ValiFrame.Tests
             Assert.Equal(401, generator.QueryString("DATA?").Split(',').Length);
             generator.SetOutput(true);
             Assert.True(generator.GetOutput());
+            Assert.Equal(SignalFunctionE.Arbitrary, generator.GetFunction());
+            generator.SetSJitterByWaveform(0.1, 0.0, 0.2, 0.0); // no frequencies: a silent waveform
+            Assert.DoesNotContain("NaN", generator.QueryString("DATA?"));
+            generator.SetSJitterByWaveform(0.0, 1e6, 0.0, freqMultiplier: 2);
+            Assert.DoesNotContain("NaN", generator.QueryString("DATA?"));
+            generator.SetFmWaveform(SignalFunctionE.SquareWave);
+            Assert.Equal("SQUare", generator.QueryString(":FM:INT:FUNC?"));
+            generator.SetPmWaveform(SignalFunctionE.SineWave);
+            Assert.Equal("SINusoid", generator.QueryString(":PM:INT:FUNC?"));
         }
 
         [Fact]
@@ -161,6 +187,16 @@ namespace ValiFrame.Tests
             awg.SetSequence(new DataSequence { BlockNumber = new[] { 1, 2 }, SegmLoops = new[] { new SegmentLoop(3), new SegmentLoop(5) } });
             Assert.Equal("ARB", awg.QueryString(":SOUR:FUNC:MODE?"));
             Assert.Equal(2 * 6 * 4, awg.QueryUInt8Array("Sequence table", ":STAB:DATA? 0,12").Length);
+            awg.SetSequence(new DataSequence { BlockNumber = new[] { 1, 2 }, SegmLoops = new[] { new SegmentLoop(3), new SegmentLoop(5) }, SeqLoops = new[] { new SequenceLoop(0, 1, LoopConditionE.Counted, 4) } });
+            byte[] table = awg.QueryUInt8Array("Sequence table", ":STAB:DATA? 0,12");
+            Assert.Equal(4u, BitConverter.ToUInt32(table, 4)); // the sequence loop count
+            Assert.Equal(0u, BitConverter.ToUInt32(table, 0) & 0x100000); // the loop waits for no event
+            awg.SetTriggerMode(TriggerModeE.GATed);
+            Assert.Equal("1", awg.QueryString(":INIT:GATE?"));
+            TelbeRen.ValiFrame.Visa.VisaSession.Open(address, TimeSpan.FromSeconds(1)).Write(":MMEM:CAT? \"Waves\" -> 2048,1,a.bin,,512;:MMEM:CAT? -> 2048,1,b.bin,,512");
+            Assert.Equal("a.bin", awg.GetDirectoryContent("Waves").Files[0].Name);
+            Assert.True(awg.CheckFileExists("Waves/a.bin"));
+            Assert.True(awg.CheckFileExists("b.bin")); // in the current directory
         }
 
         [Fact]
@@ -185,6 +221,11 @@ namespace ValiFrame.Tests
             Assert.Equal("parbert-server", parBert.ServerName);
             Assert.Equal("DSRA", parBert.SystemName);
             Assert.Throws<Exception>(() => parBert.Connect("parbert-server", TimeSpan.FromSeconds(1), true, false));
+
+            // a system whose answer can't be read
+            Hp81200.SetUp("parbert-server:DSRC", "NrOfModules", new object[] { 1 }, "none");
+            Assert.Throws<ApplicationException>(() => parBert.Connect("parbert-server:DSRC", TimeSpan.FromSeconds(1), true, false));
+            Assert.False(parBert.Connected);
         }
 
         [Fact]
@@ -199,6 +240,11 @@ namespace ValiFrame.Tests
             parBert.Connect(system, TimeSpan.FromSeconds(1), true, false);
             Assert.Equal(BertSpeedClassE.ThirteenFiveHundred, parBert.SpeedClass);
             Assert.Equal(2, parBert.ConnectorList.Count);
+            parBert.Identify();
+            Assert.Equal(2, parBert.ConnectorList.Count);
+            var named = new VFAg81200("81250 ParBERT");
+            named.Connect(system, TimeSpan.FromSeconds(1), true, false);
+            Assert.Equal(2, named.ConnectorList.Count);
 
             parBert.SetFrequency(2.5e9);
             parBert.SetClockSource(BertClockSourceE.ExernalTimesDivider);
@@ -209,6 +255,7 @@ namespace ValiFrame.Tests
 
             parBert.Start(true);
             Assert.Equal(BertSystemStateE.RUNNING, parBert.GetState());
+            Assert.True(parBert.GetBerTimeSinceStart(1, 1) > TimeSpan.Zero);
             parBert.Stop();
             Assert.Equal(BertSystemStateE.HALT, parBert.GetState());
         }
@@ -223,6 +270,12 @@ namespace ValiFrame.Tests
             Assert.Equal("0, 0, 1, 3, 0, 0, 0, 4294967295, 2, 5, 0, 0, 0, 4294967295", channel.QueryString(":SEQ1:DATA?"));
             channel.SetSegmentRepeated(5, -1, 0, new float[100], 16);
             Assert.Equal("5,1600", channel.QueryString(":TRAC1:DEF?")); // the segment holds all 16 repetitions
+            channel.SetUserFunctionData(new float[256]); // deletes all segments
+            channel.SetSegmentRepeated(5, -1, 0, new float[100], 16);
+            Assert.Equal("5,1600", channel.QueryString(":TRAC1:DEF?"));
+            sequence.SeqLoops = new[] { new SequenceLoop(0, 1, LoopConditionE.Counted, 4) };
+            channel.SetSequence(sequence);
+            Assert.Equal(4u, BitConverter.ToUInt32(awg.QueryUInt8Array("Sequence table", ":STAB1:DATA? 0,12"), 4)); // the sequence loop count
             sequence.SegmLoops[1] = new SegmentLoop(LoopConditionE.Triggered, 1);
             Assert.Throws<NotImplementedException>(() => channel.SetSequenceBasic(sequence));
         }
@@ -312,6 +365,9 @@ namespace ValiFrame.Tests
             var output = new System.IO.StringWriter { NewLine = "\n" };
             Assert.Equal(new[] { data }, generator.GenerateSequenceData(output, sequence));
             Assert.Equal("Version= 1.0\nStart= IMM\nBlock 1= PRBS7, 127, TrigOff\nBlock 2= data_0.ptrn, TrigOn\nLoop= B1, B1, 3\nLoop= B2, B2, INF\n", output.ToString());
+            var blockFile = new System.IO.StringWriter { NewLine = "\n" };
+            generator.GenerateBlockFile(blockFile, data, PatternFormatE.Binary);
+            Assert.Equal("Version=EPA 2.0\nFormat=Dual\nDescription=data\nCount=1\nLength=8\nData=\n10100101", blockFile.ToString());
         }
 
         [Fact]
@@ -323,6 +379,8 @@ namespace ValiFrame.Tests
             Assert.Equal(2000000, bit3000.GetActualPllBandwidth());
             bit3000.SendCommand(":GEN1:CAL:DATE 2024,05,17");
             Assert.Equal(new DateTime(2024, 5, 17), new VFBit3000Generator(bit3000, 1).GetOutputCalDate());
+            bit3000.ConfigureFracNPll(1, 20, 3, 2, 0, 1.5, 0.25);
+            Assert.Equal("1.5,0.25", bit3000.QueryString(":DEB:PLL:CHAR?"));
         }
     }
 }

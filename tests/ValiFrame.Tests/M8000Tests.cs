@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
 using TelbeRen.ValiFrame.Visa;
@@ -36,6 +37,14 @@ namespace ValiFrame.Tests
             Assert.Equal(0.6, output.GetAmplitude());
             Assert.Equal(M8000TerminationModelE.BALanced, output.GetTerminationModel());
             Assert.Equal("0.6", jbert.QueryString(":SOUR:VOLT:AMPL? 'M1.DataOut1'"));
+        }
+
+        [Fact]
+        public void M8195AModuleOfAJBertReportsThatAppliedChangesArePending()
+        {
+            VisaSession.Open("TCPIP0::m8020a-awg::hislip0::INSTR", TimeSpan.FromSeconds(1)).Write(":SYST:MOD:UPD:PEND? 'M2.System' -> 1");
+            var jbert = ConnectPlugIn<M8020A>("m8020a-awg", "(M1-M8041A,G16,0G2)(M2-M8195A,R12,SEQ,002)", "(M1.System,M1.DataOut1,M2.System,M2.DataOut1)");
+            Assert.True(jbert.Channels.OfType<M819xASystemChannel>().Single().IsApplyPending());
         }
 
         [Fact]

@@ -94,6 +94,7 @@ namespace TelbeRen.ValiFrame.Instruments.Bit3000.ExperimentalAndDebugFeatures
         public static void ConfigureFracNPll(this VFBit3000 bit3000, int referenceDivider, int multiplierIntPart, int mutliplierFracPart, int outputDidiver, int exactFrequencyCounter, double chargePumpGain, double chargePumpOffset)
         {
             bit3000.SendCommand(":DEB:PLL:FRAC " + referenceDivider + "," + multiplierIntPart + "," + mutliplierFracPart + "," + outputDidiver + "," + exactFrequencyCounter);
+            bit3000.ConfigureChargePump(chargePumpGain, chargePumpOffset);
         }
 
         public static bool UsbFileExists(this VFBit3000 bit3000)
