@@ -512,10 +512,10 @@ public partial class VFHtmlForm : Form
             head = element.OuterHtml;
         }
 
-        // A pane whose document or body is null is left out; the tertiary pane is joined whenever
-        // its body exists, whether or not it is shown.
+        // A pane whose document or body is null is left out; the tertiary pane is joined only
+        // while it is shown.
         var html2 = document2?.Body?.InnerHtml;
-        var html3 = document3?.Body?.InnerHtml;
+        var html3 = m_ShowTertiaryBrowser ? document3?.Body?.InnerHtml : null;
         using (StringWriter stringWriter = new StringWriter())
         {
             using (HtmlTextWriter htmlTextWriter = new HtmlTextWriter(stringWriter))

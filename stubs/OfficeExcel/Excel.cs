@@ -944,6 +944,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlMarkerStyle
     {
         xlMarkerStyleCircle = 8,
+        xlMarkerStyleDiamond = 2,
         xlMarkerStyleNone = -4142,
         xlMarkerStylePlus = 9,
         xlMarkerStyleSquare = 1,

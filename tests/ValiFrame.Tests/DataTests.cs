@@ -6,6 +6,7 @@ using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Data;
 using TelbeRen.ValiFrame.HtmlGraphTableViewer;
 using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ValiFrame.Tests
 {
@@ -200,6 +201,42 @@ namespace ValiFrame.Tests
             finally
             {
                 File.Delete(file);
+                factory.Close();
+            }
+        }
+
+        [Fact]
+        public void ExcelViewerDrawsEachPlotOfAWideTableFromItsColumnAndInItsStyle()
+        {
+            var graphTable = new VFGraphTable("Wide sweep") { Title = "Wide sweep" };
+            graphTable.DefineXAxis("Frequency", 1e6, 1e9, UnitType.Hertz, 6, ScaleType.Linear);
+            graphTable.DefineY1Axis("Amplitude", 0, 1, UnitType.Volt, -3, ScaleType.Linear);
+            graphTable.AddXColumn("Frequency", 3, 12);
+            for (int plot = 1; plot <= 52; plot++)
+                graphTable.AddY1Plot("Lane " + plot, 3, 12, false);
+            Assert.True(new VFTableDataFactory().CreateTableData(graphTable));
+            VFPlotData[] plots = graphTable.TableData.Graph.Y1PlotList.Cast<VFPlotData>().ToArray();
+            plots[1].LineStyle = LineStyleType.Dashed;
+            plots[2].LineStyle = LineStyleType.Dotted;
+            plots[5].Marker = MarkerType.Dot; // a small circle; the first five keep the factory's markers
+            plots[6].Marker = MarkerType.Diamond;
+            Assert.True(graphTable.TableData.Graph.SetX(new VFValue(2e6, UnitType.Hertz)));
+            foreach (VFPlotData plot in plots)
+                Assert.True(graphTable.TableData.Graph.AddY(plot.Name, new VFValue(0.5, UnitType.Volt)));
+            var factory = (TelbeRen.ValiFrame.ExcelGraphTableViewer.VFGraphTableViewerFactory)new TelbeRen.ValiFrame.ExcelGraphTableViewer.VFInstanceCreator().CreateInstance();
+            IVFGraphTableViewer viewer = factory.CreateViewer();
+            Assert.True(graphTable.TableData.AttachViewer(viewer, true, out IVFGraphTableView view));
+
+            try
+            {
+                Excel.Chart chart = ((Excel.ChartObject)((Excel.Worksheet)factory.ExcelApplication.ActiveSheet).ChartObjects(1)).Chart;
+                Excel.Series[] series = Enumerable.Range(1, 52).Select(index => (Excel.Series)chart.SeriesCollection(index)).ToArray();
+                Assert.Equal(Enumerable.Range(2, 52), series.Select(each => ((Excel.Range)each.Values).Column)); // B to BA
+                Assert.Equal("Square Circle Triangle Plus X Circle Diamond", string.Join(" ", series.Take(7).Select(each => each.MarkerStyle)).Replace("xlMarkerStyle", ""));
+                Assert.Equal("xlContinuous xlDash xlDot", string.Join(" ", series.Take(3).Select(each => each.Border.LineStyle)));
+            }
+            finally
+            {
                 factory.Close();
             }
         }

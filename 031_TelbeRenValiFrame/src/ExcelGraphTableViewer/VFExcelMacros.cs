@@ -475,6 +475,10 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                         {
                             cursorSeries.MarkerStyle = XlMarkerStyle.xlMarkerStyleTriangle;
                         }
+                        else if (cursorITemp == 2)
+                        {
+                            cursorSeries.MarkerStyle = XlMarkerStyle.xlMarkerStyleDiamond;
+                        }
                         else if (cursorITemp == 1)
                         {
                             cursorSeries.MarkerStyle = XlMarkerStyle.xlMarkerStyleSquare;

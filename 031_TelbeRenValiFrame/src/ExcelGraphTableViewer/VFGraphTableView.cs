@@ -1447,7 +1447,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
             const char a = 'A';
             string sRet = start;
             int chr = 0; int chr2 = 0; int maxLength = 2;
-            int maxChars = 25;
+            int maxChars = 26;
             string sLargestStr = "IV";
             start = start.ToUpper();
 
@@ -1462,13 +1462,13 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                 return "";
             }
             int baseValueofColumn = start[0] - a;
-            if (start.Length == 2) baseValueofColumn = baseValueofColumn * maxChars + start[1] - a;
+            if (start.Length == 2) baseValueofColumn = (baseValueofColumn + 1) * maxChars + start[1] - a;
 
             int totalOffset = baseValueofColumn + offset;
-            if (totalOffset > maxChars)
+            if (totalOffset >= maxChars)
             {
                 chr2 = totalOffset / maxChars;
-                chr = totalOffset - (chr2 * maxChars) - 1;
+                chr = totalOffset - (chr2 * maxChars);
             }
             else
             {
@@ -1511,15 +1511,15 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
 
             if (plot.Marker == MarkerType.Square)
             {
-                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleCircle);
+                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleSquare);
             }
             else if (plot.Marker == MarkerType.X)
             {
-                value = 10.ToString();
+                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleX);
             }
             else if (plot.Marker == MarkerType.Circle)
             {
-                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleX);
+                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleCircle);
             }
             else if (plot.Marker == MarkerType.None)
             {
@@ -1527,15 +1527,19 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
             }
             else if (plot.Marker == MarkerType.Diamond)
             {
-                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStylePlus);
+                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleDiamond);
+            }
+            else if (plot.Marker == MarkerType.Triangle)
+            {
+                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleTriangle);
             }
             else if (plot.Marker == MarkerType.Dot)
             {
-                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleSquare);
+                value = 10.ToString();
             }
             else if (plot.Marker == MarkerType.Plus)
             {
-                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStyleTriangle);
+                value = string.Format("{0}", (int)XlMarkerStyle.xlMarkerStylePlus);
             }
             else
             {
@@ -1548,7 +1552,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
 
             if (plot.LineStyle == LineStyleType.Dash)
             {
-                value = string.Format("{0}", (int)XlLineStyle.xlContinuous);
+                value = string.Format("{0}", (int)XlLineStyle.xlDash);
             }
             else if (plot.LineStyle == LineStyleType.DashDot)
             {
@@ -1556,11 +1560,11 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
             }
             else if (plot.LineStyle == LineStyleType.Dot)
             {
-                value = string.Format("{0}", (int)XlLineStyle.xlDash);
+                value = string.Format("{0}", (int)XlLineStyle.xlDot);
             }
             else if (plot.LineStyle == LineStyleType.Continuous)
             {
-                value = string.Format("{0}", (int)XlLineStyle.xlDot);
+                value = string.Format("{0}", (int)XlLineStyle.xlContinuous);
             }
             else if (plot.LineStyle == LineStyleType.None)
             {
