@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using TelbeRen.ValiFrame.Base;
@@ -44,6 +45,24 @@ namespace ValiFrame.Tests
 
                 api.SetProcedurePropertiesToDefault(1);
                 Assert.Equal("Passed", (string)XElement.Parse(api.RunProcedure(1)).Element("ProcedureResult").Attribute("Status"));
+                api.RunProcedures(new int[0]);
+                Assert.Equal("Passed", (string)XElement.Parse(api.GetXMLProcedureResult(1)[0]).Element("ProcedureResult").Attribute("Status"));
+            }
+        }
+
+        [Fact]
+        public void WithoutHandlersAModalDialogIsShownModallyButAChangeOfConnectionHoldsUpNoRun()
+        {
+            using (var api = InitUnitTestStation(new ValiFrameAPI(ProductGroupE.UnitSelfTest)))
+            using (var dialog = new Form())
+            {
+                bool shownModally = false;
+                dialog.Load += (sender, e) => { shownModally = dialog.Modal; dialog.DialogResult = DialogResult.OK; };
+                TelbeRen.ValiFrame.UserInterface.VFDialogManager.GetInstance().ShowDialog(this, dialog, true);
+                Assert.True(shownModally);
+                var run = new Thread(() => api.RunProcedure(1)) { IsBackground = true };
+                run.Start();
+                Assert.True(run.Join(TimeSpan.FromSeconds(30)));
             }
         }
 

@@ -783,7 +783,7 @@ namespace TelbeRen.ValiFrame.ValiFrameAPI
 				return resultStrings.ToArray();
 			}
 			
-			return new[] {m_ResultConverter.ConvertProcedureResultsToXml(m_Results.ToArray())};
+			return new[] {m_ResultConverter.ConvertProcedureResultsToXml(new[] {result})};
 		}
 
 		public Tuple<string,Bitmap> GetConnectionInfo(int procedureId)
@@ -1431,13 +1431,13 @@ namespace TelbeRen.ValiFrame.ValiFrameAPI
 			        }
 			    }
             }
-			else if (modal)
+			else if (modal && setDialog == null) // a client without handlers runs on past a change of connection
 			{
-				dialog.Show();
+				dialog.ShowDialog();
 			}
 			else
 			{
-				dialog.ShowDialog();
+				dialog.Show();
 			}
 		}
 
