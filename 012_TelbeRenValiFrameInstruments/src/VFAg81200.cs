@@ -18,7 +18,6 @@ namespace TelbeRen.ValiFrame.Instruments
 			: base("81250 ParBERT")
 		{
 			m_company.Value = "Agilent Technologies";
-			m_ConnectorList = new List<BertConnectorInfo>();
 		}
 
 		/// <summary>
@@ -26,7 +25,6 @@ namespace TelbeRen.ValiFrame.Instruments
 		/// </summary>
 		public VFAg81200(string name) : base(name)
 		{
-			m_ConnectorList = new List<BertConnectorInfo>();
 		}
 
 		private string m_ServerName = "localhost";
@@ -45,7 +43,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
 		protected Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers.Hp81200 m_PnP;
 
-		private List<BertConnectorInfo> m_ConnectorList;
+		private List<BertConnectorInfo> m_ConnectorList = new List<BertConnectorInfo>();
 		private double m_DelayOffsetDriver;
 		static bool m_Mutex = false;
 

@@ -798,8 +798,7 @@ namespace TelbeRen.ValiFrame.Instruments
             }
 
             SendCommand(":ABOR");
-            SendCommand(":TRAC" + m_Channel + ":DEL:ALL");
-            DeleteSegmentDefinitions();
+            DeleteAllSegments();
             SendCommand(":TRAC" + m_Channel + ":DEF 1," + dac.Length);
             SendBlock(":TRAC" + m_Channel + ":DATA 1,0,", dac);
             SendCommand(":INIT:IMM");

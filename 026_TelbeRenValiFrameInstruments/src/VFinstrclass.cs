@@ -263,7 +263,7 @@ namespace TelbeRen.ValiFrame.Instruments
             string returnValue = QueryString("CREC:INP?");
             try
             {
-                clockInput = (N4877A_Input)Enum.Parse(typeof(N4877A_Input), Array.Find(Enum.GetNames(typeof(N4877A_Input)), name => returnValue.StartsWith(name.Substring(0, 4), StringComparison.OrdinalIgnoreCase)));
+                clockInput = ScpiValueEnum<N4877A_Input>.FromString(returnValue);
             }
             catch
             {
