@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.VisaInstrument;
@@ -91,7 +92,7 @@ namespace TelbeRen.ValiFrame.Instruments
             StringBuilder sb = new StringBuilder(60000);
             sb.Append(":DATA VOLATILE");
             for (int i = 0; i < data.Length; i++)
-                sb.Append(", " + data[i]);
+                sb.Append(", " + data[i].ToString(CultureInfo.InvariantCulture));
 
             SendCommand(sb.ToString());
         }
@@ -110,7 +111,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetTriangleSymmetry(double sym)
         {
-            SendCommand("FUNCtion:RAMP:SYMMetry " + sym);
+            SendCommand("FUNCtion:RAMP:SYMMetry " + sym.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -196,7 +197,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (!Connected)
                 return;
 
-            SendCommand("FREQuency " + frequency);
+            SendCommand("FREQuency " + frequency.ToString(CultureInfo.InvariantCulture));
         }
 
         public double GetFrequency()
@@ -243,7 +244,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (!Connected)
                 return;
 
-            SendCommand("PULS:PER " + period);
+            SendCommand("PULS:PER " + period.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetPulseWidth(double width)
@@ -251,7 +252,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (!Connected)
                 return;
 
-            SendCommand("PULS:WIDT " + width);
+            SendCommand("PULS:WIDT " + width.ToString(CultureInfo.InvariantCulture));
         }
 
         public double GetDelay()
@@ -273,7 +274,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (voltagePeakPeak < minAmplitude)
                 voltagePeakPeak = minAmplitude;
 
-            SendCommand(":VOLTage " + voltagePeakPeak);
+            SendCommand(":VOLTage " + voltagePeakPeak.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -308,7 +309,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (!Connected)
                 return;
 
-            SendCommand(":VOLTage:OFFSet " + offset);
+            SendCommand(":VOLTage:OFFSet " + offset.ToString(CultureInfo.InvariantCulture));
         }
 
         public double GetOffset()
@@ -350,7 +351,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (amplitudePeakPeak < minAmplitude)
                 amplitudePeakPeak = minAmplitude;
 
-            SendCommand(":VOLTage " + amplitudePeakPeak + "; :VOLTage:OFFset " + offset);
+            SendCommand(":VOLTage " + amplitudePeakPeak.ToString(CultureInfo.InvariantCulture) + "; :VOLTage:OFFset " + offset.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetDisplayText(string text)
@@ -429,12 +430,12 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetFmFrequency(double fmFrequencyHz)
         {
-            SendCommand(":FM:INT:FREQ " + fmFrequencyHz.ToString());
+            SendCommand(":FM:INT:FREQ " + fmFrequencyHz.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetFmDeviation(double fmDeviationHz)
         {
-            SendCommand(":FM:DEV " + fmDeviationHz.ToString());
+            SendCommand(":FM:DEV " + fmDeviationHz.ToString(CultureInfo.InvariantCulture));
         }
 
         public void EnablePm(bool enablePm)
@@ -457,12 +458,12 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetPmFrequency(double pmFrequencyHz)
         {
-            SendCommand(":PM:INT:FREQ " + pmFrequencyHz.ToString());
+            SendCommand(":PM:INT:FREQ " + pmFrequencyHz.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetPmDeviation(double pmDeviationDeg)
         {
-            SendCommand(":PM:DEV " + pmDeviationDeg.ToString());
+            SendCommand(":PM:DEV " + pmDeviationDeg.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetTriggerSource(TriggerSourceE source)
@@ -503,7 +504,7 @@ namespace TelbeRen.ValiFrame.Instruments
             if (amplitudePeakPeak < minAmplitude)
                 amplitudePeakPeak = minAmplitude;
 
-            SendCommand(":VOLTage " + amplitudePeakPeak);
+            SendCommand(":VOLTage " + amplitudePeakPeak.ToString(CultureInfo.InvariantCulture));
             return amplitudePeakPeak;
         }
 
@@ -514,7 +515,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
             if (Model.StartsWith("335"))
             {
-                SendCommand("FUNCtion:NOISe:BANDwidth " + bandwidth);
+                SendCommand("FUNCtion:NOISe:BANDwidth " + bandwidth.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -589,7 +590,7 @@ namespace TelbeRen.ValiFrame.Instruments
             }
             else
             {
-                SendCommand("OUTP:LOAD " + loadImpedanceInOhmIntoGnd);
+                SendCommand("OUTP:LOAD " + loadImpedanceInOhmIntoGnd.ToString(CultureInfo.InvariantCulture));
             }
 
         }

@@ -1679,7 +1679,6 @@ namespace TelbeRen.ValiFrame.Instruments
 				m_PnP.BeginTransaction();
 				m_PnP.PortChaAddLowLevel(type, (int)port, lowLevel2);
 				m_PnP.PortHighLowLevel(type, (int)port, highLevel, lowLevel, cOffsetLevel, cTerminationResistance);
-				m_PnP.EndTransaction();
 				return;
 			} 
 			catch (Exception ex) 
@@ -1688,7 +1687,7 @@ namespace TelbeRen.ValiFrame.Instruments
 			}
 			finally
 			{
-				m_PnP.EndTransaction();
+				EndTransaction();
 			}
 		}
 			/// <summary>
@@ -2030,14 +2029,19 @@ namespace TelbeRen.ValiFrame.Instruments
 				switch (cs.ToString() )
 				{
 					case "INT10":
-					case "VXI10":
 						return BertClockSourceE.InternalClock;
+					case "VXI10":
+						return BertClockSourceE.VXIClock;
 					case "EXT":
-					case "EXT1":
-					case "EXT2":
-					case "EXT5":
-					case "EXT10":
 						return BertClockSourceE.ExernalPlusMultiplier;
+					case "EXT1":
+						return BertClockSourceE.ExernalClock1x;
+					case "EXT2":
+						return BertClockSourceE.ExernalClock2x;
+					case "EXT5":
+						return BertClockSourceE.ExernalClock5x;
+					case "EXT10":
+						return BertClockSourceE.ExernalClock10x;
 					case "EXTD":
 						return BertClockSourceE.ExernalTimesDivider;
 				}
@@ -2767,7 +2771,7 @@ namespace TelbeRen.ValiFrame.Instruments
 					segmentWriter.WriteLine(segmentLine);
 					i++;
 				}
-				while (i < peakWidth) 
+				while (i < preZeros + peakWidth) 
 				{
 					segmentLine = "     " + patternOn;
 					segmentWriter.WriteLine(segmentLine);

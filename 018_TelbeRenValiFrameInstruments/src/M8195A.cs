@@ -4,6 +4,7 @@ using TelbeRen.ValiFrame.Exceptions;
 using TelbeRen.ValiFrame.Instruments.DataContainers;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Numerics;
 using System.Threading;
@@ -287,7 +288,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetExternalClockFrequency(double frequency)
         {
-            SendCommand(":ROSC:FREQ " + frequency.ToString());
+            SendCommand(":ROSC:FREQ " + frequency.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetChannelCoupling(bool enable)
@@ -309,7 +310,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetTriggerParameters(double threshold, ArmSlopeE slope, ArmOperationE operation)
         {
-            SendCommand(":ARM:TRIG:LEV " + threshold.ToString());
+            SendCommand(":ARM:TRIG:LEV " + threshold.ToString(CultureInfo.InvariantCulture));
             SendCommand(":ARM:TRIG:SLOP " + slope.ToString());
             SendCommand("ARM:TRIG:OPER " + operation.ToString());
         }
@@ -387,7 +388,7 @@ namespace TelbeRen.ValiFrame.Instruments
         /// <param name="seconds">Delay in sample periods. Valid from 0 to 95 corresponding to 0 seconds to 95 sampling rate cycles</param>
         public void SetDelay(double seconds)
         {
-            SendCommand(":ARM:MDEL " + seconds.ToString());
+            SendCommand(":ARM:MDEL " + seconds.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -595,7 +596,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetFrequency(double frequency)
         {
-            SendCommand(":FREQ:RAST " + frequency.ToString());
+            SendCommand(":FREQ:RAST " + frequency.ToString(CultureInfo.InvariantCulture));
             AwgParameter.SamplingRate = frequency / AwgParameter.SampleRateDivider;
         }
 
@@ -606,7 +607,7 @@ namespace TelbeRen.ValiFrame.Instruments
 
         public void SetSSC(double frequency, double amplitude)
         {
-            SendCommand(":NON:ROSC:SWEEP:RANG " + amplitude.ToString() + ";:NON:ROSC:SWEEP:FREQ " + frequency.ToString());
+            SendCommand(":NON:ROSC:SWEEP:RANG " + amplitude.ToString(CultureInfo.InvariantCulture) + ";:NON:ROSC:SWEEP:FREQ " + frequency.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetAmplitude(double amplitude)
@@ -883,7 +884,7 @@ namespace TelbeRen.ValiFrame.Instruments
             {
                 var splitline = line.Trim('"').Split(',');
 
-                var trimedLine = Array.ConvertAll(splitline, double.Parse);
+                var trimedLine = Array.ConvertAll(splitline, value => double.Parse(value, CultureInfo.InvariantCulture));
 
                 double frequency = trimedLine[0];
 

@@ -4,12 +4,13 @@
 // RUNNING, SystemStop HALTED; Reset clears the settings. What the instrument itself reports (system and connector
 // info, numbers of modules, connectors and ports, error counts, ...) is answered from a set-up (SetUp); a query that
 // nothing set leaves its result arguments as they are. The system selected on a server ("server:system") keeps its
-// settings and set-up from one connection to the next.
+// settings and set-up from one connection to the next. Segments are kept by name, and open transactions are counted.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Agilent.TMFramework.InstrumentDriverInterop
 {
@@ -33,6 +34,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
         {
             public readonly Dictionary<string, object[]> Settings = new Dictionary<string, object[]>();
             public readonly Dictionary<string, object[]> SetUp = new Dictionary<string, object[]>();
+            public int OpenTransactions;
         }
 
         private static readonly Dictionary<string, ParBertSystem> s_Systems = new Dictionary<string, ParBertSystem>();
@@ -48,6 +50,12 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
         public static void SetUp(string system, string setting, object[] arguments, params object[] results)
         {
             SystemAt(system).SetUp[Key(setting, arguments)] = results;
+        }
+
+        /// <summary> The transactions begun on the system "server:system", less those ended. </summary>
+        public static int OpenTransactions(string system)
+        {
+            return SystemAt(system).OpenTransactions;
         }
 
         private static ParBertSystem SystemAt(string name)
@@ -122,6 +130,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void BeginTransaction()
         {
+            m_System.OpenTransactions++;
         }
 
         public void Call1(string p1)
@@ -174,6 +183,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void EndTransaction()
         {
+            m_System.OpenTransactions--;
         }
 
         public void ErrorMessage(int p1, ref string p2)
@@ -323,6 +333,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SegmentLoadFromBuffer(string p1, string p2, string p3)
         {
+            Keep("Segment", new object[] { Regex.Match(p1, @":name: (\S+)").Groups[1].Value }, p1);
         }
 
         public void SegmentLoadFromFile(string p1, string p2, string p3)
@@ -351,6 +362,7 @@ namespace Agilent.TMFramework.InstrumentDriverInterop.VxipnpWrappers
 
         public void SegmentSaveToBuffer(string p1, string p2, int p3, StringBuilder p4)
         {
+            Answer("Segment", 0, p4, p2);
         }
 
         public void Sequence(string p1)

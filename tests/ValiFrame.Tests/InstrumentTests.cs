@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Instruments;
 using TelbeRen.ValiFrame.Instruments.Bit3000;
@@ -28,6 +30,20 @@ namespace ValiFrame.Tests
             return (T)driver;
         }
 
+        private static void WithDecimalComma(Action action)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void N4877ASetsAndReadsClockRecoverySettingsThroughVisa()
         {
@@ -39,16 +55,7 @@ namespace ValiFrame.Tests
             Assert.True(cdr.QueryAutoSelectPeakingSettingStatus());
             cdr.SetCustomDataRate(10.3125e9);
             Assert.Equal(10.3125e9, cdr.GetCustomDataRate());
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma
-            try
-            {
-                cdr.SetCustomDataRate(2666057142.5);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            WithDecimalComma(() => cdr.SetCustomDataRate(2666057142.5));
             Assert.Equal(2666057142.5, cdr.GetCustomDataRate());
             cdr.SendCommand(":CREC:INP ELEC"); // as the instrument answers: its short form
             Assert.Equal(VFAgN4877A.N4877A_Input.ELECtrical, cdr.GetInput());
@@ -122,6 +129,9 @@ namespace ValiFrame.Tests
             generator.SetOutput(true);
             Assert.True(generator.GetOutput());
             Assert.Equal(SignalFunctionE.Arbitrary, generator.GetFunction());
+            WithDecimalComma(() => generator.SetSJitterByWaveform(0.25, 1e6, 0.5, freqMultiplier: 2));
+            Assert.Equal(1001, generator.QueryString("DATA?").Split(',').Length);
+            Assert.Equal(0.75, generator.GetAmplitude());
             generator.SetSJitterByWaveform(0.1, 0.0, 0.2, 0.0); // no frequencies: a silent waveform
             Assert.DoesNotContain("NaN", generator.QueryString("DATA?"));
             generator.SetSJitterByWaveform(0.0, 1e6, 0.0, freqMultiplier: 2);
@@ -197,6 +207,14 @@ namespace ValiFrame.Tests
             Assert.Equal("a.bin", awg.GetDirectoryContent("Waves").Files[0].Name);
             Assert.True(awg.CheckFileExists("Waves/a.bin"));
             Assert.True(awg.CheckFileExists("b.bin")); // in the current directory
+
+            WithDecimalComma(() => awg.SetDelay(2.5e-9));
+            Assert.Equal(2.5e-9, awg.QueryDouble("Delay", ":ARM:MDEL?"));
+            string calibration = Path.GetTempFileName();
+            File.WriteAllText(calibration, "1000000000,-20.0,0.0"); // frequency, gain in dB, phase
+            WithDecimalComma(() => awg.SetInSystemCalibrationFromSource(calibration));
+            File.Delete(calibration);
+            Assert.Equal(10, awg.GetInSystemCalibration(0)[1e9].Magnitude, 6);
         }
 
         [Fact]
@@ -247,11 +265,20 @@ namespace ValiFrame.Tests
             Assert.Equal(2, named.ConnectorList.Count);
 
             parBert.SetFrequency(2.5e9);
-            parBert.SetClockSource(BertClockSourceE.ExernalTimesDivider);
             Assert.Equal(2.5e9, parBert.GetFrequency());
-            Assert.Equal(BertClockSourceE.ExernalTimesDivider, parBert.GetClockSource());
-            parBert.SetClockSource(BertClockSourceE.ExernalClock2x);
-            Assert.Equal(BertClockSourceE.ExernalPlusMultiplier, parBert.GetClockSource());
+            foreach (BertClockSourceE source in Enum.GetValues(typeof(BertClockSourceE)))
+            {
+                parBert.SetClockSource(source);
+                Assert.Equal(source, parBert.GetClockSource());
+            }
+
+            parBert.BeginTransaction();
+            parBert.SetChannelAddVoltage(1, 0.4, -0.4, -0.2);
+            Assert.Equal(1, Hp81200.OpenTransactions(system)); // the caller's own stays open
+            parBert.EndTransaction();
+
+            parBert.SetStepPattern(512, 3, 4, "1", "0", null, "Step"); // 3 zeros, then a peak of 4
+            Assert.Contains(":vectors:{000111100", Regex.Replace(parBert.GetSegment("Step"), @"\s", ""));
 
             parBert.Start(true);
             Assert.Equal(BertSystemStateE.RUNNING, parBert.GetState());
