@@ -124,7 +124,7 @@ namespace TelbeRen.ValiFrame.Base
         /// <summary> No colour: the viewer's default. </summary>
         public static VFColor NoColor()
         {
-            return new VFColor(Color.Empty);
+            return new VFColor(Color.Transparent);
         }
 
         /// <summary> The colour fader of the way from a to b (0: a, 1: b). </summary>

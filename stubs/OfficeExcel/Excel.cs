@@ -297,6 +297,7 @@ namespace Microsoft.Office.Interop.Excel
         internal const int MaxRows = 1048576;
         internal const int MaxColumns = 16384;
         private readonly Dictionary<long, object> m_cells = new Dictionary<long, object>();
+        private readonly Dictionary<long, ExcelObject> m_interiors = new Dictionary<long, ExcelObject>();
         private readonly Dictionary<int, double> m_columnWidths = new Dictionary<int, double>();
         private readonly Sheets m_sheets;
         internal readonly List<ChartObject> m_chartObjects = new List<ChartObject>();
@@ -384,6 +385,12 @@ namespace Microsoft.Office.Interop.Excel
                 m_cells.Remove(cell.Key);
         }
 
+        internal ExcelObject GetInterior(int row, int column)
+        {
+            long key = (long)row * MaxColumns + column;
+            return m_interiors.TryGetValue(key, out ExcelObject interior) ? interior : m_interiors[key] = new ExcelObject();
+        }
+
         internal double GetColumnWidth(int column)
         {
             return m_columnWidths.TryGetValue(column, out double width) ? width : 8.43;
@@ -468,7 +475,7 @@ namespace Microsoft.Office.Interop.Excel
         internal int LastColumn { get; }
         public Borders Borders { get; } = new Borders();
         public Font Font { get; } = new Font();
-        public dynamic Interior { get; } = new ExcelObject();
+        public dynamic Interior => m_sheet.GetInterior(Row, Column);
         public object NumberFormat { get; set; } = "General";
         public object WrapText { get; set; } = false;
         public object HorizontalAlignment { get; set; }
@@ -867,6 +874,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlBorderWeight
     {
         xlHairline,
+        xlMedium,
         xlThick,
         xlThin
     }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using TelbeRen.ValiFrame.Base;
 using TelbeRen.ValiFrame.Data;
+using TelbeRen.ValiFrame.ExcelGraphTableViewer;
 using TelbeRen.ValiFrame.HtmlGraphTableViewer;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -220,6 +221,8 @@ namespace ValiFrame.Tests
             plots[2].LineStyle = LineStyleType.Dotted;
             plots[5].Marker = MarkerType.Dot; // a small circle; the first five keep the factory's markers
             plots[6].Marker = MarkerType.Diamond;
+            plots[1].LineThickness = LineThicknessType.Hairline;
+            plots[2].LineThickness = LineThicknessType.Medium;
             Assert.True(graphTable.TableData.Graph.SetX(new VFValue(2e6, UnitType.Hertz)));
             foreach (VFPlotData plot in plots)
                 Assert.True(graphTable.TableData.Graph.AddY(plot.Name, new VFValue(0.5, UnitType.Volt)));
@@ -234,11 +237,98 @@ namespace ValiFrame.Tests
                 Assert.Equal(Enumerable.Range(2, 52), series.Select(each => ((Excel.Range)each.Values).Column)); // B to BA
                 Assert.Equal("Square Circle Triangle Plus X Circle Diamond", string.Join(" ", series.Take(7).Select(each => each.MarkerStyle)).Replace("xlMarkerStyle", ""));
                 Assert.Equal("xlContinuous xlDash xlDot", string.Join(" ", series.Take(3).Select(each => each.Border.LineStyle)));
+                Assert.Equal("xlThin xlHairline xlMedium", string.Join(" ", series.Take(3).Select(each => (Excel.XlBorderWeight)System.Convert.ToInt32(each.Border.Weight))));
             }
             finally
             {
                 factory.Close();
             }
+        }
+
+        /// <summary> A table without a graph: a number column and a text column. </summary>
+        private static VFTableData LevelTable()
+        {
+            var table = new VFTableData("Levels", false, true);
+            table.AddColumn(new VFColumnData("Level", UnitType.Volt));
+            table.AddColumn(new VFColumnData("Result", 12));
+            return table;
+        }
+
+        /// <summary> Attaches an Excel viewer to the table and hands its view and its worksheet to check. </summary>
+        private static void InExcel(VFTableData table, bool import, System.Action<VFGraphTableView, Excel.Worksheet> check)
+        {
+            var factory = (VFGraphTableViewerFactory)new TelbeRen.ValiFrame.ExcelGraphTableViewer.VFInstanceCreator().CreateInstance();
+            try
+            {
+                Assert.True(table.AttachViewer(factory.CreateViewer(), import, out IVFGraphTableView view));
+                check((VFGraphTableView)view, (Excel.Worksheet)factory.ExcelApplication.ActiveSheet);
+            }
+            finally
+            {
+                factory.Close();
+            }
+        }
+
+        private static int RowOf(Excel.Worksheet sheet, string text)
+        {
+            return Enumerable.Range(1, 20).First(row => text.Equals(sheet.Range["A" + row].Value));
+        }
+
+        /// <summary> The colours of the level table's three rows, cell by cell; a cell without one is white. </summary>
+        private static string CellColours(Excel.Worksheet sheet)
+        {
+            int header = RowOf(sheet, ((VFColumnData)LevelTable().ColumnList[0]).Label);
+            return string.Join(" ", from row in Enumerable.Range(header + 1, 3)
+                                    from column in new[] { "A", "B" }
+                                    let colour = (object)sheet.Range[column + row].Interior.Color
+                                    select colour is System.IConvertible ? ColorTranslator.FromOle(System.Convert.ToInt32(colour)).Name : "White");
+        }
+
+        [Fact]
+        public void ExcelViewerColoursTheCellsOfColouredEntriesAndNoOthers()
+        {
+            const string colours = "Red White White Blue Lime White";
+            void Fill(VFTableData table)
+            {
+                table.AddEntry("Level", new VFValue(0.1, UnitType.Volt), new VFColor(Color.Red));
+                table.AddEntry("Result", "fail");
+                table.AddEntry("Level", 0.2);
+                table.AddEntry("Result", "pass", new VFColor(Color.Blue));
+                table.AddEntry("Level", new VFValue(0.3, UnitType.Volt), new VFColor(Color.Lime));
+                table.AddEntry("Result", "pass", new VFColor(Color.Transparent));
+            }
+
+            // entries added while the view is open
+            foreach (DataTransferModeType mode in new[] { DataTransferModeType.LargeGraph, DataTransferModeType.Synchronous })
+            {
+                VFTableData live = LevelTable();
+                InExcel(live, false, (view, sheet) =>
+                {
+                    view.DataTransferMode = mode;
+                    Fill(live);
+                    Assert.Equal(colours, CellColours(sheet));
+                });
+            }
+
+            // a finished table, imported
+            VFTableData finished = LevelTable();
+            Fill(finished);
+            InExcel(finished, true, (view, sheet) => Assert.Equal(colours, CellColours(sheet)));
+        }
+
+        [Fact]
+        public void ExcelViewerWritesAChangedParameterIntoItsOwnRow()
+        {
+            VFTableData table = LevelTable();
+            foreach (string name in new[] { "<Header>", "<Footer>", "Offset step", "Offset", "Pattern|length" })
+                table.AddParameter(name, "old");
+            InExcel(table, false, (view, sheet) =>
+            {
+                Assert.True(table.SetParameter("Offset", "0.5 V"));
+                Assert.True(table.SetParameter("Pattern|length", "128")); // a name of two lines has its value in the last
+                Assert.Equal(new object[] { "old", "0.5 V", null, "128" },
+                    new[] { "Offset step", "Offset", "Pattern", "length" }.Select(name => sheet.Range["B" + RowOf(sheet, name)].Value));
+            });
         }
     }
 }

@@ -598,13 +598,16 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
         {
             if (!WorkbookLiving()) return false;
             string parameter;
+            int row = m_nParameterRowStart - 1;
             for (int a = 0; a < m_tableData.ParameterNameList.Count; a++)
             {
                 parameter = m_tableData.ParameterNameList[a].ToString();
-                if (parameter.StartsWith(parameterName))
+                if (parameter == "<Header>" || parameter == "<Footer>") continue;
+                row += parameter.Split(new string[] { VFGraphTableViewerFactory.m_sStringSeparator }, StringSplitOptions.None).Length;
+                if (parameter == parameterName)
                 {
                     parameter = string.Format("{0}", parameterValue);
-                    m_oWorksheet.Cells[m_nParameterRowStart + a, m_ParameterValueColumnIndex] = parameter;
+                    m_oWorksheet.Cells[row, m_ParameterValueColumnIndex] = parameter;
                     return true;
                 }
             }
@@ -905,10 +908,10 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                             int colorIndex = columnIndex + (m_rowCount[columnIndex] * m_tableData.ColumnList.Count);
                             if (colorIndex >= m_tableData.ColourList.Count) break;
                             m_colour = (VFColor)m_tableData.ColourList[colorIndex];
-                            if (m_colour.Value == Color.Transparent) continue;
-
                             rowIndex = m_nDisplayRowStart + m_rowCount[columnIndex];
                             m_rowCount[columnIndex]++;
+                            if (m_colour.Value.ToArgb() == Color.Transparent.ToArgb()) continue;
+
                             m_cellColourise = string.Format("{0}{1}", GetColumnString(m_sColumnStart, columnIndex), rowIndex);
 
                             m_sbMacroBuffer.Remove(0, m_sbMacroBuffer.Length);
@@ -1587,6 +1590,14 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
             {
                 value = string.Format("{0}", (int)XlBorderWeight.xlThin);
             }
+            else if (plot.LineThickness == LineThicknessType.Hairline)
+            {
+                value = string.Format("{0}", (int)XlBorderWeight.xlHairline);
+            }
+            else if (plot.LineThickness == LineThicknessType.Medium)
+            {
+                value = string.Format("{0}", (int)XlBorderWeight.xlMedium);
+            }
             else
             {
                 value = "";
@@ -2162,6 +2173,7 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                             displayRowValue = m_nDisplayRowStart + m_rowCount[index];
                             m_rowCount[index]++;
                         }
+                        m_rgbBuffer[index] = Color.Transparent.ToArgb();
                         if (nValue != null)
                         {
                             if (VFParameter.Formatter.IsSpecialReplacementValue(nValue.Value))
@@ -2311,6 +2323,9 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                             m_rowCount[index]++;
                         }
 
+                        m_rgbBuffer[index] = RGB(Red, Green, Blue);
+                        ((Range)m_oWorksheet.Cells[displayRowValue, index + 1]).Interior.Color = m_rgbBuffer[index];
+
                         if (nValue != null)
                         {
                             if (VFParameter.Formatter.IsSpecialReplacementValue(nValue.Value))
@@ -2348,7 +2363,6 @@ namespace TelbeRen.ValiFrame.ExcelGraphTableViewer
                                 else
                                 {
                                     m_rowBuffer[0, index] = sValue;
-                                    m_rgbBuffer[index] = RGB(Red, Green, Blue);
                                 }
                             }
                             else
