@@ -226,23 +226,16 @@ namespace ValiFrame.Tests
             Assert.True(graphTable.TableData.Graph.SetX(new VFValue(2e6, UnitType.Hertz)));
             foreach (VFPlotData plot in plots)
                 Assert.True(graphTable.TableData.Graph.AddY(plot.Name, new VFValue(0.5, UnitType.Volt)));
-            var factory = (TelbeRen.ValiFrame.ExcelGraphTableViewer.VFGraphTableViewerFactory)new TelbeRen.ValiFrame.ExcelGraphTableViewer.VFInstanceCreator().CreateInstance();
-            IVFGraphTableViewer viewer = factory.CreateViewer();
-            Assert.True(graphTable.TableData.AttachViewer(viewer, true, out IVFGraphTableView view));
 
-            try
+            InExcel(graphTable.TableData, true, (view, sheet) =>
             {
-                Excel.Chart chart = ((Excel.ChartObject)((Excel.Worksheet)factory.ExcelApplication.ActiveSheet).ChartObjects(1)).Chart;
+                Excel.Chart chart = ((Excel.ChartObject)sheet.ChartObjects(1)).Chart;
                 Excel.Series[] series = Enumerable.Range(1, 52).Select(index => (Excel.Series)chart.SeriesCollection(index)).ToArray();
                 Assert.Equal(Enumerable.Range(2, 52), series.Select(each => ((Excel.Range)each.Values).Column)); // B to BA
                 Assert.Equal("Square Circle Triangle Plus X Circle Diamond", string.Join(" ", series.Take(7).Select(each => each.MarkerStyle)).Replace("xlMarkerStyle", ""));
                 Assert.Equal("xlContinuous xlDash xlDot", string.Join(" ", series.Take(3).Select(each => each.Border.LineStyle)));
                 Assert.Equal("xlThin xlHairline xlMedium", string.Join(" ", series.Take(3).Select(each => (Excel.XlBorderWeight)System.Convert.ToInt32(each.Border.Weight))));
-            }
-            finally
-            {
-                factory.Close();
-            }
+            });
         }
 
         /// <summary> A table without a graph: a number column and a text column. </summary>
